@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour beyond ButtonBump.
+/// </summary>
+public class BtnLaunchGame : ButtonBump
+{
+}

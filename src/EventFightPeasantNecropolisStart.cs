@@ -1,0 +1,25 @@
+using System;
+
+
+	[Serializable]
+	public class EventFightPeasantNecropolisStart : EventEnemyHuman
+	{
+		public EventFightPeasantNecropolisStart () : base()
+		{
+			title = TextManager.GetText("event_peasant_name");
+			battleUnitGroup = new UnitGroupPeasantNecropolisStart();
+			offsetYLabel = 4f;
+			actReward.loot = new EventLootBattle();
+		}
+
+		public override void create ()
+		{
+			base.create ();
+			if (difficulty == DIFFICULTY.EASY) {
+				npc = EventLibrary.NPC.PEASANT_EASY;
+			} else {
+				npc = EventLibrary.NPC.PEASANT_HARD;
+			}
+		}
+
+	}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class EventLootEmpty : EventLoot
+{
+    public EventLootEmpty() : base()
+    {
+    }
+}

@@ -1,0 +1,80 @@
+/// <summary>
+/// The opening half of the archer quest. It only supplies text keys and portraits to the base
+/// class.
+/// </summary>
+public class EventNCPQuestBowmanStart : EventNCPQuestStart
+{
+	public EventNCPQuestBowmanStart()
+	{
+		// Ties this start event to the Archer unit type.
+		unitType = BattleConfig.UnitType.Archer;
+	}
+
+	//event_mercquest_halfarus_intro1
+	public override string getIntro1 ()
+	{
+		return TextManager.GetText ("event_mercquest_halfarus_intro1");
+	}
+
+	public override string getIntro1Portrait ()
+	{
+		return UnitUtils.getSpriteQuestName(BattleConfig.UnitType.Archer);
+	}
+
+	//	event_mercquest_halfarus_intro2
+	public override string getIntro2 ()
+	{
+		return TextManager.GetText ("event_mercquest_halfarus_intro2");
+	}
+
+	public override string getIntro2Portrait ()
+	{
+		return UnitUtils.getSpriteQuestName(BattleConfig.UnitType.Archer);
+	}
+
+	//	event_mercquest_halfarus_opt1
+	public override string getOpt1 ()
+	{
+		return TextManager.GetText ("event_mercquest_halfarus_opt1");
+	}
+
+	public override string getOpt1Portrait ()
+	{
+		return UnitUtils.getSpriteQuestName(BattleConfig.UnitType.Archer);
+	}
+
+	//	event_mercquest_halfarus_opt1_res1
+	public override string getOpt1Res1 ()
+	{
+		return TextManager.GetText ("event_mercquest_halfarus_opt1_res1");
+	}
+
+	public override string getOpt1Res1Portrait ()
+	{
+		return UnitUtils.getSpriteQuestName(BattleConfig.UnitType.Archer);
+	}
+	//	event_mercquest_halfarus_opt1_res2
+	public override string getOpt1Res2 ()
+	{
+		return TextManager.GetText ("event_mercquest_halfarus_opt1_res2");
+	}
+
+	public override string getOpt1Res2Portrait ()
+	{
+		return UnitUtils.getSpriteQuestName(BattleConfig.UnitType.Archer);
+	}
+
+
+	//	event_choice_accept
+	public override string getOpt1ChoiceOk ()
+	{
+		return TextManager.GetText ("event_choice_accept");
+	}
+
+	//	event_choice_decline
+	public override string getOpt1ChoiceNotOk ()
+	{
+		// Unlike the assassin start event, the refusal here uses the plain decline text.
+		return TextManager.GetText ("event_choice_decline");
+	}
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// Same option set as the third nature encounter. Only the entry text differs.
+/// </summary>
+[System.Serializable]
+public class EventNatureGeneric4 : EventNatureSearch {
+
+    public override void create()
+    {
+    	addOption(new EventActionSearchFast());
+        addOption(new EventActionSearchSlow());
+        addOption(new EventActionSearch().setLoot(new EventLootBuildingItem()).setItemRequired(ItemLibrary.get(ItemLibrary.ITEM.UNIQUE_SHOVEL,1)));
+        addOption(new EventActionFish());
+        addOption(new EventActionRest());
+        
+        base.create();
+    }
+
+    public override string txtEnter() { return TextManager.GetText("event_gennat_opt4"); }
+}

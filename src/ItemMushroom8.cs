@@ -1,0 +1,22 @@
+/// <summary>
+/// A DAMAGE 2 mushroom usable on mercenaries, with the same values as mushrooms 6, 7, 9 and 10.
+/// </summary>
+public class ItemMushroom8 : ItemSetup
+{	
+	public override void setup()
+	{
+		this.id = ItemLibrary.ITEM.FOOD_MUSHROOM_8;
+		this.name = TextManager.GetText("item_food_mushroom_8_name");
+		this.description = TextManager.GetText("item_food_mushroom_8_description");
+		this.icon = "item_food_mushroom_8";
+		this.category = ItemLibrary.ITEM_TYPE.FOOD;
+		this.usableOnMercenary = true;
+		cost = 1;
+		add(ItemLibrary.ITEM_EFFECT.DAMAGE, 2, 2, 0, 0);
+	}
+
+	public override int getQty()
+	{
+		return RandomConfig.Range(1,1);
+	}
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Hero rage attack, free in action points, with a two turn cooldown.
+/// </summary>
+[Serializable]
+public class SkillHeroRage : SkillAttackHero
+{
+	public SkillHeroRage() : base()
+	{
+		isSkill = true;
+		nbTurnCouldown = 2;		
+		nbMaxUseTurn = 1;
+		
+		unfocusUnit = true;
+		mustInteractWithBattle = true;
+		
+		nbPACost = 0;
+	}
+	
+	
+	public override void initSkill()
+	{
+		getAttackData();
+		
+		base.initSkill ();
+	}
+		
+	
+	public override void selected()
+	{
+		base.selected ();
+		
+		focus();		
+		start();		
+	}
+	
+	public override void unselected()
+	{
+		base.unselected();
+		
+		end();		
+	}
+	
+	
+	public override string getDescription()
+	{
+		return SkillLibrary.parseText( SkillLibrary.getDescription( skillID ) );
+	}
+	
+	/// <summary>
+	/// Uses the neutral rage lock icon.
+	/// </summary>
+	public override string getIconLock()
+	{
+		return "skill_neutral_rage_lock";
+	}
+}

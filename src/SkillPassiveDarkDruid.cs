@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SkillPassiveDarkDruid : Skill
+{
+	#region INIT
+	
+	public SkillPassiveDarkDruid () {
+	}
+	
+	/// <summary>
+	/// The flags are set after the base init, so they are not overwritten by it.
+	/// </summary>
+	public override void initSkill () {
+		base.initSkill ();
+		this.isSkill = true;
+		this.isPassive = true;
+	}
+	
+	/// <summary>
+	/// The selected icon variant is shown both when unlocked and when locked.
+	/// </summary>
+	public override string getIcon () {
+		return SkillLibrary.getIcon(this.skillID) + "_select";
+	}
+	public override string getIconLock () {
+		return SkillLibrary.getIcon(this.skillID) + "_select";
+	}
+	#endregion
+}

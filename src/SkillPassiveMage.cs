@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SkillPassiveMage : Skill
+{
+	#region INIT
+	
+	public SkillPassiveMage () {
+	}
+	
+	/// <summary>
+	/// Each init adds a buff that never runs out and gives the unit's attacks knockback.
+	/// </summary>
+	public override void initSkill () {
+		base.initSkill ();
+		this.isSkill = true;
+		this.isPassive = true;
+		Buff buffHero = Buff.create(this.character);
+		buffHero.duration = -1;
+		buffHero.knockbackAttack = true;
+		Singleton<BuffManager>.Instance.addBuff (this.character, buffHero);
+	}
+	
+	/// <summary>
+	/// The selected icon variant is shown both when unlocked and when locked.
+	/// </summary>
+	public override string getIcon () {
+		return SkillLibrary.getIcon(this.skillID) + "_select";
+	}
+	public override string getIconLock () {
+		return SkillLibrary.getIcon(this.skillID) + "_select";
+	}
+	#endregion
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+using Utils.Graphs;
+
+// Tiles set inside building 
+public class TilesetCampaignBattle : TilesetLandForest {
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+/// <summary>
+/// Takes all four ground groups from TilesetLand unchanged.
+/// </summary>
+public class TilesetLandForest : TilesetLand {
+}

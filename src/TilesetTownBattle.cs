@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Tiles set inside building 
+public class TilesetTownBattle : TilesetTown {
+}

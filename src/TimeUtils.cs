@@ -1,0 +1,9 @@
+/// <summary>
+/// Has no state or methods, only a public parameterless constructor.
+/// </summary>
+public class TimeUtils
+{
+    public TimeUtils()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIMenuIngameBtnReturnGame : UIBtnWide
+{
+	public override void OnClicked()
+	{
+		base.OnClicked();
+
+		UnitySingletonPersistent<UIMenuIngame>.Instance.hide();
+	}
+}
