@@ -144,7 +144,7 @@ public class	Battle : Singleton<Battle> {
 			return (false);
 		// Ne PAS calculer le FOV si on a la longue vue.
 		Item item = Bag.GetInventory().get(ItemLibrary.ITEM.UNIQUE_SPYGLASS);
-		if (item != null && item.id != ItemLibrary.ITEM.NULL)
+		if (item != null && item.id != ItemLibrary.ITEM.EMPTY)
 			return (false);
 		return (true);
 	}

@@ -72,6 +72,7 @@ public class BattleConfig : Singleton<BattleConfig>
 		SkeletonKing,
 		Vampire,
 		None,
+		Guard, Rogue,
 	}
 
 	/// <summary>
@@ -201,14 +202,14 @@ public class BattleConfig : Singleton<BattleConfig>
 	{
 		BattleParams battleParameters = null;
 		Debug.LogWarning(hEvent.battleTileset);
-		if (hEvent.battleTileset != TilesetLibrary.TILESET.UNDEFINED)
+		if (hEvent.battleTileset != TilesetLibrary.TILESET.NONE)
 		{
 			battleParameters = Singleton<BattleConfig>.Instance.getBattle(hEvent.battleTileset, hEvent.battleType);
 		}
 		else
 		{
 			TilesetLibrary.TILESET t = hEvent.getTile().tileset;
-			if (WorldFloorStore.GetInstance().getFloorCurrentType() == GameConfig.FloorType.Main)
+			if (WorldFloorStore.GetInstance().getFloorCurrentType() == GameConfig.FloorType.Campaign)
 				t = TilesetLibrary.TILESET.CAMPAIGN_BATTLE;
 
 			if (WorldFloorStore.GetInstance().getFloorCurrentType() == GameConfig.FloorType.Town)

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BattleMap;
+using static BattleMap;
 
 /// <summary>
 /// Holds the battle map state: the walkable grid, its size, and the spawns, buildings and dynamic

@@ -110,7 +110,7 @@ public class BattleState : Singleton<BattleState> {
                 // where it ends up.
                 var list = Singleton<UnitsManager>.Instance.listUnits;
                 foreach (Unit unit in list) {
-                    if (unit.type == Unit.Type.Character) {
+                    if (unit.getCharacter() != null) {
                         var new_unit = unit;
                         Vector3 v = Singleton<BattleLibrary>.Instance.getHexaSprite(new_unit.getCharacter().tileCoord).GetPositionTile();
                         WorldCamera.GetInstance().moveToTile(v, true);

@@ -61,7 +61,7 @@ public class BattleUI : UnitySingletonPersistent<BattleUI> {
 		switch(state){
 			// Back in the guild main room the panel and all battle widgets are turned off, not
 			// just the panel.
-			case GuildState.State.RoomMain :
+			case GuildState.State.Begin :
 				hide();
 				uiUnitActive.gameObject.SetActive(false);
 				uiBattleUnit.gameObject.SetActive(false);
@@ -98,8 +98,8 @@ public class BattleUI : UnitySingletonPersistent<BattleUI> {
 	public void hideUI () {
 		UIGame.Instance.topBar.battleTuto.setState(Singleton<BattleState>.Instance.currentState);
 		
-		// With no winner yet the battle still moves to End, after a one second delay.
-		if (Singleton<Battle>.Instance.winState == Battle.BattleWinState.NoWin)
+		// On a win the battle moves to End, after a one second delay.
+		if (Singleton<Battle>.Instance.winState == Battle.BattleWinState.Win)
 			Singleton<BattleState>.Instance.changeState(BattleState.State.End, 1f);
 		
 		// On a loss End is entered only when the defeat screen calls back.

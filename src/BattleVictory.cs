@@ -12,7 +12,7 @@ public class BattleVictory{
 	
 	/// <summary>
 	/// Base rule for every battle: defeat when the player team has no living unit or no living
-	/// Paladin. It never reports victory by itself.
+	/// Hero. It never reports victory by itself.
 	/// </summary>
 	public virtual BattleVictory.Status check(){
 		
@@ -28,7 +28,7 @@ public class BattleVictory{
 		
 		bool t_hasPaladin = false;
 		foreach(HexaBattleUnit t_unit in team){
-			if(t_unit.type == Unit.Type.Paladin){
+			if(t_unit.type == BattleConfig.UnitType.Hero){
 				t_hasPaladin = true;
 			}
 		}

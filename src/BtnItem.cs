@@ -53,7 +53,7 @@ public class BtnItem : Button {
 	public void updateBtn () {
 		updateItem();
 		
-		if(item == null || item.id == ItemLibrary.ITEM.NONE || item.quantity == 0){
+		if(item == null || item.id == ItemLibrary.ITEM.EMPTY || item.quantity == 0){
 			isEnabled = false;
 			return;
 		}
@@ -96,7 +96,7 @@ public class BtnItem : Button {
 		
 		show();
 		
-		if(item == null || item.id == ItemLibrary.ITEM.NONE){
+		if(item == null || item.id == ItemLibrary.ITEM.EMPTY){
 			qty.text = "0";
 			isEnabled = false;
 			return;
@@ -119,7 +119,7 @@ public class BtnItem : Button {
 		if ( ! ItemLibrary.canBeUseInBattle(item))
 			return;
 		
-		if(item == null || item.id == ItemLibrary.ITEM.NONE)
+		if(item == null || item.id == ItemLibrary.ITEM.EMPTY)
 			return;
 		
 		// Close Bag

@@ -50,7 +50,7 @@ public class BuffInvisible : Buff {
 			bool found = false;
 			// The default target is the mover's last tile. If that tile is adjacent or held by a
 			// live unit, a free walkable tile within 4 steps is searched instead.
-			if ( character.tileCoord.tileIsNextTo( unit.lastTileMove ) ) found = true;
+			if ( TileUtils.tileIsNextTo( character.tileCoord, unit.lastTileMove ) ) found = true;
 			
 			if ( found || UnitsManager.getCharacterAtTileNotDead( unit.lastTileMove) != null ) {
 				TileArea ta = new TileArea();
@@ -61,7 +61,7 @@ public class BuffInvisible : Buff {
 				
 				foreach( TileAreaNode t in ta.allowedTiles ) {
 					if ( UnitsManager.getCharacterAtTileNotDead( t.position ) != null ) continue;
-					if ( !t.position.isWalkable() ) continue;
+					if ( !TileUtils.isWalkable(t.position) ) continue;
 					tile = t.position;
 					break;
 				}

@@ -43,7 +43,7 @@ public class EventActionExchange : EventAction
 		UIEventConfig uiEventConfig = new UIEventConfig (getHouse ());
 		
 		// Remove item required to enter
-		if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE) {
+		if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY) {
 			Item item = Bag.GetInventory ().get(itemRequired.id);
 			Bag.GetInventory ().consume(item, itemRequired.quantity);
 		}

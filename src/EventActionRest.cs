@@ -30,7 +30,7 @@ public class EventActionRest : EventAction
 		setEventVisited ();
 
 
-		if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE) {
+		if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY) {
 			Item item = Bag.GetInventory ().get(itemRequired.id);
 			Bag.GetInventory ().consume(item, itemRequired.quantity);
 			// Using a fire camp is flagged on the bag after it is consumed.

@@ -54,7 +54,7 @@ public class EventActionSearch : EventAction
 		name = TextManager.GetText ("event_choice_search");
 
 		// Si il y a un item on met un texte adapté
-		if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE) {
+		if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY) {
 			if (itemRequired.id == ItemLibrary.ITEM.UNIQUE_SHOVEL) {
 				name = TextManager.GetText ("event_choice_dig");
 				dropBooster = 4;
@@ -75,7 +75,7 @@ public class EventActionSearch : EventAction
 		setEventVisited ();
 		
 		// Supression de l'item s'il y en a un dans le jeu
-		if (useItem && itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE) {
+		if (useItem && itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY) {
 			Item item = Bag.GetInventory ().get(itemRequired.id);
 			Bag.GetInventory ().consume(item, itemRequired.quantity);
 		}

@@ -68,7 +68,7 @@ public class EventBarn1 : EventBarn
 		{
 			setEventVisited();
 			
-			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NULL)
+			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				var items = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(items, itemRequired.quantity);

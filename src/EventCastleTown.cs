@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using static EventLibrary;
 
 [System.Serializable]
 public class EventCastleTown : EventCivilian {

@@ -41,7 +41,7 @@ public class EventCivilianGeneric15 : EventCivilianGeneric
 			this.setEventVisited();
 			// The item is consumed only when an item is required. The plain heal option has none
 			// and consumes nothing.
-			if (this.itemRequired != null && this.itemRequired.id != ItemLibrary.ITEM.NONE)
+			if (this.itemRequired != null && this.itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				// The requirement is not checked when the option is created (setCheckItem(false)),
 				// so consume runs against whatever get returns.
@@ -69,7 +69,7 @@ public class EventCivilianGeneric15 : EventCivilianGeneric
 		public override void execute()
 		{
 			this.setEventVisited();
-			if (this.itemRequired != null && this.itemRequired.id != ItemLibrary.ITEM.NONE)
+			if (this.itemRequired != null && this.itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(this.itemRequired.id);
 				Bag.GetInventory().consume(item, this.itemRequired.quantity);

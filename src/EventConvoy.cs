@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Base convoy event; choose() swaps it for one of the variants listed in events.

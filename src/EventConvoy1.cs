@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 [Serializable]
 public class EventConvoy1 : EventConvoy {

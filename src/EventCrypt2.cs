@@ -100,7 +100,7 @@ public class EventCrypt2 : EventCrypt
 			
 			// A guard so nothing is consumed when no real item is set; one silver is taken before
 			// the loot.
-			if( itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE )
+			if( itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY )
 			{
 				Item item = Bag.GetInventory().get( itemRequired.id );
 				Bag.GetInventory().consume(item, itemRequired.quantity);

@@ -66,7 +66,7 @@ public class EventCrypt5 : EventCrypt
 			
 			// The potion is spent only when a real item is set; the group still gains XP either
 			// way.
-			if( itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE )
+			if( itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY )
 			{
 				Item item = Bag.GetInventory().get( itemRequired.id );
 				Bag.GetInventory().consume(item, itemRequired.quantity);

@@ -87,7 +87,7 @@ public class EventCrypt7 : EventCrypt
 			setEventVisited();
 			
 			// One robustness potion is used up before the booster 3 loot.
-			if( itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE )
+			if( itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY )
 			{
 				Item item = Bag.GetInventory().get( itemRequired.id );
 				Bag.GetInventory().consume(item, itemRequired.quantity);

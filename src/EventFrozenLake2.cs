@@ -61,7 +61,7 @@ public class EventFrozenLake2 : EventFrozenLake
 
             // Only takes the potion when one is set. The plain success drawn by the multi-choice
             // has none, and consumes nothing.
-            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NULL)
+            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
             {
                 // The stack is looked up by id, and the required quantity is consumed from it.
                 Item everyItem = Bag.GetInventory().get(itemRequired.id);

@@ -57,7 +57,7 @@ public class EventHauntedManor2 : EventHauntedManor
 			setEventVisited();
 			
 			// The egg is consumed only when a real item is set.
-			if( itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE )
+			if( itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY )
 			{
 				Item item = Bag.GetInventory().get( itemRequired.id );
 				Bag.GetInventory().consume(item, itemRequired.quantity);

@@ -116,9 +116,9 @@ public class EventHauntedManor3 : EventHauntedManor
 		{
 			setEventVisited();
 			Army.GetInstance().groupGainsXP(WorldConfig.gainXPGroup50);
-			// Skips consumption when no item was set or the id is UNKNOWN, so the choice still
+			// Skips consumption when no item was set or the id is EMPTY, so the choice still
 			// works without an item.
-			if (itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.UNKNOWN)
+			if (itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get( itemRequired.id );
 				// Removes the quantity set in create(), here 1, from the matching bag entry.

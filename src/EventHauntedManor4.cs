@@ -87,7 +87,7 @@ public class EventHauntedManor4 : EventHauntedManor
 
 			// The speed potion is consumed before the loot runs, so using it yields the same 8
 			// gold as the long search with no time spent.
-			if (itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.UNKNOWN)
+			if (itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get( itemRequired.id );
 				Bag.GetInventory().consume(item, itemRequired.quantity);

@@ -23,7 +23,7 @@ public class EventHidden : HexaEvent {
 	/// The fight option always comes first; otherAction adds the group's own actions and binds them
 	/// to this event.
 	/// </summary>
-	public void addUnitGroup( UnitGroup group, EventAction callback, bool otherAction ) {
+	public void addUnitGroup( UnitGroup group, EventAction callback = null, bool otherAction = true ) {
 		this.battleUnitGroup = group;
 			
 		this.addOption( this.actFight );

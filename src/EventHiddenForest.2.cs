@@ -286,7 +286,7 @@ public class EventHiddenForest3 : EventHiddenForest
             setEventVisited();
             // The potion is consumed only when a required item is set. The hunt chosen through the
             // random pick above has none, so it takes nothing from the bag.
-            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
             {
                 Item potion = Bag.GetInventory().get(itemRequired.id);
                 Bag.GetInventory().consume(potion, itemRequired.quantity);
@@ -828,7 +828,7 @@ public class EventAbandonedMine4 : EventAbandonedMine
             setEventVisited();
             // No potion is consumed by the variant picked at random above, since no required item
             // is set on it.
-            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
             {
                 Item potion = Bag.GetInventory().get(itemRequired.id);
                 Bag.GetInventory().consume(potion, itemRequired.quantity);

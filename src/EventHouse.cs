@@ -62,8 +62,8 @@ public class EventActionCorrupt : EventAction
 		
 		hasCorrupt = true;
 		
-		// Consumes the stack of the required item id from the bag. An INVALID id skips payment.
-		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.INVALID)
+		// Consumes the stack of the required item id from the bag. An EMPTY id skips payment.
+		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 		{
 			Item item = Bag.GetInventory().get(itemRequired.id);
 			
@@ -116,7 +116,7 @@ public class EventActionCorrupt : EventAction
 	{
 		Item it = Bag.GetInventory().get(ItemLibrary.ITEM.UNIQUE_BOOKOFCORRUPT);
 		
-		if(it != null && it.id != ItemLibrary.ITEM.INVALID)
+		if(it != null && it.id != ItemLibrary.ITEM.EMPTY)
 		{
 			return 1;
 		}
@@ -187,7 +187,7 @@ public class EventActionDiscretly : EventAction
 		
 		hasDiscretly = true;
 		
-		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.INVALID)
+		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 		{
 			Item item = Bag.GetInventory().get(itemRequired.id);
 			
@@ -236,7 +236,7 @@ public class EventActionDiscretly : EventAction
 	{
 		Item it = Bag.GetInventory().get(ItemLibrary.ITEM.UNIQUE_BOOKOFCORRUPT);
 		
-		if(it != null && it.id != ItemLibrary.ITEM.INVALID)
+		if(it != null && it.id != ItemLibrary.ITEM.EMPTY)
 		{
 			return 1;
 		}
@@ -303,7 +303,7 @@ public class EventActionFeed : EventAction
 		
 		hasFeed = true;
 		
-		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.INVALID)
+		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 		{
 			Item item = Bag.GetInventory().get(itemRequired.id);
 			
@@ -358,7 +358,7 @@ public class EventActionFeedBread : EventAction
 	{
 		hasFeed = true;
 		
-		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.INVALID)
+		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 		{
 			Item item = Bag.GetInventory().get(itemRequired.id);
 			
@@ -580,7 +580,7 @@ public class EventActionScrollRunAway : EventAction
 	{
 		hasRunaway = true;
 
-		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.INVALID)
+		if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 		{
 			Item item = Bag.GetInventory().get(itemRequired.id);
 			

@@ -181,7 +181,7 @@ public class EventLoot : ItemManager
                     {
                         iD = current.id;
                     }
-                    if (current.category != ItemLibrary.ITEM_TYPE.EMPTY)
+                    if (current.category != ItemLibrary.ITEM_TYPE.NONE)
                     {
                         List<ItemLibrary.ITEM> itemsByCategory = ItemLibrary.getItemsByCategory(current.category);
                         iD = itemsByCategory[RandomConfig.Range(0, itemsByCategory.Count)];

@@ -115,7 +115,7 @@ public class EventLootBuilding : EventLoot
 
 		Item item = Bag.GetInventory ().get(ItemLibrary.ITEM.UNIQUE_PENDULUM);
 
-		if (item != null && item.id != ItemLibrary.ITEM.NONE) {
+		if (item != null && item.id != ItemLibrary.ITEM.EMPTY) {
 			percent += WorldConfig.pendulumChestPercent;
 		}
 

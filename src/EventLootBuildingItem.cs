@@ -63,7 +63,7 @@ public class EventLootBuildingItem : EventLoot
 
 		Item item = Bag.GetInventory ().get(ItemLibrary.ITEM.UNIQUE_PENDULUM);
 
-		if (item != null && item.id != ItemLibrary.ITEM.NONE) {
+		if (item != null && item.id != ItemLibrary.ITEM.EMPTY) {
 			percent += WorldConfig.pendulumChestPercent;
 		}
 

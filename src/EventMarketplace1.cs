@@ -57,7 +57,7 @@ public class EventMarketplace1 : EventSubMarketplace {
 		public override void execute() {
 			// Only the potion variant has a required item. Without one, nothing is consumed.
 			if (this.itemRequired != null) {
-				if (itemRequired.id != ItemLibrary.ID.NONE) {
+				if (itemRequired.id != ItemLibrary.ITEM.EMPTY) {
 					Item item = Bag.GetInventory().get(this.itemRequired.id);
 					Bag.GetInventory().consume(item,this.itemRequired.quantity);
 				}

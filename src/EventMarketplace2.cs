@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// One marketplace encounter offering three ways to handle the conflict; each option records the

@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Fire encounter whose single option is drawn from two outcomes when the event is created.

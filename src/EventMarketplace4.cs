@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Spectacle encounter: one option drawn at random from three outcomes, plus a separate option tied

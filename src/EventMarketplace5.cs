@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Follow encounter: one hidden option drawn from three outcomes, one peaceful and two fights.

@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Merchant encounter whose only option opens trade with a randomly generated merchant.

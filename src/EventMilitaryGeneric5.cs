@@ -65,9 +65,9 @@ using UnityEngine;
 			{
 				setEventVisited();
 				
-				// Only options built with an item requirement consume it; an INVALID id also skips
+				// Only options built with an item requirement consume it; an EMPTY id also skips
 				// consumption.
-				if(itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.INVALID)
+				if(itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.EMPTY)
 				{
 					Item item = Bag.GetInventory().get(itemRequired.id);
 					Bag.GetInventory().consume(item,itemRequired.quantity);
@@ -129,7 +129,7 @@ using UnityEngine;
 			{
 				setEventVisited();
 				
-				if(itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.INVALID)
+				if(itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.EMPTY)
 				{
 					Item item = Bag.GetInventory().get(itemRequired.id);
 					Bag.GetInventory().consume(item,itemRequired.quantity);

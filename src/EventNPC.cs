@@ -357,7 +357,7 @@ public class EventNPC : HexaEvent {
 				
 				// The NPC is found by tile position, not by reference, and only the first match is
 				// removed.
-				if( item.position == this.position ) {
+				if( (Vector3)item.position == this.position ) {
 					isFound = true;
 					step.hEventEnemy.Remove( item );
 					break;

@@ -102,9 +102,9 @@ public class EventNPCBankerEnd : EventNPCInteractive
 		{
 			base.execute();
 			
-			// Consumption is skipped when no required item is set or its id is NONE. The gold
+			// Consumption is skipped when no required item is set or its id is EMPTY. The gold
 			// quantity comes from setItemRequired in dispatchOpt1.
-			if(this.itemRequired != null && this.itemRequired.id != ItemLibrary.ITEM.NONE)
+			if(this.itemRequired != null && this.itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(this.itemRequired.id);
 				Bag.GetInventory().consume(item, this.itemRequired.quantity);

@@ -85,7 +85,7 @@ public class EventNPCJester : EventNPCInteractive
 		{
 			// base.execute is not called here, and the gold is taken before the three hands are
 			// offered.
-			if(itemRequired != null && this.itemRequired.id != ItemLibrary.ITEM.NONE)
+			if(itemRequired != null && this.itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(this.itemRequired.id);
 				Bag.GetInventory().consume(item, this.itemRequired.quantity);

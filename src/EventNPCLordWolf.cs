@@ -12,7 +12,7 @@ public class EventNPCLordWolf : EventNPCInteractive
 		this.title = TextManager.GetText("event_wolflord_name");
 		// On EASY difficulty only, the boss stops spawning on the road once the profile has beaten
 		// it. Other difficulties keep the base class setting.
-		if(Player.GetInstance().currentDifficulty == Player.Difficulty.EASY)
+		if(Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
 		{
 			this.spawnOnRoad = !ProfileSettings.GetInstance().hasDefeatLordWolf;
 		}

@@ -15,7 +15,7 @@ public class EventNPCNemesis : EventNPCInteractive {
 
         // Only normal difficulty reads the profile flag; on other difficulties spawnOnRoad is left
         // as set before, so a past win does not hide the boss.
-        if(Player.GetInstance().currentDifficulty == Player.PlayerDifficulty.NORMAL) {
+        if(Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal) {
             // Pour pas que tu le rencontres en boucle si tu l'as abattu
             // So you dont meet him endlesly if you beat him
             spawnOnRoad = !ProfileSettings.GetInstance().hasDefeatNemesis;

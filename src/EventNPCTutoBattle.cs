@@ -6,7 +6,6 @@ using BattleEffect.Conditional;
 using Action = BattleEffect.Action;
 using Filter = BattleEffect.Filter;
 
-using BattleConfig;
 using Equipment;
 
 /// <summary>

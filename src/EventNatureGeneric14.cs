@@ -70,13 +70,13 @@ public class EventNatureGeneric14 : EventNatureGeneric
 		
 		/// <summary>
 		/// When an item is required, one matching stack is consumed before the loot is granted; if
-		/// itemRequired is null or NULL, nothing is taken.
+		/// itemRequired is null or EMPTY, nothing is taken.
 		/// </summary>
 		override public void execute()
 		{
 			setEventVisited();
 
-			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NULL)
+			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				var items = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(items, itemRequired.quantity);

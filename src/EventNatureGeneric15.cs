@@ -105,7 +105,7 @@ public class EventNatureGeneric15 : EventNatureGeneric
 			Army.GetInstance().groupGainsXP(WorldConfig.gainXPGroup100);
 			Army.GetInstance().groupGetHeal(WorldConfig.gainHPGroupLess);
 
-			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NULL)
+			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				var items = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(items, itemRequired.quantity);

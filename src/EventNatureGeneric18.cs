@@ -75,7 +75,7 @@ public class EventNatureGeneric18 : EventNatureGeneric
 		{
 			setEventVisited();
 			
-			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NULL)
+			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				var items = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(items, itemRequired.quantity);

@@ -18,7 +18,7 @@ public class EventQuestMercenary : EventQuest
         base.create();
         UnityEngine.Debug.LogWarning("CREATE " + unitType);
         portrait = UnitUtils.getSpriteQuestName(unitType);
-        iconIndicator = UnitUtils.getSpritePortraitName(unitType,"indicateur_");
+        iconIndicator = UnitUtils.getSpritePortraitName(unitType,"indicateur_", string.Empty);
 
         radius = 0;
 

@@ -1,6 +1,6 @@
 using System;
 
-using BattleConfig;
+using static BattleConfig;
 
 /// <summary>
 /// Each mercenary quest only supplies its text keys, its unit type and the band to fight. The
@@ -309,7 +309,7 @@ public class EventActionFightMercenary : EventActionFight
 		// Hiring is offered only on Easy difficulty and only while the army has fewer than 5
 		// units. For example, 4 units on Easy shows the hire choice, while 5 units or any other
 		// difficulty finishes the quest immediately.
-		if (Army.GetInstance().units.Count < 5 && Player.GetInstance().currentDifficulty == Player.Difficulty.Easy)
+		if (Army.GetInstance().units.Count < 5 && Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
 		{
 			getEvent().addOption(new EventActionHireMercenary());
 		}

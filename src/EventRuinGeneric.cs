@@ -707,7 +707,7 @@ public class EventRuinGeneric7 : EventRuinGeneric
 	{		
 		addOption(new EventActionMultiChoice().setChoice(new EventActionHelp1()).setChoice(new EventActionHelp2()).setChoice(new EventActionHelp3()).choose());
 		// The same actions as in the random choice, but with an item requirement and no item
-		// check. In execute, the item is consumed only when itemRequired is set and is not NONE,
+		// check. In execute, the item is consumed only when itemRequired is set and is not EMPTY,
 		// so the random variant spends nothing.
 		addOption(new EventActionHelp2().setItemRequired(ItemLibrary.get(ItemLibrary.ITEM.POTION_STRENGTH,1)).setCheckItem(false));
 		addOption(new EventActionHelp3().setItemRequired(ItemLibrary.get(ItemLibrary.ITEM.RECYCLE_TOOLS,1)).setCheckItem(false));
@@ -750,7 +750,7 @@ public class EventRuinGeneric7 : EventRuinGeneric
 			setEventVisited();
 			// Skipped for the free variant created through MultiChoice, which has no item
 			// requirement.
-			if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+			if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(item,itemRequired.quantity);
@@ -773,7 +773,7 @@ public class EventRuinGeneric7 : EventRuinGeneric
 		public override void execute()
 		{
 			setEventVisited();
-			if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+			if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(item,itemRequired.quantity);
@@ -822,7 +822,7 @@ public class EventRuinGeneric8 : EventRuinGeneric
 		public override void execute()
 		{
 			setEventVisited();
-			if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+			if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(item,itemRequired.quantity);

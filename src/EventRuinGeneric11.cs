@@ -41,7 +41,7 @@ public class EventRuinGeneric11 : EventRuinGeneric
 			
 			// Only the potion-backed option carries itemRequired. The plain random draw skips
 			// consumption.
-			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(item, itemRequired.quantity);

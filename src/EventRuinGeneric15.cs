@@ -99,7 +99,7 @@ public class EventRuinGeneric15 : EventRuinGeneric
 			setEventVisited();
 			// Only the potion-backed option has itemRequired set, so the random draw consumes
 			// nothing.
-			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(item, itemRequired.quantity);

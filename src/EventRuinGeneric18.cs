@@ -36,7 +36,7 @@ public class EventRuinGeneric18 : EventRuinGeneric
 		{
 			setEventVisited();
 			
-			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+			if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get(itemRequired.id);
 				Bag.GetInventory().consume(item, itemRequired.quantity);

@@ -38,7 +38,7 @@ public class EventRuinedChurch : EventCivilian
 	{
 		// A debug index above -1 forces a variant; otherwise RandomConfig.Range(0, Count) picks an
 		// index from 0 to 8.
-		int index = EventRuinedChurch.indexDebug>-1?EventRuinedChurch.indexDebug:RandomConfig.Range(0, events.Count);
+		int index = indexDebug>-1?indexDebug:RandomConfig.Range(0, events.Count);
 		// Variants are made by reflection, so each one needs a public parameterless constructor.
 		EventHouse  house = System.Activator.CreateInstance(events[index]) as EventHouse; 
 		return house;

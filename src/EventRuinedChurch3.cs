@@ -88,7 +88,7 @@ public class EventRuinedChurch3 : EventRuinedChurch
 			// leaves it visited.
 			setEventVisited();
 			
-			if (itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.UNKNOWN)
+			if (itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get( itemRequired.id );
 				Bag.GetInventory().consume(item, itemRequired.quantity);

@@ -106,7 +106,7 @@ public class EventRuinedChurch5 : EventRuinedChurch
 			setEventVisited();
 			
 			// Skips consumption when no item was set; the heal of 4 is applied either way.
-			if (itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.UNKNOWN)
+			if (itemRequired!=null && itemRequired.id!=ItemLibrary.ITEM.EMPTY)
 			{
 				Item item = Bag.GetInventory().get( itemRequired.id );
 				Bag.GetInventory().consume(item, itemRequired.quantity);

@@ -82,9 +82,9 @@ public class EventSwamps2 : EventSwamps
         {
             setEventVisited();
 
-            // The item is consumed only when a real required item was configured; a NONE id skips
+            // The item is consumed only when a real required item was configured; an EMPTY id skips
             // consumption.
-            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
             {
                 Item itemInInventory = Bag.GetInventory().get(itemRequired.id);
                 // Removes the required quantity (1 campfire) from the stack found by id before the

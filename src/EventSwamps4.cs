@@ -65,8 +65,8 @@ public class EventSwamps4 : EventSwamps
         {
             setEventVisited();
 
-            // Consumption is skipped when no item or a NONE item was configured.
-            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+            // Consumption is skipped when no item or an EMPTY item was configured.
+            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
             {
                 Item itemInInventory = Bag.GetInventory().get(itemRequired.id);
                 Bag.GetInventory().consume(itemInInventory, itemRequired.quantity);

@@ -64,7 +64,7 @@ public class EventSwamps5 : EventSwamps
         {
             setEventVisited();
 
-            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+            if (itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
             {
                 Item itemInInventory = Bag.GetInventory().get(itemRequired.id);
                 Bag.GetInventory().consume(itemInInventory, itemRequired.quantity);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Base windmill event; choose() swaps it for one of the concrete variants listed in events.

@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Repair encounter: one hidden option drawn at random, a potion option and an archer option.

@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Each option is wrapped in a single-choice draw, so choose() always returns that one action.

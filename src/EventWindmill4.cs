@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Pig encounter with one hidden outcome drawn from two; both add a rest option to the house.

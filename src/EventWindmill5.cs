@@ -1,6 +1,5 @@
 using System;
 using BaseLib.Util;
-using BattleConfig;
 
 /// <summary>
 /// Bandit encounter on easy difficulty with a direct fight and a bluff drawn from two outcomes.

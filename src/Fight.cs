@@ -119,7 +119,7 @@ public class Fight{
 			}
 				
 		}
-		if (overrideTarget != BattleConfig.DamageTarget.None) {
+		if (overrideTarget != BattleConfig.DamageTarget.Normal) {
 			damage.target = overrideTarget;
 		}
 		bool buffConsume = true;

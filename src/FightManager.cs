@@ -12,7 +12,7 @@ public class FightManager : Singleton<FightManager> {
 	/// fight.damage must already be computed; the stats comment is made after the caller's
 	/// callback.
 	/// </summary>
-	public void fight(Fight fight, System.Action callback){
+	public void fight(Fight fight, System.Action callback = null){
 		fight.target.takeDamages(fight.damage, () => {
 			if (callback != null) {
 				callback();
@@ -21,7 +21,7 @@ public class FightManager : Singleton<FightManager> {
 		});
 		
 	}
-	public void knockBack(KnockBack knockBack, System.Action callback) {
+	public void knockBack(KnockBack knockBack, System.Action callback = null) {
         knockBack.endCallback = callback;
 		knockBack.move();
 	}

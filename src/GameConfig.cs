@@ -59,6 +59,7 @@ public class GameConfig : Singleton<GameConfig> {
 	static public bool DEBUG_LOG_GENERAL = false;
 	static public bool DEBUG_LOG_EVENT = true;
 	static public bool DEBUG_LOG_SOUND = false;
+	static public bool DEBUG_LIBRARIES = false;
 	static public bool ACTIVE_LANGUAGE_POLISH = true;
 	static public bool RESET_INAPP = false;
 	static public bool DISABLE_STEAM = false;

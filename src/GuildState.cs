@@ -106,7 +106,7 @@ public class GuildState : MonoBehaviour {
 					// Any difficulty other than EASY is reported as NORMAL, giving the stat names
 					// NEW_GAME_EASY or NEW_GAME_NORMAL.
 					string difficulty = "NORMAL";
-					if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.EASY) {
+					if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal) {
 						difficulty = "EASY";
 					}
 					Steamworks.SteamUserStats.SetStat("NEW_GAME_" + difficulty, 1);

@@ -345,13 +345,13 @@ public class HexaBattleCharacter : HexaBattleSprite
     }
 
     /// <summary>
-    /// The clip name is animationName plus a facing suffix; Bottom adds no suffix and leaves FlipX
+    /// The clip name is animationName plus a facing suffix; None adds no suffix and leaves FlipX
     /// as it was. BottomRight, Right and TopLeft are mirrored versions of the opposite side.
     /// </summary>
     public void playAnimation(string animationName, HexaConfig.direction dir, Dictionary<string, System.Action> triggersCallback, System.Action callbackEnd)
     {
         string dirStr = animationName;
-        if (dir != HexaConfig.direction.Bottom)
+        if (dir != HexaConfig.direction.None)
         {
             tk2dSprite tiledSprite = characterSprite.GetComponent<tk2dSprite>();
             if (dir == HexaConfig.direction.BottomRight || dir == HexaConfig.direction.Right || dir == HexaConfig.direction.TopLeft)

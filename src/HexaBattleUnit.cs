@@ -475,7 +475,7 @@ public class HexaBattleUnit : HexaBattleCharacter
     public void setState( BattleState.State state)
     {
 		// Clearing firstFocus here lets the next focus show the focus marker again.
-		if( state == BattleState.State.SelectUnit || state == BattleState.State.None )
+		if( state == BattleState.State.SelectUnit )
 		{
 			this.firstFocus = false ;
 		}
@@ -957,7 +957,7 @@ public class HexaBattleUnit : HexaBattleCharacter
 		changeDirection(this.direction);
 	}
 
-	public void heal(int hp, System.Action callback)
+	public void heal(int hp, System.Action callback = null)
 	{	
 		// Healing is capped at lifeMax, and the shown amount is the real gain. Example: 8/10 life
 		// healed by 5 shows +2HP.
@@ -995,7 +995,7 @@ public class HexaBattleUnit : HexaBattleCharacter
 		} ) ;
 	}
 	
-	public void gainPAs(int pa, System.Action callback)
+	public void gainPAs(int pa, System.Action callback = null)
 	{
 		// Only the team with control gains action points; for any other team the call only runs
 		// the callback.

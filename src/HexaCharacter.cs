@@ -33,7 +33,7 @@ public class HexaCharacter : HexaNode {
 	public	virtual void Update () {
 
 		
-		if (shadowStyle != HexaWorldShadow.Style.NONE) {
+		if (shadowStyle != HexaWorldShadow.Style.None) {
 			shadow.updateShadow();
 		}
 	}
@@ -56,7 +56,7 @@ public class HexaCharacter : HexaNode {
 
 	private void initShadow() {
 
-		if (shadowStyle != HexaWorldShadow.Style.NONE && shadow==null) {
+		if (shadowStyle != HexaWorldShadow.Style.None && shadow==null) {
 			GameObject go  = Instantiate(TileLibrary.GetInstance().prefabShadow)as GameObject;
 			shadow = go.GetComponent<HexaWorldShadow>();
 

@@ -22,7 +22,7 @@ public class HexaFX
 		create(type, destPt, ProjectileLayer.Instance.gameObject, callback);
 	}
 	
-	public HexaFX(Type type, Vector3 destPt, GameObject parent, Action callback)
+	public HexaFX(Type type, Vector3 destPt, GameObject parent, Action callback = null)
 	{
 		create(type, destPt, parent, callback);
 	}

@@ -183,7 +183,7 @@ public class HexaTool {
 	/// <summary>
 	/// Return Neighboor pos at a distance in a direction
 	/// </summary>
-	public static Vector3 getNeighboorPosition (HexaTool.neighboorPos direction, Vector3 start, int distance) {
+	public static Vector3 getNeighboorPosition (HexaTool.neighboorPos direction, Vector3 start, int distance = 1) {
 		Vector3 tilePos = HexaTool.getNeighboorPos (direction, start);
 		// Steps are taken one tile at a time so the odd/even row offset is applied on each row;
 		// distance 0 or 1 both give the nearest neighbour.

@@ -15,7 +15,7 @@ public class Inventory : ItemManager {
 		itemsEquiped.Clear();
 		addRowItems();
 		addonBought = 0;
-		gold = ItemLibrary.get(ItemLibrary.ITEM.GOLD);
+		gold = ItemLibrary.get(ItemLibrary.ITEM.GOLD, 0);
 		if (GameConfig.INFINITE_GOLD) {
 			gainGold(1000);
 		} else {
@@ -203,7 +203,7 @@ public class Inventory : ItemManager {
 
 			if(Singleton<UIWindowManager>.Instance.windowsDisplayed.Contains(UIWindowManager.WORLDUI_WINDOWS.MERCENARY)) { return false; }
 			
-			if(destination.item == null ||  destination.item.id == ItemLibrary.ITEM.NONE) {
+			if(destination.item == null ||  destination.item.id == ItemLibrary.ITEM.EMPTY) {
 				//echange item d'un unlocked rune à un emplacement vide
 
 				Unit linkedUnit = UnitySingletonPersistent<UIGame>.Instance.blacksmithWindow.linkedUnit;
@@ -224,11 +224,11 @@ public class Inventory : ItemManager {
 			Unit linkedUnit = UnitySingletonPersistent<UIGame>.Instance.blacksmithWindow.linkedUnit;
 
 			if(runeUnlock.stuff.canEquip(new Item(source.item))) {
-				if(currentInlockRune != null && currentInlockRune.id !=  ItemLibrary.ITEM.NONE ) {
+				if(currentInlockRune != null && currentInlockRune.id !=  ItemLibrary.ITEM.EMPTY ) {
 					runeUnlock.stuff.unequip(linkedUnit, runeUnlock.indexRune);
 				}
 				if(runeUnlock.stuff.equip(linkedUnit, new Item(source.item), runeUnlock.indexRune)) {
-					items[ source.index ] = (currentInlockRune == null ||  currentInlockRune.id ==  ItemLibrary.ITEM.NONE ) ? ItemLibrary.getEmpty() : currentInlockRune;		
+					items[ source.index ] = (currentInlockRune == null ||  currentInlockRune.id ==  ItemLibrary.ITEM.EMPTY ) ? ItemLibrary.getEmpty() : currentInlockRune;		
 					source.refresh();
 					(destination as UIInventoryRuneUnlocked).equiped();
 				} else {
@@ -254,7 +254,7 @@ public class Inventory : ItemManager {
 		Item toSwap = destination.item;
 		UIItem slotInventory = null;
 		
-		if(toSwap != null && toSwap.id != ItemLibrary.ITEM.NONE ){ 
+		if(toSwap != null && toSwap.id != ItemLibrary.ITEM.EMPTY ){ 
 			ITEM_MOVE dropType = canMove(destination, source, true) ;
 			if(dropType == ITEM_MOVE.CANT){ return false; }
 			if(dropType == ITEM_MOVE.DROP_INVENTORY){
@@ -265,12 +265,12 @@ public class Inventory : ItemManager {
 		}
 		
 		unplace(source, destination);
-		if(toSwap != null && toSwap.id != ItemLibrary.ITEM.NONE) {
+		if(toSwap != null && toSwap.id != ItemLibrary.ITEM.EMPTY) {
 			unplace(destination, source);
 		}
 		place(source, destination);
 		
-		if(toSwap != null && toSwap.id != ItemLibrary.ITEM.NONE && !(destination is UITransactionShop)) {
+		if(toSwap != null && toSwap.id != ItemLibrary.ITEM.EMPTY && !(destination is UITransactionShop)) {
 			if(slotInventory != null) {
 				place(destination, slotInventory);
 			} else {
@@ -337,7 +337,7 @@ public class Inventory : ItemManager {
 
 	public void addMinutes ( int nbMinutes ) {
 		Item egg = Bag.GetInventory().get(ItemLibrary.ITEM.UNIQUE_EGG);
-		if(egg != null && egg.id != ItemLibrary.ITEM.NONE ) {
+		if(egg != null && egg.id != ItemLibrary.ITEM.EMPTY ) {
 			MetaGame.GetInstance().timeEgg += nbMinutes;
 			if(MetaGame.GetInstance().timeEgg > WorldConfig.timeEggEclot) {
 				UINotificationUnlock.add(ItemLibrary.getItemSetup(egg.id).icon, TextManager.GetText("item_special_egg_notification"), 10f);

@@ -438,7 +438,7 @@ public class ItemLibrary : UnitySingletonPersistent<ItemLibrary>
 		return get(ITEM.EMPTY, 0);
 	}
 
-	public static Item get(ITEM itemID, int nb)
+	public static Item get(ITEM itemID, int nb = 1)
 	{
 		ItemSetup setup = getItemSetup(itemID);
 		// getItemSetup never returns null while ItemEmpty is registered, so an unknown id comes

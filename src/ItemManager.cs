@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// Fixed-slot inventory: a free slot is a null entry or one whose id is ITEM.NONE, and emptied
+/// Fixed-slot inventory: a free slot is a null entry or one whose id is ITEM.EMPTY, and emptied
 /// slots are refilled with ItemLibrary.getEmpty() rather than removed, so indices stay stable.
 /// </summary>
 public class ItemManager
@@ -67,7 +67,7 @@ public class ItemManager
 
         foreach (Item n in items)
         {
-            if (n == null || n.id == ItemLibrary.ITEM.NONE)
+            if (n == null || n.id == ItemLibrary.ITEM.EMPTY)
             {
                 int index = items.IndexOf(n);
                 items[index] = newItem;
@@ -82,7 +82,7 @@ public class ItemManager
 
         foreach (Item n in items)
         {
-            if (n == null || n.id == ItemLibrary.ITEM.NONE)
+            if (n == null || n.id == ItemLibrary.ITEM.EMPTY)
             {
                 return items.IndexOf(n);
             }

@@ -257,7 +257,7 @@ public class MetaGame : MonoBehaviour
 				unlockUnit(unit.type, 2);
 			}
 
-			if (unit.type == BattleConfig.UnitType.SpearMan && unit.itemWeapon.level == 3 && unit.itemWeapon.rune1 != null && unit.itemWeapon.rune1.id != ItemLibrary.ITEM.NONE && unit.itemWeapon.rune2 != null && unit.itemWeapon.rune2.id != ItemLibrary.ITEM.NONE && unit.itemWeapon.rune3 != null && unit.itemWeapon.rune3.id != ItemLibrary.ITEM.NONE)
+			if (unit.type == BattleConfig.UnitType.SpearMan && unit.itemWeapon.level == 3 && unit.itemWeapon.rune1 != null && unit.itemWeapon.rune1.id != ItemLibrary.ITEM.EMPTY && unit.itemWeapon.rune2 != null && unit.itemWeapon.rune2.id != ItemLibrary.ITEM.EMPTY && unit.itemWeapon.rune3 != null && unit.itemWeapon.rune3.id != ItemLibrary.ITEM.EMPTY)
 			{
 				unlockUnit(unit.type, 2);
 
@@ -281,7 +281,7 @@ public class MetaGame : MonoBehaviour
 
 			}
 
-			if (unit.type == BattleConfig.UnitType.StandardBearer && unit.itemArmor.level == 3 && unit.itemArmor.rune1 != null && unit.itemArmor.rune1.id != ItemLibrary.ITEM.NONE && unit.itemArmor.rune2 != null && unit.itemArmor.rune2.id != ItemLibrary.ITEM.NONE && unit.itemArmor.rune3 != null && unit.itemArmor.rune3.id != ItemLibrary.ITEM.NONE)
+			if (unit.type == BattleConfig.UnitType.StandardBearer && unit.itemArmor.level == 3 && unit.itemArmor.rune1 != null && unit.itemArmor.rune1.id != ItemLibrary.ITEM.EMPTY && unit.itemArmor.rune2 != null && unit.itemArmor.rune2.id != ItemLibrary.ITEM.EMPTY && unit.itemArmor.rune3 != null && unit.itemArmor.rune3.id != ItemLibrary.ITEM.EMPTY)
 			{
                 unlockUnit(unit.type, 2);
 

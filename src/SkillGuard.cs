@@ -124,7 +124,7 @@ public class SkillGuard: Skill{
 	public void endUseGuard(){
 		addBuff ();
 		if(buff != null){
-			buff.use();
+			buff.use(null);
 		}
 		Singleton<SkillManager>.Instance.unselectSkill(0.2f);
 	}

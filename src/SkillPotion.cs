@@ -103,7 +103,7 @@ public class SkillPotion : Skill{
 				// Lasts two turns and starts at once through use().
 				invi.duration = 2;
 				Singleton<BuffManager>.Instance.addBuff(character, invi);
-				invi.use();
+				invi.use(null);
 				new HexaFX(HexaFX.Type.SmokePuff, character.transform.position);
 			}
 

@@ -52,7 +52,7 @@ public class SkillVampire : Skill {
 			damage.target = BattleConfig.DamageTarget.Life;
 			damage.type = BattleConfig.DamageType.Normal;
 			damage.nb = 1;
-			characterAlly.takeDamages(damage, false);
+			characterAlly.takeDamages(damage, false, null);
 			nbLife ++;
 			if (this.character.lifeCurrent + nbLife >= this.character.lifeMax) {
 				break;

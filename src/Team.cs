@@ -354,7 +354,7 @@ public class Team
 
 	}
 	
-	public void updateFOV(bool show)
+	public void updateFOV(bool show = true)
 	{
 		updateFOV (false, show);
 	}

@@ -52,14 +52,14 @@ public class TileUtils : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only Free tiles count as walkable. Anything off the map is not walkable.
+	/// Only Walkable tiles count as walkable. Anything off the map is not walkable.
 	/// </summary>
 	public static bool isWalkable(Vector3 tile)
 	{
 		if(!tileIsInMap(tile))
 			return false;
 
-		if(Singleton<BattleData>.Instance.mapWalkable[(int)tile.x,(int)tile.y] != BattleMap.TypeTileMap.Free)
+		if(Singleton<BattleData>.Instance.mapWalkable[(int)tile.x,(int)tile.y] != BattleMap.TypeTileMap.Walkable)
 		{
 			return false;
 		}

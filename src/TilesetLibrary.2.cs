@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TilesetLibrary : MonoBehaviour {
+public partial class TilesetLibrary : MonoBehaviour {
     public enum TILESET
     {
         NONE,
@@ -32,6 +32,15 @@ public class TilesetLibrary : MonoBehaviour {
         NECROPOLIS_FIELD,
         NECROPOLIS_GRAVE,
         NECROPOLIS_BATTLE,
+        RIVER,
+        RIVER_END,
+        RIVER_TURN1,
+        RIVER_TURN2,
+        RIVER_WATERFALL,
+        LAND_CROSSROAD,
+        LAND_GRASS,
+        TOWN_CROSSROAD,
+        TOWN_FIRE,
     };
 
 

@@ -1,33 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class TilesetLibrary : MonoBehaviour
+public partial class TilesetLibrary : MonoBehaviour
 {
-	public enum TILESET
-	{
-		NONE,
-		
-		RIVER,
-		RIVER_END,
-		RIVER_TURN1,
-		RIVER_TURN2,
-		RIVER_WATERFALL,
-		
-		LAND,
-		LAND_CROSSROAD,
-		LAND_GRASS,
-		
-		TOWN,
-		TOWN_CROSSROAD,
-		TOWN_FIRE,
-		
-		SNOW,
-		
-		RUIN,
-		
-		NECROPOLIS,
-	}
-	
 	public static List<TILESET> rivers;
 	public static List<TILESET> lands;
 	public static List<TILESET> towns;

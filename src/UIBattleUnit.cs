@@ -97,7 +97,7 @@ public class UIBattleUnit : MonoBehaviour
 
     public void refresh()
     {
-        if (Singleton<Battle>.Instance.winState == Battle.WinState.VICTORY)
+        if (Singleton<Battle>.Instance.winState == Battle.BattleWinState.Win)
         {
             titleTxt.text = TextManager.GetText("ui_victory");
         }

@@ -8,7 +8,7 @@ public class UIBlacksmithCraft : UIItem
 	public override void refresh()
 	{
 		// Gold is shown even when the amount needed is zero.
-		if (this.item == null || this.item.id == ItemLibrary.ITEM.NONE || (this.item.quantity == 0 && this.item.id != ItemLibrary.ITEM.GOLD))
+		if (this.item == null || this.item.id == ItemLibrary.ITEM.EMPTY || (this.item.quantity == 0 && this.item.id != ItemLibrary.ITEM.GOLD))
 		{
 			this.noItem();
 			return;

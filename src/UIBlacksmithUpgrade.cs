@@ -33,7 +33,7 @@ public class UIBlacksmithUpgrade : Button
 		Item item = Bag.GetInventory().get(craftItem.id);
 		// Rings and level 3 gear get the empty item from getCraftItem, so the bag lookup finds
 		// nothing and the button is turned off.
-		if (item == null || item.id == ItemLibrary.ITEM.NONE)
+		if (item == null || item.id == ItemLibrary.ITEM.EMPTY)
 		{
 			this.isEnabled = false;
 			this.stopBump();
@@ -112,7 +112,7 @@ public class UIBlacksmithUpgrade : Button
 		Item item = Bag.GetInventory().get(craftItem.id);
 		// The same checks as refresh are done again, since the bag may have changed after the
 		// button was turned on.
-		if (item == null || item.id == ItemLibrary.ITEM.NONE)
+		if (item == null || item.id == ItemLibrary.ITEM.EMPTY)
 		{
 			return;
 		}

@@ -80,7 +80,7 @@ public class UIEventBtn : Button
             Destroy(itemRequired.gameObject);
         }
 
-        if (choice.itemRequired != null && choice.itemRequired.id != ItemLibrary.ITEM.NONE)
+        if (choice.itemRequired != null && choice.itemRequired.id != ItemLibrary.ITEM.EMPTY)
         {
             if (!choice.canUse())
             {

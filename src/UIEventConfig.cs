@@ -154,12 +154,12 @@ public class UIEventConfigChoice
     public bool checkItem = true;
 
     /// <summary>
-    /// A choice with no required item, or one whose id is NONE, can always be used; otherwise the
+    /// A choice with no required item, or one whose id is EMPTY, can always be used; otherwise the
     /// bag must contain the item.
     /// </summary>
     public bool canUse()
     {
-        if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.NONE)
+        if(itemRequired != null && itemRequired.id != ItemLibrary.ITEM.EMPTY)
         {
             Item itemBag = Bag.GetInventory().has(itemRequired);
             if(itemBag == null)

@@ -118,12 +118,12 @@ public class UIEventLoot : UIEventBlock
                 chest.gameObject.SetActive(false);
             }
 
-			// j counts only real items, so skipped null or NONE entries leave no gap. Each slot
+			// j counts only real items, so skipped null or EMPTY entries leave no gap. Each slot
 			// sits 75 units after the previous one from x = -150: -150, -75, 0, and so on.
 			int j = 0;
 			foreach(Item i in lootCurrent.items)
 			{
-				if(i == null || i.id == ItemLibrary.ITEM.NONE)
+				if(i == null || i.id == ItemLibrary.ITEM.EMPTY)
 				{
 					continue;
 				}

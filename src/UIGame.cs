@@ -177,7 +177,7 @@ public class UIGame : UnitySingletonPersistent<UIGame>
 	public void setStateGuild(GuildState.State state)
 	{
 		GuildState.State state2 = state;
-		if (state2 == GuildState.State.GuildStart)
+		if (state2 == GuildState.State.Begin)
 		{
 			// Entering the guild gives both bars the end-of-map state.
 			this.topBar.setState(WorldMapState.State.EndMap);
@@ -314,7 +314,7 @@ public class UIGame : UnitySingletonPersistent<UIGame>
 			string text = "NORMAL";
 			// Any difficulty other than EASY is recorded as NORMAL. Floor 3 on EASY sets
 			// LOSE_FLOOR_3_EASY to 1.
-			if (Player.GetInstance().currentDifficulty == Player.DifficultyType.EASY)
+			if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
 			{
 				text = "EASY";
 			}

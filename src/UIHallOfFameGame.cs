@@ -42,7 +42,7 @@ public class UIHallOfFameGame : MonoBehaviour {
 		date.text = StringUtils.Format(TextManager.GetText("hof_date"), dayString, monthString, yearString);
 
 		// Anything other than EASY shows as normal difficulty.
-		if (game.difficulty == GameConfig.Difficulty.EASY) {
+		if (game.difficulty == GameConfig.Difficulty.Normal) {
 			difficulty.text = TextManager.GetText("menu_difficulty_easy");
 		} else {
 			difficulty.text = TextManager.GetText("menu_difficulty_normal");
@@ -51,7 +51,7 @@ public class UIHallOfFameGame : MonoBehaviour {
 		// Other statuses leave the label unchanged.
 		if (game.status == GameStats.STATUS.WIN) {
 			status.text = TextManager.GetText("ui_victory");
-		} else if (game.status == GameStats.STATUS.LOSE) {
+		} else if (game.status == GameStats.STATUS.DEAD) {
 			status.text = StringUtils.Format(TextManager.GetText("hof_lose"), game.currentFloor);
 		} else if (game.status == GameStats.STATUS.CANCEL) {
 			status.text = StringUtils.Format(TextManager.GetText("hof_cancel_game"), game.currentFloor);
@@ -74,10 +74,10 @@ public class UIHallOfFameGame : MonoBehaviour {
 		}
 
 		int cpt = 0;
-		// NONE slots are skipped and the rest packed from the left; teams must hold as many
-		// entries as non-NONE units.
+		// None slots are skipped and the rest packed from the left; teams must hold as many
+		// entries as non-None units.
 		foreach(BattleConfig.UnitType unitType in game.team) {
-			if (unitType == BattleConfig.UnitType.NONE)
+			if (unitType == BattleConfig.UnitType.None)
 				continue;
 
 			UISprite banner = teams[cpt];

@@ -17,7 +17,7 @@ public class UIHireUnitSheet : UIUnitSheet
             return false;
 
         // Except on Easy, the sheet shows level 0 with no XP toward the level-2 threshold.
-        if (Player.GetInstance().currentDifficulty != WorldConfig.Difficulty.Easy)
+        if (Player.GetInstance().currentDifficulty != GameConfig.Difficulty.Normal)
         {
             var xpForCurrentLevel = WorldConfig.getXPLevel(2);
 

@@ -72,7 +72,7 @@ public class UIInventoryRuneUnlocked : UIItem
 		this.windowOpen = false;
 		this.item = item_;
 		// Gold still shows with a quantity of 0; any other item with 0 counts as empty.
-		if (this.item == null || this.item.id == ItemLibrary.ITEM.NONE || (this.item.quantity == 0 && this.item.id != ItemLibrary.ITEM.GOLD))
+		if (this.item == null || this.item.id == ItemLibrary.ITEM.EMPTY || (this.item.quantity == 0 && this.item.id != ItemLibrary.ITEM.GOLD))
 		{
 			this.noItem();
 			return;
@@ -135,7 +135,7 @@ public class UIInventoryRuneUnlocked : UIItem
 			{
 				UIInventoryItem current = enumerator.Current;
 				// The rune goes to the first empty bag slot; with a full bag nothing happens.
-				if (current.item == null || current.item.id == ItemLibrary.ITEM.NONE)
+				if (current.item == null || current.item.id == ItemLibrary.ITEM.EMPTY)
 				{
 					uIInventoryItem = current;
 					break;
@@ -146,7 +146,7 @@ public class UIInventoryRuneUnlocked : UIItem
 		{
 			return;
 		}
-		if (this.item == null || this.item.id == ItemLibrary.ITEM.NONE)
+		if (this.item == null || this.item.id == ItemLibrary.ITEM.EMPTY)
 		{
 			return;
 		}

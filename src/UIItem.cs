@@ -44,7 +44,7 @@ public class UIItem:Button
     protected override void hoverSound()
     {
         // Empty slots make no hover sound.
-        if (item == null || item.id == ItemLibrary.ITEM.NONE) return;
+        if (item == null || item.id == ItemLibrary.ITEM.EMPTY) return;
         UnitySingletonPersistent<AudioManager>.Instance.playStandalone("sfx_ui_menu_hover_dialogue", gameObject);
     }
 
@@ -121,9 +121,9 @@ public class UIItem:Button
 		this.item = item_;
 		durability.gameObject.SetActive(false);
         if (durabilityBG != null) durabilityBG.gameObject.SetActive(false);
-		// A slot counts as empty when it has no item, NONE, or zero quantity; gold stays shown at
+		// A slot counts as empty when it has no item, EMPTY, or zero quantity; gold stays shown at
 		// zero.
-		if (item == null || item.id == ItemLibrary.ITEM.NONE || (item.quantity == 0 && item.id != ItemLibrary.ITEM.GOLD))
+		if (item == null || item.id == ItemLibrary.ITEM.EMPTY || (item.quantity == 0 && item.id != ItemLibrary.ITEM.GOLD))
 		{
 			noItem();
 			return;

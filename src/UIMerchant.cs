@@ -133,7 +133,7 @@ public class UIMerchant : UIWindow {
 	public void showFirstItem(){
 		description.gameObject.SetActive(false);
 		foreach (UIMerchantItem uiItem in slotsItems) {
-			if(uiItem.item != null && uiItem.item.id != ItemLibrary.ITEM.NONE){
+			if(uiItem.item != null && uiItem.item.id != ItemLibrary.ITEM.EMPTY){
 				showDescription(uiItem);
 				Bag.GetInventory().move(uiItem, UnitySingletonPersistent<UIGame>.Instance.transactions.buy.shop);
 				return;
@@ -142,7 +142,7 @@ public class UIMerchant : UIWindow {
 	}
 
 	public void showDescription(UIMerchantItem uiItem){
-		if(uiItem == null || uiItem.item == null || uiItem.item.id == ItemLibrary.ITEM.NONE){
+		if(uiItem == null || uiItem.item == null || uiItem.item.id == ItemLibrary.ITEM.EMPTY){
 			return;
 		}
 		description.gameObject.SetActive(true);

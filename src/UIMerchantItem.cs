@@ -16,7 +16,7 @@ public class UIMerchantItem : UIItem {
 
 		item = UnitySingletonPersistent<UIGame>.Instance.transactions.merchant.items[index];
 
-		if(item.id != ItemLibrary.ITEM.NONE){
+		if(item.id != ItemLibrary.ITEM.EMPTY){
 			cost.gameObject.SetActive(true);
 			cost.text = ItemLibrary.getBuyCost(item.id).ToString();
 		}else{

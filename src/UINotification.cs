@@ -38,8 +38,8 @@ public class UINotification : UnitySingletonPersistent<UINotification>
 	{
 		switch(state)
 		{
-			case GuildState.State.Edit:
-				// Entering guild edit drops all queued notices and collapses the current one.
+			case GuildState.State.Begin:
+				// Entering the guild drops all queued notices and collapses the current one.
 				clean();
 				hide();
 				break;
@@ -67,7 +67,7 @@ public class UINotification : UnitySingletonPersistent<UINotification>
 		}
 	}
 
-	public static void add(string message, float duration)
+	public static void add(string message, float duration = -1f)
 	{
 		UnitySingletonPersistent<UINotification>.Instance.addNotification(message, duration);
 	}

@@ -227,7 +227,7 @@ public class UIRest : UIWindow {
 			// Modify the pct of exhaust
 			float diffPct = WorldConfig.percentExhaust;
 			Item pillow = Bag.GetInventory().get(ItemLibrary.ITEM.UNIQUE_PILLOW);
-			if(pillow != null && pillow.id != ItemLibrary.ITEM.NONE){
+			if(pillow != null && pillow.id != ItemLibrary.ITEM.EMPTY){
 				// Owning the pillow turns the fatigue recovery into a full 100 percent.
 				diffPct = 100.0f;
 			}
@@ -240,7 +240,7 @@ public class UIRest : UIWindow {
 	public void heal(){
 		// HEAL EVERY UNIT BECAUSE PILLOW
 		Item pillow = Bag.GetInventory().get(ItemLibrary.ITEM.UNIQUE_PILLOW);
-		if(pillow != null && pillow.id != ItemLibrary.ITEM.NONE){
+		if(pillow != null && pillow.id != ItemLibrary.ITEM.EMPTY){
 			foreach(UIRestUnit restUnit in this.units){
 				restUnit.heal();
 			}

@@ -36,12 +36,12 @@ public class UITransactionShop : UIItem {
 		base.refresh ();
 
 		// Visu
-		if(item != null && item.id != ItemLibrary.ITEM.NONE){
+		if(item != null && item.id != ItemLibrary.ITEM.EMPTY){
 			qty.text = "x1";
 		}
 
 		// Display "buy" or "sell" cost
-		if(item != null && item.id != ItemLibrary.ITEM.NONE){
+		if(item != null && item.id != ItemLibrary.ITEM.EMPTY){
 			cost.gameObject.SetActive(true);
 			if(UnitySingletonPersistent<UIGame>.Instance.transactions.state == UITransactions.STATE.BUY){
 				cost.text = ItemLibrary.getBuyCost(item.id).ToString();

@@ -124,7 +124,7 @@ public class UIUnitInfoBanner : ButtonBump
 		}
 
 		// Clicks are ignored during battle init and outside the player's turn.
-		if (Singleton<BattleState>.Instance.currentState ==  BattleState.State.Init)
+		if (Singleton<BattleState>.Instance.currentState ==  BattleState.State.InitGame)
 		{
 			return;
 		}

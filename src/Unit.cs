@@ -505,8 +505,8 @@ public class Unit {
                 itemSpe = Bag.GetInventory().get(ItemLibrary.ITEM.SPE_DARKDRUID);
                 break;
         }
-        // An item whose id is SPE_NONE counts as no special item.
-        if (itemSpe != null && itemSpe.id != ItemLibrary.ITEM.SPE_NONE)
+        // An item whose id is EMPTY counts as no special item.
+        if (itemSpe != null && itemSpe.id != ItemLibrary.ITEM.EMPTY)
         {
             found = true;
         }
@@ -583,7 +583,7 @@ public class Unit {
         }
 
         // if win battle : addXP
-        if (winState == Battle.BattleWinState.Victory)
+        if (winState == Battle.BattleWinState.Win)
         {
             addXP(getCharacter().XP);
         }
@@ -858,8 +858,8 @@ public class Unit {
     public int getRangeModifier()
     {
         int rangeModifier = 0;
-        // Units whose job is Hero never get a range bonus from items.
-        if (UnitUtils.getJob(type) == BattleConfig.UnitJob.Hero)
+        // Melee units never get a range bonus from items.
+        if (UnitUtils.getJob(type) == BattleConfig.UnitJob.Melee)
             return rangeModifier;
         if (itemWeapon != null)
         {

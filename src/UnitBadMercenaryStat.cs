@@ -24,7 +24,7 @@ public class UnitBadMercenaryStat
         {
             // Any difficulty other than Normal yields 20 health; the Player singleton's difficulty
             // is re-read on every access.
-            if (Player.GetInstance().currentDifficulty == DifficultyLevel.Normal)
+            if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
                 return 15;
             else
                 return 20;
@@ -34,7 +34,7 @@ public class UnitBadMercenaryStat
     {
         get
         {
-            if (Player.GetInstance().currentDifficulty == DifficultyLevel.Normal)
+            if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
                 return 2;
             else
                 return 2;

@@ -54,7 +54,7 @@ public class UnitGroupBadMercenary : UnitGroupHuman
 		
 		// No map type is added here, so layout selection relies on what the archetype does with an
 		// empty mapTypes list.
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
 		newArchetype.addUnitArchetype(unitType,1,1);

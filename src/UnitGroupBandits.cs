@@ -39,7 +39,7 @@ public class UnitGroupBandits : UnitGroupHuman
         archetypes.Add(arch);
         // Any difficulty other than NORMAL falls through to hard(), so a new difficulty value
         // would get the hard set.
-        if (Player.GetInstance().currentDifficulty == DIFFICULTY.NORMAL)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
         {
             normal();
         }

@@ -9,7 +9,7 @@ public class UnitGroupBanker : UnitGroupHuman
 {
 	public UnitGroupBanker()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;

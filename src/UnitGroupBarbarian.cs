@@ -23,7 +23,7 @@ public class UnitGroupBarbarian : UnitGroupHuman
         arch.difficulty = HexaEvent.DIFFICULTY.EASY;
         archetypes.Add(arch);
 		// Any difficulty other than NORMAL gets hard().
-		if (Player.GetInstance().currentDifficulty == DIFFICULTY.NORMAL)	
+		if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)	
 		{
 			normal ();
 		}

@@ -25,7 +25,7 @@ public class UnitGroupBarbarianSnow : UnitGroupHuman
         archetypes.Add(arch);
 
 		// Any difficulty other than NORMAL gets hard().
-		if (Player.GetInstance().currentDifficulty == DIFFICULTY.NORMAL)	
+		if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)	
 		{
 			normal ();
 		}

@@ -4,11 +4,11 @@ using UnityEngine;
 public class UnitGroupBarka : UnitGroupHuman {
 	public UnitGroupBarka()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		// Difficulty is read once, at construction. A later difficulty change does not update a
 		// group that already exists.
-		if(Player.GetInstance().currentDifficulty==HexaEvent.DIFFICULTY.EASY)
+		if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal)
 		{
 			newArchetype=new UnitGroupArchetype();
 			newArchetype.nbDayMin=1;

@@ -17,7 +17,7 @@ public class UnitGroupBear : UnitGroupAnimal
         arch.difficulty = HexaEvent.DIFFICULTY.EASY;
         archetypes.Add(arch);
         // Any difficulty other than NORMAL gets hard().
-        if (Player.GetInstance().currentDifficulty == DIFFICULTY.NORMAL)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
         {
             normal();
         }

@@ -8,7 +8,7 @@ public class UnitGroupBlackKnight : UnitGroupHuman
 {
 	public UnitGroupBlackKnight()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 		
 			newArchetype=new UnitGroupArchetype();
 			newArchetype.nbDayMin=1;

@@ -9,7 +9,7 @@ public class UnitGroupBountyHunter : UnitGroupHuman
 {
 	public UnitGroupBountyHunter()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;

@@ -13,7 +13,7 @@ public class UnitGroupCastleFloor2 : UnitGroupAnimal
     {
         UnitGroupArchetype archetype = null;
 
-        if (Player.GetInstance().currentDifficulty == Player.DIFFICULTY.EASY)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
         {
 
             archetype = new UnitGroupArchetype();

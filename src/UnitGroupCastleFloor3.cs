@@ -12,7 +12,7 @@ public class UnitGroupCastleFloor3 : UnitGroupAnimal
     {
         UnitGroupArchetype archetype = null;
 
-        if (Player.GetInstance().currentDifficulty == Player.DIFFICULTY.EASY)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
         {
             archetype = new UnitGroupArchetype();
             archetype.nbDayMin = 1;

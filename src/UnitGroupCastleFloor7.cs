@@ -11,7 +11,7 @@ public class UnitGroupCastleFloor7 : UnitGroupAnimal
     {
         UnitGroupArchetype archetype = null;
 
-        if (Player.GetInstance().currentDifficulty == Player.DIFFICULTY.EASY)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
         {
             archetype = new UnitGroupArchetype();
             archetype.nbDayMin = 1;

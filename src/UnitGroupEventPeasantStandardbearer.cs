@@ -8,7 +8,7 @@ public class UnitGroupEventPeasantStandardbearer : UnitGroupHuman
 {
 	public UnitGroupEventPeasantStandardbearer()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;

@@ -5,11 +5,11 @@ public class UnitGroupFinalBoss : UnitGroupHuman
 {
 	public UnitGroupFinalBoss()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		// Difficulty is read once, when the group is built. EASY gets two shield soldiers, and the
 		// other difficulties get three.
-		if(Player.GetInstance().currentDifficulty==HexaEvent.DIFFICULTY.EASY)
+		if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal)
 		{
 			newArchetype=new UnitGroupArchetype();
 			newArchetype.nbDayMin=1;

@@ -69,7 +69,7 @@ public class UnitGroupGuard : UnitGroupHuman
         // Only NORMAL goes to normal(); every other setting gets hard(). Both add HARD entries on
         // top of the EASY ones. For example, day 4 offers the EASY lone halberdier on a small map
         // and also the HARD one halberdier plus two archers on a tiny map.
-        if(Player.GetInstance().currentDifficulty == Player.Difficulty.NORMAL)
+        if(Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
 	        normal();
 	    else
 	    	hard();

@@ -63,7 +63,7 @@ public class UnitGroupGuardTown : UnitGroupHuman
 
         // Only NORMAL picks normal(); any other setting gets hard(). The HARD entries are added
         // after the EASY ones, not in place of them.
-        if(Player.GetInstance().currentDifficulty == Player.Difficulty.NORMAL)
+        if(Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
 	        normal();
 	    else
 	    	hard();

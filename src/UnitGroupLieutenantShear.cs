@@ -5,11 +5,11 @@ public class UnitGroupLieutenantShear : UnitGroupHuman
 {
 	public UnitGroupLieutenantShear()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		// The unit list is the same whichever branch runs. The SHEAR map type is used only by this
 		// group.
-		if(Player.GetInstance().currentDifficulty==HexaEvent.DIFFICULTY.EASY)
+		if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal)
 		{
 			newArchetype=new UnitGroupArchetype();
 			newArchetype.nbDayMin=1;

@@ -5,11 +5,11 @@ public class UnitGroupLordBarbarian : UnitGroupHuman
 {
 	public UnitGroupLordBarbarian()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 		
 		// EASY has one axe barbarian, and any harder difficulty has two. All other units stay at
 		// one each.
-		if(Player.GetInstance().currentDifficulty==HexaEvent.DIFFICULTY.EASY)
+		if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal)
 		{
 			newArchetype=new UnitGroupArchetype();
 			newArchetype.nbDayMin=1;

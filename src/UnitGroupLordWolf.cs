@@ -9,11 +9,11 @@ public class UnitGroupLordWolf : UnitGroupAnimal
 {
 	public UnitGroupLordWolf()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		// The wolf escort goes from one on EASY to two on any harder difficulty. Difficulty is
 		// read at construction.
-		if(Player.GetInstance().currentDifficulty==HexaEvent.DIFFICULTY.EASY)
+		if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal)
 		{
 			newArchetype=new UnitGroupArchetype();
 			newArchetype.nbDayMin=1;

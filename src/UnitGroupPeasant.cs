@@ -19,7 +19,7 @@ public class UnitGroupPeasant : UnitGroupHuman
 
         // Any difficulty other than NORMAL goes to hard(). Here normal() and hard() add identical
         // entries, so the result is the same either way.
-        if (Player.GetInstance().currentDifficulty == Player.DIFFICULTY.NORMAL)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
             this.normal();
         else
             this.hard();

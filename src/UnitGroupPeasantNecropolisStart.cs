@@ -18,7 +18,7 @@ public class UnitGroupPeasantNecropolisStart : UnitGroupHuman
         this.archetypes.Add(ut1);
 
         // The difficulty is read once here. Changing it afterwards does not rebuild archetypes.
-        if (Player.GetInstance().currentDifficulty == Player.DIFFICULTY.NORMAL)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
             this.normal();
         else
             this.hard();

@@ -18,7 +18,7 @@ public class UnitGroupPeasantZombie : UnitGroupHuman
         this.archetypes.Add(ut1);
 
         // Any value other than NORMAL falls through to hard(), not only a hard setting.
-        if (Player.GetInstance().currentDifficulty == Player.DIFFICULTY.NORMAL)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
             this.normal();
         else
             this.hard();

@@ -9,7 +9,7 @@ public class UnitGroupQuestAlchemist : UnitGroupHuman
 {
 	public UnitGroupQuestAlchemist()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		// Every quest group has one archetype, available from day 1, with a single map layout, so
 		// nothing is left to chance except what the map type adds.
@@ -25,7 +25,7 @@ public class UnitGroupQuestAssassinEnd1 : UnitGroupHuman
 {
 	public UnitGroupQuestAssassinEnd1()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -39,7 +39,7 @@ public class UnitGroupQuestAssassinEnd2 : UnitGroupHuman
 {
 	public UnitGroupQuestAssassinEnd2()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -56,7 +56,7 @@ public class UnitGroupQuestBowman : UnitGroupHuman
 {
 	public UnitGroupQuestBowman()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -75,7 +75,7 @@ public class UnitGroupQuestCrossbowman : UnitGroupHuman
 {
 	public UnitGroupQuestCrossbowman()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -94,7 +94,7 @@ public class UnitGroupQuestMage : UnitGroupHuman
 {
 	public UnitGroupQuestMage()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -109,7 +109,7 @@ public class UnitGroupQuestMaldaStart1 : UnitGroupHuman
 {
 	public UnitGroupQuestMaldaStart1()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -127,7 +127,7 @@ public class UnitGroupQuestMaldaStart2 : UnitGroupHuman
 {
 	public UnitGroupQuestMaldaStart2()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -141,7 +141,7 @@ public class UnitGroupQuestPaladin : UnitGroupHuman
 {
 	public UnitGroupQuestPaladin()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -158,7 +158,7 @@ public class UnitGroupQuestScoutEnd : UnitGroupHuman
 {
 	public UnitGroupQuestScoutEnd()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -172,7 +172,7 @@ public class UnitGroupQuestScoutStart : UnitGroupHuman
 {
 	public UnitGroupQuestScoutStart()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -189,7 +189,7 @@ public class UnitGroupQuestSpearman : UnitGroupHuman
 {
 	public UnitGroupQuestSpearman()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -203,7 +203,7 @@ public class UnitGroupQuestStandardbearer : UnitGroupHuman
 {
 	public UnitGroupQuestStandardbearer()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -221,7 +221,7 @@ public class UnitGroupQuestUnlockMalda : UnitGroup
 {
 	public UnitGroupQuestUnlockMalda()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;
@@ -239,7 +239,7 @@ public class UnitGroupQuestWizard : UnitGroupHuman
 {
 	public UnitGroupQuestWizard()
 	{
-		UnitGroupHuman.UnitGroupArchetype newArchetype;
+		UnitGroupArchetype newArchetype;
 
 		newArchetype=new UnitGroupArchetype();
 		newArchetype.nbDayMin=1;

@@ -62,7 +62,7 @@ public class UnitGroupSkeleton : UnitGroupHuman
         this.archetypes.Add(ut1);
 
         // The difficulty is read once at construction. Any value other than NORMAL takes hard().
-        if (Player.GetInstance().currentDifficulty == Player.DIFFICULTY.NORMAL)
+        if (Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
             this.normal();
         else
             this.hard();

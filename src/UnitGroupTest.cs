@@ -1,5 +1,5 @@
 using UnityEngine;
-using BattleConfig;
+using static BattleConfig;
 
 [System.Serializable]
 public class UnitGroupTest : UnitGroupAnimal {

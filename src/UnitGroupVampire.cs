@@ -9,7 +9,7 @@ public class UnitGroupVampire : UnitGroupHuman
 		UnitGroupArchetype unitGroup = null;
 		
 		/// EASY
-		if(Player.GetInstance().currentDifficulty==Player.DIFFICULTY.EASY){
+		if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal){
 			unitGroup = new UnitGroupArchetype();
 			unitGroup.nbDayMin = 1;
 			unitGroup.mapTypes.Add(BattleMap.TYPE.HIGH_LEFT_VS_RIGHT);

@@ -63,7 +63,7 @@ public class UnitGroupWolves : UnitGroupAnimal
 		
 		// Any difficulty other than NORMAL takes hard(), not only a hard setting. These calls come
 		// after the EASY entries, so the HARD entries are appended behind them.
-		if(Player.GetInstance().currentDifficulty==Player.DIFFICULTY.NORMAL)
+		if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal)
 			normal();
 		else
 			hard();

@@ -25,6 +25,11 @@ public class UnitySingletonPersistent<T> : MonoBehaviour where T : Component
         }
     }
 
+    public static T GetInstance()
+    {
+        return UnitySingletonPersistent<T>.Instance;
+    }
+
     public virtual void Awake()
     {
         // The object is made persistent before the check. A duplicate then destroys its whole

@@ -539,7 +539,7 @@ public class WorldFloorStore : MonoBehaviour
     
     public WorldFloorQuest getQuest(EventQuest evt) {
         foreach (WorldFloorQuest q in currentQuests) {
-            if(q.evt.position == evt.position) {
+            if((Vector3)q.evt.position == evt.position) {
                 return q;
             }
         }
@@ -548,7 +548,7 @@ public class WorldFloorStore : MonoBehaviour
 	
 	public bool hasQuest(EventQuest evt){
 		foreach (WorldFloorQuest q in currentQuests) {
-            if(q.evt.position == evt.position) {
+            if((Vector3)q.evt.position == evt.position) {
 				return true;
 			}
 		}
@@ -570,7 +570,7 @@ public class WorldFloorStore : MonoBehaviour
     
     public void deleteQuest(EventQuest evt){
         foreach (WorldFloorQuest q in currentQuests) {
-            if(q.evt.position == evt.position) {
+            if((Vector3)q.evt.position == evt.position) {
                 deleteQuest(q);
                 break;
             }

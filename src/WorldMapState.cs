@@ -245,7 +245,7 @@ public class WorldMapState : MonoBehaviour {
 				// Arriving on floor 1 sets nothing.
 				int floor=WorldFloorStore.GetInstance().floorCurrent-1;
 				if(floor!=0) {
-					if(Player.GetInstance().currentDifficulty==Player.Difficulty.Easy) {
+					if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal) {
 						difficultyName="EASY";
 					}
 					Steamworks.SteamUserStats.SetStat("WIN_FLOOR_"+floor+"_"+difficultyName, 1);
@@ -400,8 +400,8 @@ public class WorldMapState : MonoBehaviour {
 			WorldCamera.GetInstance().enableNight();
 			WorldCamera.GetInstance().enableWeather();   
 			
-			// A lost battle still calls endFightWin on the event's fight action.
-			if(currentBattle.hEvent!=null && currentBattle.winState==BattleParams.WIN_STATE.LOSE) {
+			// A won battle calls endFightWin on the event's fight action.
+			if(currentBattle.hEvent!=null && currentBattle.winState==Battle.BattleWinState.Win) {
 				currentBattle.hEvent.actFight.endFightWin();
 			}
 			
@@ -467,7 +467,7 @@ public class WorldMapState : MonoBehaviour {
 	public void winTheGame() {
 		if (SteamManager.Initialized) {
 			string difficultyName="NORMAL";
-			if(Player.GetInstance().currentDifficulty==Player.Difficulty.Easy) {
+			if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal) {
 				difficultyName="EASY";
 			}
 			Steamworks.SteamUserStats.SetStat("WIN_GAME_"+difficultyName, 1);

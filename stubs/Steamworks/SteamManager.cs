@@ -1,0 +1,10 @@
+// Stand-in for SteamManager (the Steamworks.NET start-up component): the Steam client never starts here, so Initialized is always false.
+using UnityEngine;
+
+public class SteamManager : MonoBehaviour
+{
+	public static bool Initialized
+	{
+		get { return false; }
+	}
+}

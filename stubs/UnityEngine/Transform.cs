@@ -1,0 +1,145 @@
+// Stand-in for the Unity engine (UnityEngine): Transform (hierarchy, local and world position, rotation, scale)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Transform : Component, IEnumerable
+	{
+		internal Vector3 localPositionRaw;
+		internal Quaternion localRotationRaw = Quaternion.identity;
+		internal Vector3 localScaleRaw = Vector3.one;
+		internal Transform parentRaw;
+		internal readonly List<Transform> children = new List<Transform>();
+
+		internal Transform() { }
+
+		// ---- hierarchy ----
+		public Transform parent { get { return parentRaw; } set { SetParent(value, true); } }
+		public void SetParent(Transform parent) { SetParent(parent, true); }
+		public void SetParent(Transform parent, bool worldPositionStays) {
+			if (ReferenceEquals(parent, parentRaw)) return;
+			for (Transform p = parent; p != null; p = p.parentRaw)
+				if (ReferenceEquals(p, this)) { Debug.LogError("Cannot make a transform a child of itself."); return; }
+			Vector3 pos = position, scale = lossyScale;
+			Quaternion rot = rotation;
+			parentRaw?.children.Remove(this);
+			parentRaw = parent;
+			parent?.children.Add(this);
+			if (worldPositionStays) {
+				position = pos;
+				rotation = rot;
+				Vector3 ps = parent != null ? parent.lossyScale : Vector3.one;
+				localScaleRaw = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+			}
+			go.SyncTree();
+		}
+		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
+
+		public Transform root { get { Transform t = this; while (t.parentRaw != null) t = t.parentRaw; return t; } }
+		public int childCount { get { return children.Count; } }
+		public Transform GetChild(int index) { return children[index]; }
+		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+		public bool IsChildOf(Transform parent) {
+			for (Transform t = this; t != null; t = t.parentRaw) if (ReferenceEquals(t, parent)) return true;
+			return false;
+		}
+		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
+
+		public Transform Find(string name) {
+			Transform t = this;
+			foreach (string part in name.Split('/')) {
+				Transform next = null;
+				foreach (Transform c in t.children) if (!c.destroyed && c.name == part) { next = c; break; }
+				if (next == null) return null;
+				t = next;
+			}
+			return t;
+		}
+		public Transform FindChild(string name) { return Find(name); }
+
+		public int GetSiblingIndex() { return parentRaw == null ? 0 : parentRaw.children.IndexOf(this); }
+		public void SetSiblingIndex(int index) {
+			if (parentRaw == null) return;
+			parentRaw.children.Remove(this);
+			parentRaw.children.Insert(Math.Max(0, Math.Min(index, parentRaw.children.Count)), this);
+		}
+		public void SetAsFirstSibling() { SetSiblingIndex(0); }
+		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+
+		// ---- local ----
+		public Vector3 localPosition { get { return localPositionRaw; } set { localPositionRaw = value; } }
+		public Quaternion localRotation { get { return localRotationRaw; } set { localRotationRaw = value; } }
+		public Vector3 localScale { get { return localScaleRaw; } set { localScaleRaw = value; } }
+		public Vector3 localEulerAngles { get { return localRotationRaw.eulerAngles; } set { localRotationRaw = Quaternion.Euler(value); } }
+
+		// ---- world ----
+		public Vector3 position {
+			get { return parentRaw == null ? localPositionRaw : parentRaw.TransformPoint(localPositionRaw); }
+			set { localPositionRaw = parentRaw == null ? value : parentRaw.InverseTransformPoint(value); }
+		}
+		public Quaternion rotation {
+			get { return parentRaw == null ? localRotationRaw : parentRaw.rotation * localRotationRaw; }
+			set { localRotationRaw = parentRaw == null ? value : Quaternion.Inverse(parentRaw.rotation) * value; }
+		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 lossyScale {
+			get { return parentRaw == null ? localScaleRaw : Vector3.Scale(parentRaw.lossyScale, localScaleRaw); }
+		}
+
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+		public Vector3 TransformPoint(Vector3 p) {
+			Vector3 r = localPositionRaw + localRotationRaw * Vector3.Scale(localScaleRaw, p);
+			return parentRaw == null ? r : parentRaw.TransformPoint(r);
+		}
+		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+		public Vector3 InverseTransformPoint(Vector3 p) {
+			if (parentRaw != null) p = parentRaw.InverseTransformPoint(p);
+			Vector3 q = Quaternion.Inverse(localRotationRaw) * (p - localPositionRaw);
+			return new Vector3(Div(q.x, localScaleRaw.x), Div(q.y, localScaleRaw.y), Div(q.z, localScaleRaw.z));
+		}
+		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
+		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+		public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
+		public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
+
+		public Matrix4x4 localToWorldMatrix {
+			get {
+				Matrix4x4 m = Matrix4x4.identity;
+				m.SetTRS(position, rotation, lossyScale);
+				return m;
+			}
+		}
+
+		// ---- moves ----
+		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+		public void Translate(Vector3 translation, Space relativeTo) {
+			position += relativeTo == Space.World ? translation : TransformDirection(translation);
+		}
+		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
+
+		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
+		public void Rotate(Vector3 eulerAngles, Space relativeTo) {
+			Quaternion q = Quaternion.Euler(eulerAngles);
+			if (relativeTo == Space.Self) localRotationRaw = localRotationRaw * q;
+			else rotation = q * rotation;
+		}
+		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
+		public void Rotate(Vector3 axis, float angle) { localRotationRaw = localRotationRaw * Quaternion.AngleAxis(angle, axis); }
+		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+		public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
+			Vector3 d = worldPosition - position;
+			if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
+		}
+		public void LookAt(Transform target) { LookAt(target.position); }
+	}
+
+	public enum Space { World = 0, Self = 1 }
+}
