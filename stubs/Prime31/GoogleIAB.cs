@@ -28,6 +28,12 @@ namespace Prime31
 		public static event Action billingSupportedEvent;
 		public static event Action<string> billingNotSupportedEvent;
 
+		internal static void clear()
+		{
+			billingSupportedEvent = null;
+			billingNotSupportedEvent = null;
+		}
+
 		internal static void raiseBillingSupported()
 		{
 			if (billingSupportedEvent != null) billingSupportedEvent();
@@ -96,9 +102,10 @@ namespace Prime31
 			if (completionHandler != null) completionHandler(true, null);
 		}
 
-		/// <summary>Puts every test setting of the billing stand-in back to unpaid.</summary>
+		/// <summary>Puts every test setting of the billing stand-in back to unpaid and drops the event handlers.</summary>
 		public static void resetForTest()
 		{
+			GoogleIABManager.clear();
 			GoogleIAB.billingSupported = false;
 			productsForTest = null;
 			purchaseSucceedsForTest = false;

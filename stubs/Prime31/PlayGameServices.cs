@@ -10,6 +10,14 @@ namespace Prime31
 		public static event Action<string, bool> unlockAchievementSucceededEvent;
 		public static event Action<string, string> unlockAchievementFailedEvent;
 
+		internal static void clear()
+		{
+			authenticationSucceededEvent = null;
+			authenticationFailedEvent = null;
+			unlockAchievementSucceededEvent = null;
+			unlockAchievementFailedEvent = null;
+		}
+
 		internal static void raiseAuthentication(bool success, string text)
 		{
 			if (success) { if (authenticationSucceededEvent != null) authenticationSucceededEvent(text); }
@@ -49,8 +57,10 @@ namespace Prime31
 			GPGManager.raiseUnlock(achievementId, signedIn);
 		}
 
+		/// <summary>Back to nobody signed in, and drops the event handlers.</summary>
 		public static void resetForTest()
 		{
+			GPGManager.clear();
 			signInSucceedsForTest = false;
 			signedIn = false;
 		}

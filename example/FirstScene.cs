@@ -1,0 +1,47 @@
+// The host's part of the first scene, which Unity would load from the build: the boot objects and
+// their wiring, kept with DontDestroyOnLoad as the scene keeps them.
+using UnityEngine;
+
+public static class FirstScene
+{
+	/// <summary>Creates GameManager (with the camera, panel, sprite and label it uses), the object
+	/// named and tagged "Persistant" (MetaGame), the one named and tagged "Player" (Player, Army,
+	/// Bag, WorldFloorStore, WorldTime) and GameSave holding both.</summary>
+	public static GameManager Load() {
+		GameObject persistant = Root("Persistant");
+		persistant.AddComponent<MetaGame>();
+
+		GameObject player = Root("Player");
+		player.AddComponent<Player>();
+		player.AddComponent<Army>();
+		player.AddComponent<Bag>();
+		player.AddComponent<WorldFloorStore>();
+		player.AddComponent<WorldTime>();
+
+		GameSave save = new GameObject("GameSave").AddComponent<GameSave>();
+		save.persistant = persistant;
+		save.player = player;
+
+		GameObject root = new GameObject("GameManager");
+		Object.DontDestroyOnLoad(root);
+		GameManager manager = root.AddComponent<GameManager>();
+		manager.cameraUI = Child(root, "Camera").AddComponent<UICamera>();
+		manager.panel = Child(manager.cameraUI.gameObject, "Panel").AddComponent<UIPanel>();
+		manager.background = Child(manager.panel.gameObject, "Background").AddComponent<UISprite>();
+		manager.label = Child(manager.panel.gameObject, "Label").AddComponent<UILabel>();
+		return manager;
+	}
+
+	static GameObject Root(string name) {
+		GameObject go = new GameObject(name);
+		go.tag = name;
+		Object.DontDestroyOnLoad(go);
+		return go;
+	}
+
+	static GameObject Child(GameObject parent, string name) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+}
