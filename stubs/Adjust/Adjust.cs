@@ -1,4 +1,4 @@
-// Stand-in for the Adjust analytics SDK (ZenvivexLibrary.Adjust): records nothing, sends nothing.
+// Stand-in for the Adjust analytics SDK, ZenvivexLibrary.Adjust (analytics service): records nothing, sends nothing.
 using System.Collections.Generic;
 
 namespace ZenvivexLibrary

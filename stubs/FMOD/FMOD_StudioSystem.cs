@@ -1,4 +1,4 @@
-// Stand-in for FMOD Studio's Unity component FMOD_StudioSystem (audio): holds the studio system; instance is created on first use and never null.
+// Stand-in for FMOD Studio's Unity component FMOD_StudioSystem (audio): holds the studio system; instance is created on first use (and again after a destroy), never null.
 using UnityEngine;
 using FMOD.Studio;
 

@@ -4,6 +4,7 @@ using UnityEngine;
 public abstract class UIRect : MonoBehaviour
 {
 	/// <summary>An anchor side; only its pixel offset is kept (no layout here).</summary>
+	[System.Serializable]
 	public class AnchorPoint
 	{
 		public int absolute;

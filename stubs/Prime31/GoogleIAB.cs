@@ -1,4 +1,4 @@
-// Stand-in for Prime31 Google billing (GoogleIAB, GoogleIABManager, IAP; a billing service): it answers unpaid — billing unsupported, no products, nothing purchased, every purchase fails — unless a test's own call sets otherwise.
+// Stand-in for Prime31 Google billing: GoogleIAB, GoogleIABManager, IAP (billing service): answers unpaid (billing unsupported, no product data, nothing purchased, every purchase fails with an error) unless a test's own call sets otherwise.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for Prime31 Google Play game services (GPGManager, PlayGameServices; a sign-in service): nobody signs in unless a test says so, so authentication and unlocks report failure.
+// Stand-in for Prime31 Google Play game services: GPGManager, PlayGameServices (sign-in service): nobody is signed in unless a test says so, so authentication and achievement unlocks report failure.
 using System;
 
 namespace Prime31

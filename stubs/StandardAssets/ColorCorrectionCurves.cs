@@ -1,4 +1,4 @@
-// Stand-in for Unity Standard Assets image effects (ColorCorrectionCurves, PostEffectsBase): plain state, nothing is rendered.
+// Stand-in for Unity Standard Assets' ColorCorrectionCurves and its base PostEffectsBase (camera image effect): plain state, nothing is rendered.
 using UnityEngine;
 
 public class PostEffectsBase : MonoBehaviour

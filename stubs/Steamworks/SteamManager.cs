@@ -1,4 +1,4 @@
-// Stand-in for SteamManager (the Steamworks.NET start-up component): the Steam client never starts here, so Initialized is always false.
+// Stand-in for SteamManager, the Steamworks.NET start-up component (sign-in/store service): the Steam client never starts here, so Initialized is always false.
 using UnityEngine;
 
 public class SteamManager : MonoBehaviour

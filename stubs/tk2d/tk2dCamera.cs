@@ -1,11 +1,13 @@
 // Stand-in for 2D Toolkit (tk2d): tk2dCamera (zoom, settings, resolution override, screen extents) as plain state
 using UnityEngine;
 
+[System.Serializable]
 public class tk2dCameraSettings
 {
 	public float orthographicPixelsPerMeter = 100f;
 }
 
+[System.Serializable]
 public class tk2dCameraResolutionOverride
 {
 	public enum AutoScaleMode { None, FitWidth, FitHeight, FitVisible, StretchToFit }

@@ -1,11 +1,13 @@
 // Stand-in for 2D Toolkit (tk2d): sprite animation library, clips, frames and the animator that plays a clip by name and reports frame events and its end
 using UnityEngine;
 
+[System.Serializable]
 public class tk2dSpriteAnimationFrame
 {
 	public string eventInfo = "";
 }
 
+[System.Serializable]
 public class tk2dSpriteAnimationClip
 {
 	public string name;

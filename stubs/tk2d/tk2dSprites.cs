@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>A sprite of a collection: only its name (no art here).</summary>
+[System.Serializable]
 public class tk2dSpriteDefinition
 {
 	public string name;
@@ -50,7 +51,8 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 
 	public Color color { get; set; } = Color.white;
 	public Vector3 scale { get { return mScale; } set { mScale = value; } }
-	public int spriteId { get; set; }
+	/// <summary>-1 until a sprite is chosen (blank, with an empty name).</summary>
+	public int spriteId { get; set; } = -1;
 	public int SortingOrder { get; set; }
 
 	/// <summary>Flipped horizontally = negative x scale, as in tk2d.</summary>
@@ -94,6 +96,7 @@ public class tk2dTiledSprite : tk2dBaseSprite
 }
 
 /// <summary>One sprite inside a static batch.</summary>
+[System.Serializable]
 public class tk2dBatchedSprite
 {
 	public tk2dSpriteCollectionData spriteCollection;
