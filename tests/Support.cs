@@ -17,6 +17,9 @@ public abstract class GameTest : IDisposable
 		Directory.CreateDirectory(dataFolder);
 		Application.persistentDataPathOverride = dataFolder;
 		UnityEngine.Random.seed = 1234;
+		// Statics that a boot or a floor change leaves behind.
+		GameConfig.firstLoad = true;
+		GameSave.idCurrentFloor = 0;
 	}
 
 	public virtual void Dispose() {
