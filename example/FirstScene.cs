@@ -4,7 +4,8 @@ using UnityEngine;
 
 public static class FirstScene
 {
-	/// <summary>Creates GameManager (with the camera, panel, sprite and label it uses), the object
+	/// <summary>Creates GameManager (with the camera, panel, sprite and label it uses, and the
+	/// settings, platform and achievement managers that live across levels beside it), the object
 	/// named and tagged "Persistant" (MetaGame), the one named and tagged "Player" (Player, Army,
 	/// Bag, WorldFloorStore, WorldTime) and GameSave holding both.</summary>
 	public static GameManager Load() {
@@ -19,12 +20,16 @@ public static class FirstScene
 		player.AddComponent<WorldTime>();
 
 		GameSave save = new GameObject("GameSave").AddComponent<GameSave>();
+		Object.DontDestroyOnLoad(save.gameObject);
 		save.persistant = persistant;
 		save.player = player;
 
 		GameObject root = new GameObject("GameManager");
 		Object.DontDestroyOnLoad(root);
 		GameManager manager = root.AddComponent<GameManager>();
+		root.AddComponent<GameConfig>();
+		root.AddComponent<PlatformLibrary>();
+		root.AddComponent<AchievementLibrary>();
 		manager.cameraUI = Child(root, "Camera").AddComponent<UICamera>();
 		manager.panel = Child(manager.cameraUI.gameObject, "Panel").AddComponent<UIPanel>();
 		manager.background = Child(manager.panel.gameObject, "Background").AddComponent<UISprite>();

@@ -269,6 +269,8 @@ public class GameSave : Singleton<GameSave> {
 	protected void loadPlayerError (LevelLoader levelLoader) {
 		Debug.LogWarning("Save corrupted !!!!! Deleting data...");
 		deleteGame();
+		// Carries on as when there is no save, so the boot still reaches the menu.
+		if (callbackLoad != null) callbackLoad();
 	}
 	
 	protected void loadPlayerEnd(LevelLoader levelLoader) {
