@@ -117,8 +117,15 @@ public class tk2dStaticSpriteBatcher : MonoBehaviour
 		mFlags = value ? (mFlags | mask) : (mFlags & ~mask);
 	}
 
-	/// <summary>Would build one mesh from the batched sprites; there is nothing to draw here.</summary>
-	public void Build() { }
+	/// <summary>Builds one mesh from the batched sprites, a quad (4 corners) each, on the object's MeshFilter and
+	/// MeshRenderer (added if missing, as tk2d requires them).</summary>
+	public void Build()
+	{
+		MeshFilter filter = GetComponent<MeshFilter>();
+		if (filter == null) filter = gameObject.AddComponent<MeshFilter>();
+		if (GetComponent<MeshRenderer>() == null) gameObject.AddComponent<MeshRenderer>();
+		filter.mesh.vertices = new Vector3[4 * (batchedSprites == null ? 0 : batchedSprites.Length)];
+	}
 }
 
 public class tk2dFontData : MonoBehaviour
