@@ -4,11 +4,28 @@ using UnityEngine;
 
 public static class FirstScene
 {
-	/// <summary>Creates GameManager (with the camera, panel, sprite and label it uses, and the
-	/// settings, platform and achievement managers that live across levels beside it), the object
-	/// named and tagged "Persistant" (MetaGame), the one named and tagged "Player" (Player, Army,
-	/// Bag, WorldFloorStore, WorldTime) and GameSave holding both.</summary>
+	/// <summary>Creates the profile and player objects (LoadSave) and GameManager, with the camera,
+	/// panel, sprite and label it uses and the settings, platform and achievement managers that live
+	/// across levels beside it.</summary>
 	public static GameManager Load() {
+		LoadSave();
+
+		GameObject root = new GameObject("GameManager");
+		Object.DontDestroyOnLoad(root);
+		GameManager manager = root.AddComponent<GameManager>();
+		root.AddComponent<GameConfig>();
+		root.AddComponent<PlatformLibrary>();
+		root.AddComponent<AchievementLibrary>();
+		manager.cameraUI = Child(root, "Camera").AddComponent<UICamera>();
+		manager.panel = Child(manager.cameraUI.gameObject, "Panel").AddComponent<UIPanel>();
+		manager.background = Child(manager.panel.gameObject, "Background").AddComponent<UISprite>();
+		manager.label = Child(manager.panel.gameObject, "Label").AddComponent<UILabel>();
+		return manager;
+	}
+
+	/// <summary>The object named and tagged "Persistant" (MetaGame), the one named and tagged
+	/// "Player" (Player, Army, Bag, WorldFloorStore, WorldTime), and GameSave holding both.</summary>
+	public static GameSave LoadSave() {
 		GameObject persistant = Root("Persistant");
 		persistant.AddComponent<MetaGame>();
 
@@ -23,18 +40,7 @@ public static class FirstScene
 		Object.DontDestroyOnLoad(save.gameObject);
 		save.persistant = persistant;
 		save.player = player;
-
-		GameObject root = new GameObject("GameManager");
-		Object.DontDestroyOnLoad(root);
-		GameManager manager = root.AddComponent<GameManager>();
-		root.AddComponent<GameConfig>();
-		root.AddComponent<PlatformLibrary>();
-		root.AddComponent<AchievementLibrary>();
-		manager.cameraUI = Child(root, "Camera").AddComponent<UICamera>();
-		manager.panel = Child(manager.cameraUI.gameObject, "Panel").AddComponent<UIPanel>();
-		manager.background = Child(manager.panel.gameObject, "Background").AddComponent<UISprite>();
-		manager.label = Child(manager.panel.gameObject, "Label").AddComponent<UILabel>();
-		return manager;
+		return save;
 	}
 
 	static GameObject Root(string name) {

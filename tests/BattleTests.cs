@@ -790,18 +790,7 @@ public class BattleTests : GameTest
 		audio.AddComponent<AudioManager>();
 		audio.SetActive(true);
 
-		GameObject player = Root("Player");
-		player.AddComponent<Player>();
-		player.AddComponent<Army>();
-		player.AddComponent<Bag>();
-		player.AddComponent<WorldFloorStore>();
-		player.AddComponent<WorldTime>();
-		GameObject persistant = Root("Persistant");
-		persistant.AddComponent<MetaGame>();
-		GameSave save = Singleton<GameSave>.Instance;
-		save.persistant = persistant;
-		save.player = player;
-		save.init();
+		FirstScene.LoadSave().init();
 		Root("WorldMapUI").AddComponent<WorldMapUI>();
 		UnitySingletonPersistent<ItemLibrary>.Instance.gameObject.SetActive(true);
 		Singleton<PlatformLibrary>.Instance.engine = new PlatformEngine();

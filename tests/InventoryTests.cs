@@ -20,15 +20,7 @@ internal class WorldUi
 
 	public WorldUi() {
 		// The first scene's objects, unless FirstScene.Load already made them.
-		if (GameObject.FindGameObjectWithTag("Player") == null) {
-			Root("Persistant").AddComponent<MetaGame>();
-			GameObject player = Root("Player");
-			player.AddComponent<Player>();
-			player.AddComponent<Army>();
-			player.AddComponent<Bag>();
-			player.AddComponent<WorldFloorStore>();
-			player.AddComponent<WorldTime>();
-		}
+		if (GameObject.FindGameObjectWithTag("Player") == null) FirstScene.LoadSave();
 		army = Army.GetInstance();
 		// The store engine, picked in PlatformLibrary.Start, decides the floors' vortex.
 		if (Singleton<PlatformLibrary>.Instance.engine == null) Host.Frame();

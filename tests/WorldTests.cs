@@ -355,13 +355,7 @@ static class WorldScene
 	/// Start picks), UIGame with its bars, an EventStore, a new world and the player's new map.</summary>
 	public static void Boot() {
 		ItemLibrary.Instance.gameObject.SetActive(true);
-		Tagged("Persistant").AddComponent<MetaGame>();
-		GameObject player = Tagged("Player");
-		player.AddComponent<Player>();
-		player.AddComponent<Army>();
-		player.AddComponent<Bag>();
-		player.AddComponent<WorldFloorStore>();
-		player.AddComponent<WorldTime>();
+		FirstScene.LoadSave();
 		Tagged("EventStore").AddComponent<EventStore>();
 		Bars();
 		Platform();
