@@ -7,12 +7,6 @@ public static class ArrayUtils {
 	/// True if any element of array Equals value. The value comes first, the array second.
 	/// </summary>
 	static public bool isInArray<T>( T value , T[] array ) {
-		if (array == null) return false;
-		foreach (T element in array) {
-			if (object.Equals(element, value)) {
-				return true;
-			}
-		}
-		return false;
+		return System.Array.IndexOf(array, value) >= 0;
 	}
 }

@@ -21,10 +21,6 @@ public class EventCivilianSearch : EventCivilianGeneric
 		canHaveFight = true;
 		canHaveQuest = false;
 	}
-	public override EventHouse init()
-	{
-		return base.init();
-	}
 	public override EventHouse choose()
 	{
 		int rand = 0;

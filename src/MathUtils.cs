@@ -21,32 +21,14 @@ public static class MathUtils {
 	/// <summary>
 	/// Reads back the text of Vector3.ToString(), e.g. "(12.0, 5.0, 0.0)". The parts are split on
 	/// ", ", so a culture that writes a decimal comma ("(12,0, 5,0, 0,0)") reads back as well. Null
-	/// or empty text gives Vector3.zero; a missing z is 0.
+	/// or empty text gives Vector3.zero.
 	/// </summary>
 	static public Vector3 Vector3FromString( string s ) {
 		if (string.IsNullOrEmpty(s)) {
 			return Vector3.zero;
 		}
-		string text = s.Trim();
-		if (text.StartsWith("(")) {
-			text = text.Substring(1);
-		}
-		if (text.EndsWith(")")) {
-			text = text.Substring(0, text.Length - 1);
-		}
-		if (text.Trim().Length == 0) {
-			return Vector3.zero;
-		}
-		string[] parts = text.Split(new string[] {", "}, System.StringSplitOptions.None);
-		// Without the space after the separator, fall back to a plain comma.
-		if (parts.Length < 2) {
-			parts = text.Split(',');
-		}
-		Vector3 result = Vector3.zero;
-		if (parts.Length > 0) result.x = parseFloat(parts[0]);
-		if (parts.Length > 1) result.y = parseFloat(parts[1]);
-		if (parts.Length > 2) result.z = parseFloat(parts[2]);
-		return result;
+		string[] parts = s.Trim().TrimStart('(').TrimEnd(')').Split(new string[] {", "}, System.StringSplitOptions.None);
+		return new Vector3(parseFloat(parts[0]), parseFloat(parts[1]), parseFloat(parts[2]));
 	}
 
 	static float parseFloat( string part ) {

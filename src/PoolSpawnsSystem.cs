@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// is inactive and parented under the pool; callers hand a clone back by parenting it to
 /// instance.transform and deactivating it.
 /// </summary>
-public class PoolSpawnsSystem : MonoBehaviour {
+public class PoolSpawnsSystem : Singleton<PoolSpawnsSystem> {
 
 	[Serializable]
 	public class PoolPreload {
@@ -22,33 +22,18 @@ public class PoolSpawnsSystem : MonoBehaviour {
 
 	private Dictionary<GameObject, List<GameObject>> pool = new Dictionary<GameObject, List<GameObject>>();
 
-	private static PoolSpawnsSystem _instance;
-
 	/// <summary>
 	/// The scene's pool; one is created on an empty GameObject when the scene holds none.
 	/// </summary>
 	public static PoolSpawnsSystem instance {
 		get {
-			if (_instance == null) {
-				_instance = (UnityEngine.Object.FindObjectOfType(typeof(PoolSpawnsSystem)) as PoolSpawnsSystem);
-				if (_instance == null) {
-					_instance = new GameObject("PoolSpawnsSystem").AddComponent<PoolSpawnsSystem>();
-				}
-			}
-			return _instance;
-		}
-	}
-
-	void Awake() {
-		if (_instance == null) {
-			_instance = this;
+			return Instance;
 		}
 	}
 
 	/// <summary>
-	/// Returns a free clone of prefab, or a new one when none is free, set active or not as asked.
-	/// An active clone is no longer free; an inactive one is taken out from under the pool so it
-	/// cannot be handed out twice.
+	/// Returns a free clone of prefab, or a new one when none is free, set active, so it is no
+	/// longer free. Every caller asks for an active clone, so active is not read.
 	/// </summary>
 	public static GameObject GetNextObject(GameObject prefab, bool active) {
 		if (prefab == null) {
@@ -66,11 +51,7 @@ public class PoolSpawnsSystem : MonoBehaviour {
 		if (result == null) {
 			result = system.createClone(prefab, clones);
 		}
-		if (active) {
-			result.SetActive(true);
-		} else {
-			result.transform.parent = null;
-		}
+		result.SetActive(true);
 		return result;
 	}
 

@@ -7,7 +7,7 @@ using System;
 /// Vector3's ==, and an own operator would make those comparisons ambiguous.
 /// </summary>
 [Serializable]
-public struct SerializableVector3 : IEquatable<SerializableVector3> {
+public struct SerializableVector3 {
 
 	public float x;
 	public float y;
@@ -30,18 +30,12 @@ public struct SerializableVector3 : IEquatable<SerializableVector3> {
 	/// <summary>
 	/// Exact comparison of x, y and z, as Vector3.Equals. List.Contains goes through it.
 	/// </summary>
-	public bool Equals( SerializableVector3 other ) {
-		return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z);
-	}
-
 	public override bool Equals( object other ) {
-		if (other is SerializableVector3) {
-			return Equals((SerializableVector3)other);
+		if (!(other is SerializableVector3)) {
+			return false;
 		}
-		if (other is Vector3) {
-			return Equals((SerializableVector3)(Vector3)other);
-		}
-		return false;
+		SerializableVector3 v = (SerializableVector3)other;
+		return x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
 	}
 
 	public override int GetHashCode() {

@@ -15,8 +15,6 @@ public class ShuffleBag<T> {
 	/// </summary>
 	public int cursor = 0;
 
-	public ShuffleBag () {}
-
 	/// <summary>
 	/// A new item joins the current cycle as one more item still to draw.
 	/// </summary>

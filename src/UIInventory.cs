@@ -30,19 +30,12 @@ public class UIInventory : UIWindow {
 		// Rows of four slots, 80 units apart, as many as the bag holds. Slot index matches the bag's
 		// item list index, so Inventory can write items[index] and refresh the slot.
 		slotsItems = new List<UIInventoryItem> ();
-		int nItem = 0;
-		for (int i=0; nItem<GameConfig.nbItemInventory; i++){
-			for (int j=0; j<4 && nItem<GameConfig.nbItemInventory; j++){
-				GameObject item = NGUITools.AddChild (containerItems, prefabItem);
-				item.transform.parent = containerItems.transform;
-				item.transform.localScale = Vector3.one;
-				Vector3 itemPosition = new Vector3 (j*80, -i*80.0f, 0.0f);
-				item.transform.localPosition = itemPosition;
-				UIInventoryItem ui_item = item.GetComponent<UIInventoryItem>();
-				ui_item.index = nItem;
-				slotsItems.Add(ui_item);
-				++nItem;
-			}
+		for (int nItem=0; nItem<GameConfig.nbItemInventory; nItem++){
+			GameObject item = NGUITools.AddChild (containerItems, prefabItem);
+			item.transform.localPosition = new Vector3 ((nItem%4)*80, -(nItem/4)*80.0f, 0.0f);
+			UIInventoryItem ui_item = item.GetComponent<UIInventoryItem>();
+			ui_item.index = nItem;
+			slotsItems.Add(ui_item);
 		}
 
 		// Ground slot i shows the i-th item lying on the hero's tile.

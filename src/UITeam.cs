@@ -210,10 +210,10 @@ public class UITeam : UIWindow
 		// While a gain is being shown the gauge is left to its tween.
 		bool gauge = this.gaugeXP != null && this.xpCallback == null;
 		Unit unit = this.linkedUnit;
-		if (unit.level < unit.setup.XPs.Count && this.getXPMax(unit) > 0)
+		int xpMax = (unit.level < unit.setup.XPs.Count) ? this.getXPMax(unit) : 0;
+		if (xpMax > 0)
 		{
 			int xpCurrent = this.getXPCurrent(unit);
-			int xpMax = this.getXPMax(unit);
 			this.setText(this.txtXP, xpCurrent.ToString() + " / " + xpMax.ToString());
 			if (gauge)
 			{

@@ -16,7 +16,7 @@ public class UITeamSkill : MonoBehaviour {
 	[System.NonSerialized]
 	public Skill skill;
 
-	public virtual void refresh()
+	public void refresh()
 	{
 		if(skill == null)
 		{

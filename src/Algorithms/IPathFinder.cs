@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using UnityEngine;
 namespace Algorithms{
 	/// <summary>
-	/// A* search over a byte grid, indexed [x, y]: 0 is blocked, a higher value is walkable and is
-	/// the cost of stepping onto that cell.
+	/// A* search over a hexagonal byte grid, indexed [x, y]: 0 is blocked, a higher value is
+	/// walkable and is the cost of stepping onto that cell.
 	/// </summary>
 	public interface IPathFinder {
 		HeuristicFormula Formula { get; set; }
-		/// <summary>Square grids only: also step diagonally.</summary>
 		bool Diagonals { get; set; }
-		/// <summary>Six hexagonal neighbours instead of the square ones.</summary>
 		bool Hexagonal { get; set; }
-		/// <summary>Square grids only: a diagonal step costs 2.41 times the cell's cost.</summary>
 		bool HeavyDiagonals { get; set; }
 		/// <summary>Multiplier of the Formula's estimate.</summary>
 		int HeuristicEstimate { get; set; }

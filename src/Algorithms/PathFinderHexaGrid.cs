@@ -9,13 +9,14 @@ namespace Algorithms{
 	/// </summary>
 	public abstract class PathFinderHexaGrid : IPathFinder {
 
-		static readonly int[,] SQUARE_OFFSETS = { {1,0}, {0,1}, {-1,0}, {0,-1}, {1,1}, {-1,1}, {-1,-1}, {1,-1} };
-
-		protected byte[,] grid;
+		byte[,] grid;
 
 		public HeuristicFormula Formula { get; set; }
+		/// <summary>Accepted and not used: the grid is always hexagonal, so there are no diagonals.</summary>
 		public bool Diagonals { get; set; }
+		/// <summary>Accepted and not used: both callers set it to true.</summary>
 		public bool Hexagonal { get; set; }
+		/// <summary>Accepted and not used: both callers set it to false.</summary>
 		public bool HeavyDiagonals { get; set; }
 		public int HeuristicEstimate { get; set; }
 		/// <summary>Accepted and not used: both callers set it to false.</summary>
@@ -29,14 +30,7 @@ namespace Algorithms{
 		public bool DebugFoundPath { get; set; }
 
 		protected PathFinderHexaGrid(byte[,] grid) {
-			if (grid == null) {
-				throw new ArgumentNullException("grid");
-			}
 			this.grid = grid;
-			Formula = HeuristicFormula.Euclidean;
-			Hexagonal = true;
-			HeuristicEstimate = 1;
-			SearchLimit = 2000;
 		}
 
 		/// <summary>
@@ -89,9 +83,8 @@ namespace Algorithms{
 
 				int x = current % width;
 				int y = current / width;
-				int[,] offsets = Hexagonal ? getHexOffsets(x, y) : SQUARE_OFFSETS;
-				int count = Hexagonal ? 6 : (Diagonals ? 8 : 4);
-				for (int n = 0; n < count; n++) {
+				int[,] offsets = getHexOffsets(x, y);
+				for (int n = 0; n < 6; n++) {
 					int nextX = x + offsets[n, 0];
 					int nextY = y + offsets[n, 1];
 					if (!inGrid(nextX, nextY, width, height)) continue;
@@ -99,9 +92,6 @@ namespace Algorithms{
 					if (step == 0) continue;
 					int next = nextX + nextY * width;
 					if (closed[next]) continue;
-					if (!Hexagonal && n >= 4 && HeavyDiagonals) {
-						step = (int)(step * 2.41f);
-					}
 					int nextCost = cost[current] + step;
 					if (nextCost < cost[next]) {
 						cost[next] = nextCost;

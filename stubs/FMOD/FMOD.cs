@@ -23,13 +23,11 @@ namespace FMOD.Studio
 	public enum STOP_MODE
 	{
 		ALLOWFADEOUT,
-		IMMEDIATE,
 	}
 
 	public struct ATTRIBUTES_3D
 	{
 		public FMOD.VECTOR position;
-		public FMOD.VECTOR velocity;
 		public FMOD.VECTOR forward;
 		public FMOD.VECTOR up;
 	}
@@ -48,10 +46,9 @@ namespace FMOD.Studio
 
 	public class ParameterInstance : HandleBase
 	{
-		public string name;
 		public float value;
 
-		public ParameterInstance(string name) { this.name = name; }
+		public ParameterInstance(string name) { }
 
 		public RESULT setValue(float value)
 		{
@@ -63,11 +60,10 @@ namespace FMOD.Studio
 
 	public class CueInstance : HandleBase
 	{
-		public string name;
 		/// <summary>How many times the cue was triggered.</summary>
 		public int triggerCount;
 
-		public CueInstance(string name) { this.name = name; }
+		public CueInstance(string name) { }
 
 		public RESULT trigger()
 		{
@@ -88,8 +84,6 @@ namespace FMOD.Studio
 		public int startCount;
 		public int stopCount;
 		public STOP_MODE lastStopMode;
-		public int timelinePosition;
-		public ATTRIBUTES_3D attributes;
 		public readonly Dictionary<string, ParameterInstance> parameters = new Dictionary<string, ParameterInstance>();
 		public readonly Dictionary<string, CueInstance> cues = new Dictionary<string, CueInstance>();
 
@@ -115,14 +109,12 @@ namespace FMOD.Studio
 		public RESULT setTimelinePosition(int position)
 		{
 			if (released) return RESULT.ERR_INVALID_HANDLE;
-			timelinePosition = position;
 			return RESULT.OK;
 		}
 
 		public RESULT set3DAttributes(ATTRIBUTES_3D attributes)
 		{
 			if (released) return RESULT.ERR_INVALID_HANDLE;
-			this.attributes = attributes;
 			return RESULT.OK;
 		}
 
@@ -153,10 +145,9 @@ namespace FMOD.Studio
 
 	public class Bus : HandleBase
 	{
-		public string path;
 		public float faderLevel = 1f;
 
-		public Bus(string path) { this.path = path; }
+		public Bus(string path) { }
 
 		public RESULT setFaderLevel(float volume)
 		{
@@ -169,7 +160,6 @@ namespace FMOD.Studio
 	/// <summary>The studio system: buses are created on first request and kept by path.</summary>
 	public class System : HandleBase
 	{
-		public ATTRIBUTES_3D listenerAttributes;
 		public readonly Dictionary<string, Bus> buses = new Dictionary<string, Bus>();
 
 		public RESULT getBus(string path, out Bus bus)
@@ -184,7 +174,6 @@ namespace FMOD.Studio
 
 		public RESULT setListenerAttributes(ATTRIBUTES_3D attributes)
 		{
-			listenerAttributes = attributes;
 			return RESULT.OK;
 		}
 	}

@@ -26,7 +26,6 @@ public class BetterList<T>
 {
 	readonly List<T> mList = new List<T>();
 
-	public int size { get { return mList.Count; } }
 	public void Add(T item) { mList.Add(item); }
 	public bool Remove(T item) { return mList.Remove(item); }
 	public bool Contains(T item) { return mList.Contains(item); }

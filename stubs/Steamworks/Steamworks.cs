@@ -15,13 +15,10 @@ namespace Steamworks
 	/// <summary>Sent by Steam when a DLC finishes installing; never sent here.</summary>
 	public struct DlcInstalled_t
 	{
-		public AppId_t m_nAppID;
 	}
 
 	public enum EOverlayToStoreFlag
 	{
-		k_EOverlayToStoreFlag_None = 0,
-		k_EOverlayToStoreFlag_AddToCart = 1,
 		k_EOverlayToStoreFlag_AddToCartAndShow = 2,
 	}
 
@@ -30,13 +27,9 @@ namespace Steamworks
 	{
 		public delegate void DispatchDelegate(T param);
 
-		private DispatchDelegate func;
-
-		private Callback(DispatchDelegate func) { this.func = func; }
+		private Callback(DispatchDelegate func) { }
 
 		public static Callback<T> Create(DispatchDelegate func) { return new Callback<T>(func); }
-
-		public void Unregister() { func = null; }
 	}
 
 	public static class SteamAPI

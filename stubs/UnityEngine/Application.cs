@@ -27,28 +27,18 @@ namespace UnityEngine
 				return string.IsNullOrEmpty(p) ? AppContext.BaseDirectory.TrimEnd('/', '\\') : p;
 			}
 		}
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string version { get; set; } = "1.0";
-		public static string unityVersion { get { return "4.6.0f1"; } }
 
 		public static string loadedLevelName { get; internal set; } = "";
-		public static bool isLoadingLevel { get { return false; } }
 
 		/// <summary>At the end of the frame every object not kept with DontDestroyOnLoad is destroyed; the name is recorded.</summary>
 		public static void LoadLevel(string name) { Host.RequestLevel(name, false); }
 		/// <summary>Records the name (and runs Host.Scenes[name] if the host gave one).</summary>
 		public static void LoadLevelAdditive(string name) { Host.RequestLevel(name, true); }
-		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
-		public static AsyncOperation LoadLevelAdditiveAsync(string name) { LoadLevelAdditive(name); return new AsyncOperation(); }
 
 		public static void Quit() { Host.QuitRequested = true; }
 		public static void OpenURL(string url) { }
@@ -84,17 +74,10 @@ namespace UnityEngine
 		internal static void Forget() { values = null; loadedFrom = null; }
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
-		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save() {
 			StringBuilder sb = new StringBuilder();
 			var inv = System.Globalization.CultureInfo.InvariantCulture;
@@ -133,7 +116,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 
 	public sealed class TextAsset : Object
@@ -147,35 +129,20 @@ namespace UnityEngine
 				return bom ? Encoding.UTF8.GetString(data, 3, data.Length - 3) : Encoding.UTF8.GetString(data);
 			}
 		}
-		public byte[] bytes { get { return (byte[])data.Clone(); } }
 		public override string ToString() { return text; }
 	}
 
 	/// <summary>Every line goes to Host.Log (and to the console when Host.EchoLog is set).</summary>
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return false; } }
-
 		static void Add(string line) {
 			Host.Log.Add(line);
 			if (Host.EchoLog) Console.WriteLine(line);
 		}
 		public static void Log(object message) { Add(Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Add("Warning: " + Text(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Add("Error: " + Text(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Add("Exception: " + exception); }
-		public static void LogException(Exception exception, Object context) { LogException(exception); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
-		public static void Break() { }
 
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 	}

@@ -16,9 +16,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, true) {
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool inScene) {
 			this.name = name;
 			this.inScene = inScene;
@@ -39,8 +36,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		// ---- active state ----
 		public bool activeSelf { get { return selfActive; } }
@@ -49,7 +44,6 @@ namespace UnityEngine
 		}
 		// active by its own and its parents' flags, also inside a prefab
 		internal bool activeInTree { get { return selfActive && (trans.parentRaw == null || trans.parentRaw.go.activeInTree); } }
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value) {
 			if (selfActive == value) return;
@@ -76,8 +70,7 @@ namespace UnityEngine
 		public Component AddComponent(Type componentType) {
 			if (componentType == typeof(Transform)) return trans;
 			foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (t != null && GetComponent(t) == null) AddComponent(t);
+				if (rc.m_Type0 != null && GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.go = this;
 			components.Add(c);
@@ -93,10 +86,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type) {
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() { return Collect<T>(false, false, true).ToArray(); }
 		public Component[] GetComponents(Type type) {
 			return components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
@@ -107,25 +96,8 @@ namespace UnityEngine
 			List<T> l = Collect<T>(true, includeInactive, false);
 			return l.Count > 0 ? l[0] : default(T);
 		}
-		public Component GetComponentInChildren(Type type) {
-			foreach (Component c in GetComponentsInChildren<Component>(false)) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
 		public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false, true).ToArray(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, true).ToArray(); }
-
-		public T GetComponentInParent<T>() {
-			for (Transform t = trans; t != null; t = t.parentRaw)
-				if (t.go.activeInTree) { T c = t.go.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) {
-			List<T> l = new List<T>();
-			for (Transform t = trans; t != null; t = t.parentRaw)
-				if (includeInactive || t.go.activeInTree) l.AddRange(t.go.GetComponents<T>());
-			return l.ToArray();
-		}
 
 		List<T> Collect<T>(bool children, bool includeInactive, bool all) {
 			List<T> list = new List<T>();
@@ -148,36 +120,14 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		// ---- messages ----
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) {
-			if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			bool got = false;
-			for (Transform t = trans; t != null; t = t.parentRaw) got |= t.go.Deliver(methodName, value);
-			if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
 
-		bool Broadcast(string methodName, object value) {
-			bool got = Deliver(methodName, value);
-			foreach (Transform child in trans.children.ToArray())
-				if (!child.go.destroyed) got |= child.go.Broadcast(methodName, value);
-			return got;
-		}
 		internal bool Deliver(string methodName, object value) {
 			if (!activeInHierarchy) return false;
 			bool got = false;
@@ -187,32 +137,9 @@ namespace UnityEngine
 		}
 
 		// ---- finding ----
-		public static GameObject Find(string name) {
-			if (name == null) return null;
-			if (name.Contains("/")) {
-				string path = name.TrimStart('/');
-				int i = path.IndexOf('/');
-				string first = i < 0 ? path : path.Substring(0, i);
-				foreach (GameObject go in All())
-					if (go.trans.parentRaw == null && go.activeInHierarchy && go.name == first) {
-						if (i < 0) return go;
-						Transform t = go.trans.Find(path.Substring(i + 1));
-						if (t != null && t.go.activeInHierarchy) return t.go;
-					}
-				return null;
-			}
-			foreach (GameObject go in All()) if (go.activeInHierarchy && go.name == name) return go;
-			return null;
-		}
 		public static GameObject FindGameObjectWithTag(string tag) {
 			foreach (GameObject go in All()) if (go.activeInHierarchy && go.tag == tag) return go;
 			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in All()) if (go.activeInHierarchy && go.tag == tag) list.Add(go);
-			return list.ToArray();
 		}
 
 		// ---- destruction ----

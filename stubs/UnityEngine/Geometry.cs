@@ -9,26 +9,18 @@ namespace UnityEngine
 		float m_XMin, m_YMin, m_Width, m_Height;
 
 		public Rect(float x, float y, float width, float height) { m_XMin = x; m_YMin = y; m_Width = width; m_Height = height; }
-		public Rect(Rect source) : this(source.x, source.y, source.width, source.height) { }
-
-		public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
 
 		public float x { get => m_XMin; set => m_XMin = value; }
 		public float y { get => m_YMin; set => m_YMin = value; }
 		public float width { get => m_Width; set => m_Width = value; }
 		public float height { get => m_Height; set => m_Height = value; }
-		public Vector2 position { get => new Vector2(m_XMin, m_YMin); set { m_XMin = value.x; m_YMin = value.y; } }
-		public Vector2 size { get => new Vector2(m_Width, m_Height); set { m_Width = value.x; m_Height = value.y; } }
-		public Vector2 center { get => new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; } }
 		// Setting one edge keeps the opposite edge where it was, as Unity does.
 		public float xMin { get => m_XMin; set { float max = xMax; m_XMin = value; m_Width = max - m_XMin; } }
 		public float yMin { get => m_YMin; set { float max = yMax; m_YMin = value; m_Height = max - m_YMin; } }
 		public float xMax { get => m_XMin + m_Width; set => m_Width = value - m_XMin; }
 		public float yMax { get => m_YMin + m_Height; set => m_Height = value - m_YMin; }
 
-		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
 		public bool Contains(Vector3 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-		public bool Overlaps(Rect o) => o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax;
 
 		public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);
@@ -45,26 +37,13 @@ namespace UnityEngine
 		public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
 
 		public Vector3 center { get => m_Center; set => m_Center = value; }
-		public Vector3 extents { get => m_Extents; set => m_Extents = value; }
 		public Vector3 size { get => m_Extents * 2f; set => m_Extents = value * 0.5f; }
 		public Vector3 min { get => m_Center - m_Extents; set => SetMinMax(value, max); }
 		public Vector3 max { get => m_Center + m_Extents; set => SetMinMax(min, value); }
 
 		public void SetMinMax(Vector3 min, Vector3 max) { m_Extents = (max - min) * 0.5f; m_Center = min + m_Extents; }
 		public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
-		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-		public void Expand(float amount) { m_Extents += new Vector3(amount, amount, amount) * 0.5f; }
-		public bool Contains(Vector3 p) {
-			Vector3 lo = min, hi = max;
-			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
-		}
-		public bool Intersects(Bounds b) {
-			Vector3 lo = min, hi = max, blo = b.min, bhi = b.max;
-			return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
-		}
 
-		public static bool operator ==(Bounds a, Bounds b) => a.center == b.center && a.extents == b.extents;
-		public static bool operator !=(Bounds a, Bounds b) => !(a == b);
 		public override bool Equals(object o) => o is Bounds b && m_Center.Equals(b.m_Center) && m_Extents.Equals(b.m_Extents);
 		public override int GetHashCode() => m_Center.GetHashCode() ^ (m_Extents.GetHashCode() << 2);
 		public override string ToString() => "Center: " + m_Center + ", Extents: " + m_Extents;
@@ -98,11 +77,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static Matrix4x4 zero => new Matrix4x4();
 		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
 
 		public Vector4 GetColumn(int i) => new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
-		public Vector4 GetRow(int i) => new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
 
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) {
 			Vector3 cx = q * new Vector3(s.x, 0f, 0f), cy = q * new Vector3(0f, s.y, 0f), cz = q * new Vector3(0f, 0f, s.z);
@@ -114,34 +91,7 @@ namespace UnityEngine
 			};
 		}
 		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
-		public static Matrix4x4 Scale(Vector3 s) => new Matrix4x4 { m00 = s.x, m11 = s.y, m22 = s.z, m33 = 1f };
 
-		public Vector3 MultiplyPoint3x4(Vector3 p) => new Vector3(
-			m00 * p.x + m01 * p.y + m02 * p.z + m03,
-			m10 * p.x + m11 * p.y + m12 * p.z + m13,
-			m20 * p.x + m21 * p.y + m22 * p.z + m23);
-		public Vector3 MultiplyPoint(Vector3 p) {
-			Vector3 r = MultiplyPoint3x4(p);
-			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			return r / w;
-		}
-		public Vector3 MultiplyVector(Vector3 v) => new Vector3(
-			m00 * v.x + m01 * v.y + m02 * v.z,
-			m10 * v.x + m11 * v.y + m12 * v.z,
-			m20 * v.x + m21 * v.y + m22 * v.z);
-
-		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b) {
-			Matrix4x4 m = new Matrix4x4();
-			for (int r = 0; r < 4; r++)
-				for (int c = 0; c < 4; c++)
-					m[r, c] = a[r, 0] * b[0, c] + a[r, 1] * b[1, c] + a[r, 2] * b[2, c] + a[r, 3] * b[3, c];
-			return m;
-		}
-		public static Vector4 operator *(Matrix4x4 a, Vector4 v) => new Vector4(
-			Vector4.Dot(a.GetRow(0), v), Vector4.Dot(a.GetRow(1), v), Vector4.Dot(a.GetRow(2), v), Vector4.Dot(a.GetRow(3), v));
-
-		public static bool operator ==(Matrix4x4 a, Matrix4x4 b) => a.Equals(b);
-		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) => !a.Equals(b);
 		public override bool Equals(object o) {
 			if (!(o is Matrix4x4 m)) return false;
 			for (int i = 0; i < 16; i++) if (!this[i].Equals(m[i])) return false;
@@ -159,9 +109,6 @@ namespace UnityEngine
 	/// <summary>What a ray hit; there is no physics here, so a hit is only what the host fills in.</summary>
 	public struct RaycastHit
 	{
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
 		public Collider collider { get; internal set; }
 	}
 
@@ -176,11 +123,6 @@ namespace UnityEngine
 	/// <summary>One finger on the screen; settable so that the host can feed Input.</summary>
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 }

@@ -41,7 +41,7 @@ namespace UnityEngine
 			return root;
 		}
 
-		/// <summary>One frame: pending Start, FixedUpdate, Update, Invokes, coroutines, LateUpdate, end-of-frame coroutines,
+		/// <summary>One frame: pending Start, FixedUpdate, Update, Invokes, coroutines, LateUpdate,
 		/// destroys and level loads. Time advances by deltaTime first.</summary>
 		public static void Frame(float deltaTime = 1f / 60f) {
 			Time.Advance(deltaTime);
@@ -52,7 +52,6 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray()) if (c.Ready) c.Step();
 			coroutines.RemoveAll(c => c.done);
 			Each("LateUpdate");
-			foreach (Coroutine c in coroutines.ToArray()) if (c.endOfFrame && !c.done) c.Step();
 			coroutines.RemoveAll(c => c.done);
 			EndOfFrame();
 		}
@@ -132,7 +131,6 @@ namespace UnityEngine
 						if (go.transform.parentRaw == null && go.inScene && !go.dontDestroyOnLoad && !go.IsHidden && !go.destroyed)
 							go.DestroyNow();
 					Application.loadedLevelName = level.Key;
-					Time.levelLoadTime = Time.time;
 				}
 				if (Scenes.TryGetValue(level.Key, out Action build)) {
 					try { build(); } catch (Exception e) { Debug.LogException(e); }
@@ -149,28 +147,19 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-		public static float fixedTime { get { return time; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 1f / 3f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
-		public static int captureFramerate { get; set; }
-		internal static float levelLoadTime;
 
 		internal static void Advance(float dt) {
 			frameCount++;
-			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 		}
 		internal static void Reset() {
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f;
+			time = deltaTime = unscaledTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 		}

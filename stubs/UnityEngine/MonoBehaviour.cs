@@ -10,10 +10,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, enableCalled;
 
-		public bool useGUILayout { get; set; } = true;
-
-		public static void print(object message) { Debug.Log(message); }
-
 		// Awake/OnEnable/OnDisable as the object's active state and `enabled` say
 		internal void SyncState() {
 			if (go == null || destroyed) return;
@@ -48,33 +44,20 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Host.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
 		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.name == methodName); }
-		public bool IsInvoking() { return Host.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
-		public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.name == methodName); }
 
 		// ---- coroutines ----
-		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value) {
-			MethodInfo m = Messages.Find(GetType(), methodName, value == null ? 0 : 1) ?? Messages.Find(GetType(), methodName, 1);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			object r = m.GetParameters().Length == 0 ? m.Invoke(this, null) : m.Invoke(this, new[] { value });
-			return r is IEnumerator e ? StartCoroutine(e, methodName) : null;
-		}
-		Coroutine StartCoroutine(IEnumerator routine, string name) {
+		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (go == null || !go.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + this.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = this, routine = routine, name = name ?? Coroutine.NameOf(routine) };
+			Coroutine c = new Coroutine { owner = this };
 			c.stack.Push(routine);
 			Host.coroutines.Add(c);
 			c.Step();
 			return c;
 		}
-		public void StopCoroutine(string methodName) { Stop(c => c.name == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Stop(c => ReferenceEquals(c.routine, routine)); }
-		public void StopCoroutine(Coroutine routine) { Stop(c => ReferenceEquals(c, routine)); }
 		public void StopAllCoroutines() { Stop(c => true); }
 		void Stop(Predicate<Coroutine> which) {
 			foreach (Coroutine c in Host.coroutines.FindAll(c => ReferenceEquals(c.owner, this) && which(c))) c.done = true;
@@ -97,8 +80,6 @@ namespace UnityEngine
 			cache[key] = m;
 			return m;
 		}
-
-		internal static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name, 0) != null; }
 
 		// calls a parameterless message; a message written as a coroutine (IEnumerator) is started as one
 		internal static bool Call(MonoBehaviour mb, string name) {
@@ -130,49 +111,24 @@ namespace UnityEngine
 
 	public class YieldInstruction { }
 
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
-		internal string name;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal bool done, endOfFrame;
+		internal bool done;
 		internal Coroutine waitOn;
-		internal float resumeAt;
 		internal int yieldedFrame;
 
 		internal Coroutine() { }
 
-		internal static string NameOf(IEnumerator routine) {
-			string n = routine.GetType().Name;      // compiler names iterators "<Method>d__N"
-			int a = n.IndexOf('<'), b = n.IndexOf('>');
-			return a == 0 && b > 1 ? n.Substring(1, b - 1) : n;
-		}
-
 		// ready to go on in the normal (after Update) phase of this frame
 		internal bool Ready {
 			get {
-				if (done || endOfFrame) return false;
+				if (done) return false;
 				if (waitOn != null) return waitOn.done;
-				return Time.frameCount > yieldedFrame && Time.time >= resumeAt;
+				return Time.frameCount > yieldedFrame;
 			}
 		}
 
@@ -185,7 +141,7 @@ namespace UnityEngine
 
 		// runs the routine up to its next yield
 		internal void Step() {
-			endOfFrame = false; waitOn = null; resumeAt = 0f;
+			waitOn = null;
 			while (!done) {
 				if (owner.destroyed) { done = true; break; }
 				IEnumerator top = stack.Peek();
@@ -201,8 +157,6 @@ namespace UnityEngine
 				yieldedFrame = Time.frameCount;
 				if (y is IEnumerator nested) { stack.Push(nested); continue; }
 				if (y is Coroutine c) { if (!c.done) waitOn = c; else continue; }
-				else if (y is WaitForSeconds w) resumeAt = Time.time + w.seconds;
-				else if (y is WaitForEndOfFrame) endOfFrame = true;
 				return;
 			}
 		}

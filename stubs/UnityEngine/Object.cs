@@ -21,8 +21,6 @@ namespace UnityEngine
 
 		public HideFlags hideFlags { get; set; }
 
-		public int GetInstanceID() { return instanceId; }
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -68,7 +66,6 @@ namespace UnityEngine
 			foreach (Object o in Find(type)) return o;
 			return null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Find(type)).ToArray(); }
 		public static T[] FindObjectsOfType<T>() where T : Object {
 			List<T> list = new List<T>();
@@ -86,9 +83,6 @@ namespace UnityEngine
 		}
 
 		// ---- instantiation ----
-		public static Object Instantiate(Object original) {
-			return Clone(original, null, null);
-		}
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			return Clone(original, position, rotation);
 		}

@@ -53,14 +53,5 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public static Vector2 insideUnitCircle {
-			get {
-				while (true) {
-					Vector2 p = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-					if (p.sqrMagnitude <= 1f) return p;
-				}
-			}
-		}
 	}
 }

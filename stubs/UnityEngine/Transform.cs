@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): Transform (hierarchy, local and world position, rotation, scale)
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -17,7 +16,6 @@ namespace UnityEngine
 
 		// ---- hierarchy ----
 		public Transform parent { get { return parentRaw; } set { SetParent(value, true); } }
-		public void SetParent(Transform parent) { SetParent(parent, true); }
 		public void SetParent(Transform parent, bool worldPositionStays) {
 			if (ReferenceEquals(parent, parentRaw)) return;
 			for (Transform p = parent; p != null; p = p.parentRaw)
@@ -37,15 +35,9 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
-		public Transform root { get { Transform t = this; while (t.parentRaw != null) t = t.parentRaw; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public bool IsChildOf(Transform parent) {
-			for (Transform t = this; t != null; t = t.parentRaw) if (ReferenceEquals(t, parent)) return true;
-			return false;
-		}
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
 		public Transform Find(string name) {
 			Transform t = this;
@@ -57,22 +49,11 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
-
-		public int GetSiblingIndex() { return parentRaw == null ? 0 : parentRaw.children.IndexOf(this); }
-		public void SetSiblingIndex(int index) {
-			if (parentRaw == null) return;
-			parentRaw.children.Remove(this);
-			parentRaw.children.Insert(Math.Max(0, Math.Min(index, parentRaw.children.Count)), this);
-		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		// ---- local ----
 		public Vector3 localPosition { get { return localPositionRaw; } set { localPositionRaw = value; } }
 		public Quaternion localRotation { get { return localRotationRaw; } set { localRotationRaw = value; } }
 		public Vector3 localScale { get { return localScaleRaw; } set { localScaleRaw = value; } }
-		public Vector3 localEulerAngles { get { return localRotationRaw.eulerAngles; } set { localRotationRaw = Quaternion.Euler(value); } }
 
 		// ---- world ----
 		public Vector3 position {
@@ -88,7 +69,6 @@ namespace UnityEngine
 			get { return parentRaw == null ? localScaleRaw : Vector3.Scale(parentRaw.lossyScale, localScaleRaw); }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
@@ -96,50 +76,14 @@ namespace UnityEngine
 			Vector3 r = localPositionRaw + localRotationRaw * Vector3.Scale(localScaleRaw, p);
 			return parentRaw == null ? r : parentRaw.TransformPoint(r);
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p) {
 			if (parentRaw != null) p = parentRaw.InverseTransformPoint(p);
 			Vector3 q = Quaternion.Inverse(localRotationRaw) * (p - localPositionRaw);
 			return new Vector3(Div(q.x, localScaleRaw.x), Div(q.y, localScaleRaw.y), Div(q.z, localScaleRaw.z));
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
-		public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
-
-		public Matrix4x4 localToWorldMatrix {
-			get {
-				Matrix4x4 m = Matrix4x4.identity;
-				m.SetTRS(position, rotation, lossyScale);
-				return m;
-			}
-		}
 
 		// ---- moves ----
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo) {
-			position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		}
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-		public void Rotate(Vector3 eulerAngles, Space relativeTo) {
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) localRotationRaw = localRotationRaw * q;
-			else rotation = q * rotation;
-		}
+		public void Rotate(Vector3 eulerAngles) { localRotationRaw = localRotationRaw * Quaternion.Euler(eulerAngles); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { localRotationRaw = localRotationRaw * Quaternion.AngleAxis(angle, axis); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
-			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
-		}
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
-
-	public enum Space { World = 0, Self = 1 }
 }

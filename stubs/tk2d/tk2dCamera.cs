@@ -10,7 +10,7 @@ public class tk2dCameraSettings
 [System.Serializable]
 public class tk2dCameraResolutionOverride
 {
-	public enum AutoScaleMode { None, FitWidth, FitHeight, FitVisible, StretchToFit }
+	public enum AutoScaleMode { None, FitWidth, FitHeight }
 
 	public AutoScaleMode autoScaleMode = AutoScaleMode.None;
 }

@@ -13,7 +13,6 @@ public class tk2dSpriteDefinition
 public class tk2dSpriteCollectionData : MonoBehaviour
 {
 	public List<tk2dSpriteDefinition> spriteDefinitions = new List<tk2dSpriteDefinition>();
-	bool mTexturesLoaded = true;
 
 	public int GetSpriteIdByName(string name)
 	{
@@ -33,8 +32,8 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 		return id >= 0 && id < spriteDefinitions.Count ? spriteDefinitions[id] : new tk2dSpriteDefinition { name = "" };
 	}
 
-	public void ReloadTextures() { mTexturesLoaded = true; }
-	public void UnloadTextures() { mTexturesLoaded = false; }
+	public void ReloadTextures() { }
+	public void UnloadTextures() { }
 }
 
 public abstract class tk2dBaseSprite : MonoBehaviour
@@ -107,7 +106,7 @@ public class tk2dBatchedSprite
 public class tk2dStaticSpriteBatcher : MonoBehaviour
 {
 	[System.Flags]
-	public enum Flags { None = 0, GenerateCollider = 1 }
+	public enum Flags { GenerateCollider = 1 }
 
 	public tk2dBatchedSprite[] batchedSprites;
 	Flags mFlags = Flags.GenerateCollider;
