@@ -4,11 +4,6 @@ using Xunit;
 /// <summary>Job 39 (audio: AudioManager, AudioEmitter, AudioParam* through the FMOD stand-in).</summary>
 public class AudioTests : GameTest
 {
-	public override void Dispose() {
-		GameConfig.buildType = GameConfig.BUILD_TYPE.TOUCH;
-		base.Dispose();
-	}
-
 	[Fact]
 	public void Job39_Title_music_and_the_buses_follow_the_profile_settings() {
 		Tagged("Persistant").AddComponent<MetaGame>();
@@ -70,7 +65,7 @@ public class AudioTests : GameTest
 		Host.Run(1.5f);
 		Assert.InRange(fading, 0.01f, 0.99f);
 		Assert.Equal(0f, evt.parameters["rain"].value);
-		Assert.DoesNotContain(Host.Log, line => line.Contains("Exception"));
+		NoExceptions();
 	}
 
 	[Fact]
@@ -93,7 +88,7 @@ public class AudioTests : GameTest
 		Assert.Null(AudioEmitter.Get(hero).getAsset("no_such_sound"));
 		Assert.Equal(1f, copy.GetComponent<AudioParamRain>().tweenValue1);
 		Assert.Equal(0f, copy.evt.parameters["rain"].value);
-		Assert.DoesNotContain(Host.Log, line => line.Contains("Exception"));
+		NoExceptions();
 	}
 
 	// ---- helpers ----
@@ -114,17 +109,5 @@ public class AudioTests : GameTest
 		AudioManager manager = root.AddComponent<AudioManager>();
 		root.SetActive(true);
 		return manager;
-	}
-
-	static GameObject Tagged(string name) {
-		GameObject go = new GameObject(name);
-		go.tag = name;
-		return go;
-	}
-
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 }

@@ -8,14 +8,11 @@ using Xunit;
 /// and defeat), on the touch controls the default build has.</summary>
 public class BattleTests : GameTest
 {
-	readonly GameConfig.Simulate simulate = GameConfig.simulateControl;
-
 	public BattleTests() {
 		GameConfig.simulateControl = GameConfig.Simulate.Touch;
 	}
 
 	public override void Dispose() {
-		GameConfig.simulateControl = simulate;
 		ControllersManager.hasController = false;
 		base.Dispose();
 	}
@@ -53,7 +50,7 @@ public class BattleTests : GameTest
 		Assert.True(Host.RunUntil(() => Singleton<TurnManager>.Instance.currentTurn != null && Singleton<BattleState>.Instance.currentState == BattleState.State.UnitFocusMove, 5f));
 		Assert.Same(p.playerTeam, Singleton<TurnManager>.Instance.currentTurn);
 		Assert.Equal(1, Singleton<TurnManager>.Instance.nbTurn);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -75,7 +72,7 @@ public class BattleTests : GameTest
 		Assert.Equal(0, Singleton<TurnManager>.Instance.nbTurn);
 		Assert.True(Host.RunUntil(() => Singleton<TurnManager>.Instance.currentTurn == p.playerTeam, 20f));
 		Assert.Equal(1, Singleton<TurnManager>.Instance.nbTurn);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -122,7 +119,7 @@ public class BattleTests : GameTest
 		Assert.Equal(2, Singleton<TurnManager>.Instance.nbTurn);
 		Assert.False(first.alreadyPlay);
 		Assert.Equal(first.battlePAMax, first.battlePACurrent);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -141,7 +138,7 @@ public class BattleTests : GameTest
 			&& Singleton<BattleState>.Instance.currentState == BattleState.State.UnitFocusMove, 30f));
 		Assert.Null(Singleton<BuffManager>.Instance.getBuff(hero, typeof(BuffStun)));
 		Assert.True(hero.canPlay());
-		NoErrors();
+		NoExceptions();
 	}
 
 	// ---------------------------------------------------------------------------------------
@@ -170,7 +167,7 @@ public class BattleTests : GameTest
 		Host.Run(3f);
 		Assert.True(enemy.lifeCurrent < life);
 		Assert.Equal(hero.battlePAMax - 2, hero.battlePACurrent);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -194,7 +191,7 @@ public class BattleTests : GameTest
 		Assert.Equal(hero.battlePAMax - hero.skills[0].nbPACost, hero.battlePACurrent);
 		Assert.False(hero.skills[0].checkUse());
 		Assert.Equal(BattleState.State.UnitFocusMove, Singleton<BattleState>.Instance.currentState);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -216,7 +213,7 @@ public class BattleTests : GameTest
 		Face();
 		Assert.True(hero.alreadyPlay);
 		Assert.Same(Char(p, BattleConfig.UnitType.Paladin), Singleton<UnitsManager>.Instance.activeUnit);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -240,7 +237,7 @@ public class BattleTests : GameTest
 		int heal = (int)ItemLibrary.get(ItemLibrary.ITEM.POTION_HEAL, 1).effects.Find(e => e.id == ItemLibrary.ITEM_EFFECT.HEAL).effectValue;
 		Assert.Equal(Math.Min(hero.lifeMax, 1 + heal), hero.lifeCurrent);
 		Assert.Equal(1, Bag.GetInventory().get(ItemLibrary.ITEM.POTION_HEAL).quantity);
-		NoErrors();
+		NoExceptions();
 	}
 
 	// ---------------------------------------------------------------------------------------
@@ -276,7 +273,7 @@ public class BattleTests : GameTest
 		Assert.True(Host.RunUntil(() => Singleton<TurnManager>.Instance.currentTurn != p.playerTeam, 2f));
 		Assert.Equal(strength + 1, hero.getStrength());
 		Assert.DoesNotContain(hero.buffs, b => b is BuffPotionStrength);
-		NoErrors();
+		NoExceptions();
 	}
 
 	// ---------------------------------------------------------------------------------------
@@ -313,7 +310,7 @@ public class BattleTests : GameTest
 		Assert.True(enemy.isDead);
 		Assert.True(TileUtils.isWalkable(enemy.tileCoord));
 		Assert.Null(UnitsManager.getCharactersNotDead(enemy.team));
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -375,7 +372,7 @@ public class BattleTests : GameTest
 		bool endedAtOnce = false;
 		Singleton<FightManager>.Instance.knockBack(none, () => endedAtOnce = true);
 		Assert.True(endedAtOnce);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -425,7 +422,7 @@ public class BattleTests : GameTest
 
 		Assert.True(TileUtils.tileIsNextTo(enemy.tileCoord, hero.tileCoord));
 		Assert.True(hero.lifeCurrent < life);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -487,7 +484,7 @@ public class BattleTests : GameTest
 		Assert.Equal(Battle.BattleWinState.Win, p.winState);
 		Assert.True(house.visited);
 		Assert.Null(Singleton<UnitsManager>.Instance.activeUnit);
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -508,7 +505,7 @@ public class BattleTests : GameTest
 
 		Kill(Char(p, BattleConfig.UnitType.Hero));
 		Assert.Equal(BattleVictory.Status.Defeat, fight.check());
-		NoErrors();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -532,7 +529,7 @@ public class BattleTests : GameTest
 		Assert.Same(((EventHouse)WorldMapState.GetInstance().currentBuilding).actLoot.loot, window.evtLoot.lootCurrent);
 		Assert.Contains(window.eventConfig.choices, c => c.txtBtn == TextManager.GetText("event_choice_takeall"));
 		Host.Run(1f);
-		NoErrors();
+		NoExceptions();
 	}
 
 	// ---------------------------------------------------------------------------------------
@@ -568,7 +565,7 @@ public class BattleTests : GameTest
 		gameover.closeEnd();
 		Assert.Equal(WorldMapState.State.EndGame, WorldMapState.GetInstance().currentState);
 		Assert.True(Host.RunUntil(() => Host.LevelsLoaded.Contains("UIMenu"), 5f));
-		NoErrors();
+		NoExceptions();
 	}
 
 	// ---------------------------------------------------------------------------------------
@@ -758,23 +755,10 @@ public class BattleTests : GameTest
 		return types;
 	}
 
-	/// <summary>No exception was thrown inside a message, Invoke, coroutine or tween callback.</summary>
-	static void NoErrors() {
-		List<string> errors = Host.Log.FindAll(l => l.Contains("Exception"));
-		if (errors.Count > 0) Assert.Fail(string.Join("\n", errors));
-	}
-
 	// ---------------------------------------------------------------------------------------
 	// The objects the battle code looks up, which its scenes and prefabs hold: the Player and
 	// Persistant objects, the battle UI, the world map it returns to, and the Library prefabs
 	// a unit is built from (the inspector wiring).
-
-	/// <summary>A root object named and tagged as the code looks it up.</summary>
-	static GameObject Root(string name) {
-		GameObject go = new GameObject(name);
-		go.tag = name;
-		return go;
-	}
 
 	/// <summary>What the battle reads around it: the boot objects (Player, Persistant, GameSave paths,
 	/// items, the floors of a new world, the platform engine), the hit sounds of the sound bank,
@@ -791,7 +775,7 @@ public class BattleTests : GameTest
 		audio.SetActive(true);
 
 		FirstScene.LoadSave().init();
-		Root("WorldMapUI").AddComponent<WorldMapUI>();
+		Tagged("WorldMapUI").AddComponent<WorldMapUI>();
 		UnitySingletonPersistent<ItemLibrary>.Instance.gameObject.SetActive(true);
 		Singleton<PlatformLibrary>.Instance.engine = new PlatformEngine();
 
@@ -816,8 +800,8 @@ public class BattleTests : GameTest
 			bag.btnItems.Add(item);
 		}
 
-		Root("ManagerWorldMap").AddComponent<WorldMapState>().currentState = WorldMapState.State.Battle;
-		GameObject cam = Root("HexaCamera");
+		Tagged("ManagerWorldMap").AddComponent<WorldMapState>().currentState = WorldMapState.State.Battle;
+		GameObject cam = Tagged("HexaCamera");
 		cam.SetActive(false);
 		cam.AddComponent<tk2dCamera>();
 		cam.AddComponent<Camera>();
@@ -831,8 +815,8 @@ public class BattleTests : GameTest
 	/// would make a floor), the quest indicators, the event window and the other windows the state
 	/// broadcast reaches (asleep, as a closed window is).</summary>
 	static void WorldSide() {
-		Root("EventLibrary").AddComponent<EventLibrary>().heroPrefab = Prefab("hero", new[] { typeof(Hero) });
-		Root("WorldContainer").AddComponent<WorldContainer>();
+		Tagged("EventLibrary").AddComponent<EventLibrary>().heroPrefab = Prefab("hero", new[] { typeof(Hero) });
+		Tagged("WorldContainer").AddComponent<WorldContainer>();
 		GameObject boot = new GameObject("GameManager");
 		boot.SetActive(false);
 		GameManager manager = boot.AddComponent<GameManager>();
@@ -881,13 +865,6 @@ public class BattleTests : GameTest
 		{ "prefabFXTexte", new[] { typeof(HexaFXText) } },
 		{ "bannerPrefab", new[] { typeof(UIUnitInfoBanner) } },
 	};
-
-	/// <summary>A child object under the parent.</summary>
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
 
 	/// <summary>A prefab holding the components, with every GameObject or component field they
 	/// leave empty filled by a child (sprites, labels, containers), as the prefab asset has them.</summary>

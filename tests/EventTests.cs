@@ -23,7 +23,7 @@ public class EventTests : GameTest
 		Assert.Empty(home.options);
 		Assert.True(home.goSocle == null);
 		Assert.Equal(new[] { "event_choice_takeall" }, WorldScene.Choices().Select(b => b.label.text));
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -101,7 +101,7 @@ public class EventTests : GameTest
 		Assert.All(around, t => Assert.Equal("flowers-test", t.tileID));
 		IEnumerable<HexaTile> flowered = TileStore.GetInstance().hTiles.Cast<HexaTile>().Where(t => t != null && t.tileID == "flowers-test");
 		Assert.All(flowered, t => Assert.Contains(t.position, WorldScene.Neighbours(smith.position)));
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -150,7 +150,7 @@ public class EventTests : GameTest
 		Assert.All(found.Where(i => i.id != ItemLibrary.ITEM.GOLD), i => Assert.True(bag.has(i.id)));
 		Assert.Null(home.actLoot.loot);
 		Assert.False(UIGame.Instance.eventWindow.gameObject.activeSelf);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -207,13 +207,13 @@ public class EventTests : GameTest
 		Assert.Same(registered, indicator.quest);
 		Assert.Equal((Vector3)floor.exit.position, indicator.getDestinationTile());
 		Host.Run(0.2f); // the indicator follows the hero in LateUpdate
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
 	public void Quests_expire_once_their_floor_is_passed_and_wait_in_a_building_of_their_floor() {
 		WorldScene.Boot();
-		GameObject overlay = WorldScene.Tagged("WorldMapUI");
+		GameObject overlay = Tagged("WorldMapUI");
 		overlay.AddComponent<WorldMapQuest>();
 		WorldFloorStore store = WorldFloorStore.GetInstance();
 		WorldFloorQuest toFloor2 = new WorldFloorQuest { evt = new EventCivilianGenericQuest1(), destination = store.floor2 };
@@ -262,7 +262,7 @@ public class EventTests : GameTest
 
 		Assert.True(Host.RunUntil(() => WorldMapState.GetInstance().currentState == WorldMapState.State.PlayerFocus, 2f));
 		Assert.False(window.gameObject.activeSelf);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -290,6 +290,6 @@ public class EventTests : GameTest
 		WorldScene.Click("menu_back");
 		Assert.Equal("tutorial_world_opt1", window.labelDescription.text);
 		Assert.Equal(WorldMapState.State.EventStarted, WorldMapState.GetInstance().currentState);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 }

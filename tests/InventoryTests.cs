@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static GameTest;
+using static WorldUi;
 
 /// <summary>
 /// What the scenes hold for the inventory, team, merchant, blacksmith, hire and rest windows: the
@@ -25,7 +27,7 @@ internal class WorldUi
 		// The store engine, picked in PlatformLibrary.Start, decides the floors' vortex.
 		if (Singleton<PlatformLibrary>.Instance.engine == null) Host.Frame();
 		WorldFloorStore.GetInstance().newWorld();
-		Root("WorldMapUI").AddComponent<WorldMapUI>();
+		Tagged("WorldMapUI").AddComponent<WorldMapUI>();
 		ItemLibrary.Instance.gameObject.SetActive(true);
 
 		AssetUIStore assets = Singleton<AssetUIStore>.Instance;
@@ -117,6 +119,14 @@ internal class WorldUi
 
 	public UIInventoryItem BagSlot(int index) {
 		return game.inventoryWindow.slotsItems[index];
+	}
+
+	/// <summary>The player's bag.</summary>
+	public static Inventory Bag_ { get { return Bag.GetInventory(); } }
+
+	/// <summary>Puts the items into the bag; gives back the slot they went to.</summary>
+	public static int Put(ItemLibrary.ITEM id, int quantity) {
+		return Bag.GetInventory().add(ItemLibrary.get(id, quantity));
 	}
 
 	static void Blacksmith(UIBlacksmith b) {
@@ -219,18 +229,6 @@ internal class WorldUi
 
 	// ---- building blocks ----
 
-	public static GameObject Go(string name, GameObject parent = null) {
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static GameObject Root(string tag) {
-		GameObject go = new GameObject(tag);
-		go.tag = tag;
-		return go;
-	}
-
 	public static T Child<T>(GameObject parent, string name) where T : Component {
 		return Go(name, parent).AddComponent<T>();
 	}
@@ -321,29 +319,10 @@ internal class WorldUi
 /// on.</summary>
 public class InventoryTests : GameTest
 {
-	readonly GameConfig.Simulate simulate = GameConfig.simulateControl;
-	readonly bool infiniteGold = GameConfig.INFINITE_GOLD;
-
 	public InventoryTests() {
 		// Mouse and keyboard without touch: windows tween in, buttons open no touch popups.
 		GameConfig.simulateControl = GameConfig.Simulate.Console;
 		GameConfig.INFINITE_GOLD = false;
-	}
-
-	public override void Dispose() {
-		GameConfig.simulateControl = simulate;
-		GameConfig.INFINITE_GOLD = infiniteGold;
-		base.Dispose();
-	}
-
-	static Inventory Bag_ { get { return Bag.GetInventory(); } }
-
-	static int Put(ItemLibrary.ITEM id, int quantity) {
-		return Bag.GetInventory().add(ItemLibrary.get(id, quantity));
-	}
-
-	static void NoException() {
-		Assert.Empty(Host.Log.FindAll(l => l.Contains("Exception")));
 	}
 
 	// ---- job 17: inventory and item use ----
@@ -367,7 +346,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(paladin.getInGameLifeMax() - 2, paladin.lifeCurrent);
 		Assert.Equal(1, Bag_.items[index].quantity);
 		Assert.Equal("x1", ui.BagSlot(index).qty.text);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -390,7 +369,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(ItemLibrary.ITEM.EMPTY, Bag_.items[index].id);
 		Assert.False(ui.BagSlot(index).icon.gameObject.activeSelf);
 		Assert.False(description.gameObject.activeSelf);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -416,7 +395,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(ItemLibrary.ITEM.FOOD_BREAD, ui.BagSlot(apple).item.id);
 		Assert.Equal(ItemLibrary.ITEM.FOOD_APPLE, ui.BagSlot(5).item.id);
 		Assert.Same(ui.BagSlot(apple), ui.game.inventoryWindow.description.uiItem);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -533,7 +512,7 @@ public class InventoryTests : GameTest
 		ItemLibrary.use(Bag_.items[rez], BattleConfig.UnitType.Archer);
 		Assert.Equal(archer.getInGameLifeMax() / 2, archer.lifeCurrent);
 		Assert.Equal(ItemLibrary.ITEM.EMPTY, Bag_.items[rez].id);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -589,7 +568,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(0, hero.getStrengthModifier());
 		Assert.Equal(ItemLibrary.ITEM.RUNE_WEAPON_LVL1, Bag_.items[7].id);
 		Assert.Equal(2f, Bag_.items[7].getEffect(ItemLibrary.ITEM_EFFECT.INC_STRENGTH));
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -684,7 +663,7 @@ public class InventoryTests : GameTest
 		hero.learnSkill(SkillLibrary.SKILL.HERO_SPRINT);
 		team.refresh();
 		Assert.Contains(team.uiSkills, s => s.gameObject.activeSelf && s.skill != null && s.skill.skillID == SkillLibrary.SKILL.HERO_SPRINT);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -776,7 +755,7 @@ public class InventoryTests : GameTest
 		Host.Run(0.6f);
 		Assert.Equal(3, calls);
 		Assert.Equal(90, hero.XP);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -798,7 +777,7 @@ public class InventoryTests : GameTest
 		} finally {
 			UIBottomBar.blockClick = false;
 		}
-		NoException();
+		NoExceptions();
 	}
 
 	static NGUIKeyNavigation Nav(string name, ControllersManager.UserInterface ui, float x, float y) {

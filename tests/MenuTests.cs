@@ -1,7 +1,6 @@
 // Tests of the main menu jobs (2-9 of JOBS.md): new game, continue, options, hall of fame, achievements,
 // mercenaries, credits and quit, through the menu's buttons as the boot joins them, and the rules they rest on.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Prime31;
@@ -10,13 +9,12 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Base of the menu and platform tests. Puts back the engine settings and the game's static switches the tests
-/// change (GameConfig, the text table, the billing and sign-in stand-ins), and builds the levels the boot loads
-/// ("UIMenu", "UIGame", "UIBattle") with the few objects their code reads, as the scenes would hold them.
+/// Base of the menu and platform tests. Puts back the engine settings and the static switches the tests change
+/// (the text table, the billing and sign-in stand-ins; GameTest puts back GameConfig), and builds the levels the
+/// boot loads ("UIMenu", "UIGame", "UIBattle") with the few objects their code reads, as the scenes would hold them.
 /// </summary>
 public abstract class MenuTest : GameTest
 {
-	readonly Dictionary<FieldInfo, object> config = new Dictionary<FieldInfo, object>();
 	readonly RuntimePlatform platform = Application.platform;
 	readonly SystemLanguage language = Application.systemLanguage;
 	readonly string resourcesRoot = Resources.root;
@@ -32,8 +30,6 @@ public abstract class MenuTest : GameTest
 	protected UIGame game;
 
 	protected MenuTest() {
-		foreach (FieldInfo f in typeof(GameConfig).GetFields(BindingFlags.Public | BindingFlags.Static))
-			if (!f.IsLiteral && !f.IsInitOnly) config[f] = f.GetValue(null);
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		Application.systemLanguage = SystemLanguage.English;
 		Resources.root = null;
@@ -53,7 +49,6 @@ public abstract class MenuTest : GameTest
 	}
 
 	public override void Dispose() {
-		foreach (KeyValuePair<FieldInfo, object> kv in config) kv.Key.SetValue(null, kv.Value);
 		Application.platform = platform;
 		Application.systemLanguage = language;
 		Resources.root = resourcesRoot;
@@ -163,18 +158,18 @@ public abstract class MenuTest : GameTest
 		Host.MakePrefab(root);
 		root.AddComponent<UIWidget>();
 		T w = root.AddComponent<T>();
-		w.volumeSlider = Child(root, "Volume").AddComponent<UISlider>();
-		w.soundFXSlider = Child(root, "SoundFX").AddComponent<UISlider>();
-		w.container = Child(root, "Container");
-		w.windowDeleteProfile = Child(root, "DeleteProfile").AddComponent<UIWindowOptionsDeleteProfile>();
+		w.volumeSlider = Find(root, "Volume").AddComponent<UISlider>();
+		w.soundFXSlider = Find(root, "SoundFX").AddComponent<UISlider>();
+		w.container = Find(root, "Container");
+		w.windowDeleteProfile = Find(root, "DeleteProfile").AddComponent<UIWindowOptionsDeleteProfile>();
 		foreach (string name in new[] { "Apply", "Delete", "DeleteYes" }) {
-			Child(root, name).AddComponent<UISprite>();
-			Child(root, name).AddComponent<UIButton>();
-			Child(root, name).AddComponent<BoxCollider>();
+			Find(root, name).AddComponent<UISprite>();
+			Find(root, name).AddComponent<UIButton>();
+			Find(root, name).AddComponent<BoxCollider>();
 		}
-		Child(root, "Apply").AddComponent<BtnApply>();
-		Child(root, "Delete").AddComponent<BtnDeleteProfile>();
-		Child(root, "DeleteYes").AddComponent<BtnDeleteProfileYes>();
+		Find(root, "Apply").AddComponent<BtnApply>();
+		Find(root, "Delete").AddComponent<BtnDeleteProfile>();
+		Find(root, "DeleteYes").AddComponent<BtnDeleteProfileYes>();
 		Wire(w);
 		return root;
 	}
@@ -191,9 +186,9 @@ public abstract class MenuTest : GameTest
 		Go("Title", root); Go("Description", root); Go("Icon", root);
 		Host.MakePrefab(root);
 		UIAchievement a = root.AddComponent<UIAchievement>();
-		a.title = Child(root, "Title").AddComponent<UILabel>();
-		a.description = Child(root, "Description").AddComponent<UILabel>();
-		a.icon = Child(root, "Icon").AddComponent<UISprite>();
+		a.title = Find(root, "Title").AddComponent<UILabel>();
+		a.description = Find(root, "Description").AddComponent<UILabel>();
+		a.icon = Find(root, "Icon").AddComponent<UISprite>();
 		return root;
 	}
 
@@ -248,14 +243,8 @@ public abstract class MenuTest : GameTest
 
 	// ---- building blocks ----
 
-	protected static GameObject Go(string name, GameObject parent = null, bool active = true) {
-		GameObject go = new GameObject(name);
-		go.SetActive(active);
-		if (parent != null) go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static GameObject Child(GameObject parent, string name) {
+	/// <summary>The parent's child object of that name, made before the parent became a prefab.</summary>
+	static GameObject Find(GameObject parent, string name) {
 		return parent.transform.Find(name).gameObject;
 	}
 
@@ -305,10 +294,6 @@ public abstract class MenuTest : GameTest
 	/// <summary>A click as NGUI sends it.</summary>
 	protected static void Click(Button button) {
 		button.OnClick();
-	}
-
-	protected static void NoExceptions() {
-		Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
 	}
 }
 
@@ -427,7 +412,8 @@ public class MenuTests : MenuTest
 		OpenMenu();
 		Assert.False(File.Exists(Path.Combine(playerFolder, "Player.txt")));
 		Assert.False(menu.windowMenu.btnLoad.isEnabled);
-		NoExceptions();
+		// The serializer's warning names the JsonReaderException it caught; nothing was thrown.
+		Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
 	}
 
 	// ---- job 4: options ----

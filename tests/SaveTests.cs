@@ -7,13 +7,7 @@ using Xunit;
 /// <summary>Job 38 (save and load through GameSave and the serializer replacement) and the rules it rests on.</summary>
 public class SaveTests : GameTest
 {
-	public SaveTests() {
-		GameConfig.firstLoad = true;
-	}
-
 	public override void Dispose() {
-		// The boot below clears GameConfig.firstLoad; the next start expects a first load again.
-		GameConfig.firstLoad = true;
 		GameSave.idCurrentFloor = 0;
 		base.Dispose();
 	}
@@ -51,7 +45,7 @@ public class SaveTests : GameTest
 
 		Assert.True(Host.RunUntil(() => Host.LevelsLoaded.Contains("UIMenu"), 10f));
 		AssertProfileAndPlayerCameBack();
-		Assert.DoesNotContain(Host.Log, line => line.Contains("Exception"));
+		NoExceptions();
 	}
 
 	[Fact]
@@ -229,18 +223,6 @@ public class SaveTests : GameTest
 		save.init();
 		Singleton<GameConfig>.Instance.createProfile();
 		return save;
-	}
-
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static GameObject Tagged(string name) {
-		GameObject go = new GameObject(name);
-		go.tag = name;
-		return go;
 	}
 
 	static string GamePath() {

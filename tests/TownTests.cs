@@ -2,17 +2,13 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static WorldUi;
 
 /// <summary>Jobs 19 (merchant), 20 (blacksmith), 21 (hire at the tavern), 22 (rest), 27 (in-game
 /// menu) and 40 (keyboard and gamepad navigation), and the rules these rest on. The windows come
 /// from WorldUi (InventoryTests.cs).</summary>
 public class TownTests : GameTest
 {
-	readonly GameConfig.Simulate simulate = GameConfig.simulateControl;
-	readonly bool infiniteGold = GameConfig.INFINITE_GOLD;
-	readonly bool unlockMercenaries = GameConfig.UNLOCK_MERCENARIES;
-	readonly bool inGame = GameConfig.inGame;
-
 	public TownTests() {
 		// Mouse and keyboard without touch: windows tween in, buttons open no touch popups.
 		GameConfig.simulateControl = GameConfig.Simulate.Console;
@@ -22,23 +18,9 @@ public class TownTests : GameTest
 	}
 
 	public override void Dispose() {
-		GameConfig.simulateControl = simulate;
-		GameConfig.INFINITE_GOLD = infiniteGold;
-		GameConfig.UNLOCK_MERCENARIES = unlockMercenaries;
-		GameConfig.inGame = inGame;
 		ControllersManager.hasController = false;
 		UICamera.selectedObject = null;
 		base.Dispose();
-	}
-
-	static Inventory Bag_ { get { return Bag.GetInventory(); } }
-
-	static int Put(ItemLibrary.ITEM id, int quantity) {
-		return Bag.GetInventory().add(ItemLibrary.get(id, quantity));
-	}
-
-	static void NoException() {
-		Assert.Empty(Host.Log.FindAll(l => l.Contains("Exception")));
 	}
 
 	// ---- job 19: merchant ----
@@ -86,7 +68,7 @@ public class TownTests : GameTest
 		Assert.Equal(0, Bag_.getQuantityInStock(ItemLibrary.ITEM.FOOD_BREAD));
 		Assert.Equal(10001, merchant.gold.quantity);
 		Assert.Null(counter.buy.shop.item);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -133,7 +115,7 @@ public class TownTests : GameTest
 		counter.buy.btnShop.OnClicked();
 		Assert.Equal(2, Bag_.items[bread].quantity);
 		Assert.Equal(1, merchant.gold.quantity);
-		NoException();
+		NoExceptions();
 	}
 
 	// ---- job 20: blacksmith ----
@@ -163,7 +145,7 @@ public class TownTests : GameTest
 		Assert.Equal(ItemLibrary.ITEM.CRAFT_SILVER, forge.button.craft.item.id);
 		Assert.Equal("0/1", forge.button.craft.qty.text);
 		Assert.False(forge.button.isEnabled);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -232,7 +214,7 @@ public class TownTests : GameTest
 		hire.btnHire.OnClicked();
 		Assert.Null(ui.army.getUnit(BattleConfig.UnitType.Archer));
 		Assert.Equal(2, ui.army.units.Count);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -307,7 +289,7 @@ public class TownTests : GameTest
 		time.updateExhaust(WorldConfig.percentExhaustGainRest);
 		Assert.Equal(100f, time.percentExhaust);
 		Assert.Equal("jauge_green", ui.game.topBar.gaugeExhaust.gaugeExhaust.spriteName);
-		NoException();
+		NoExceptions();
 	}
 
 	// ---- job 40: keyboard and gamepad navigation ----
@@ -334,16 +316,10 @@ public class TownTests : GameTest
 		UICamera.selectedObject = null;
 		hire.show();
 		Assert.Null(UICamera.selectedObject);
-		NoException();
+		NoExceptions();
 	}
 
 	// ---- job 27: in-game menu ----
-
-	static GameObject Tagged(string tag) {
-		GameObject go = new GameObject(tag);
-		go.tag = tag;
-		return go;
-	}
 
 	/// <summary>What the World scene holds for the in-game menu: the map manager with its state (and
 	/// the hero it spawns from the event library's prefab), the camera, the battle UI, the save list
@@ -381,7 +357,7 @@ public class TownTests : GameTest
 			o.gameObject.AddComponent<UIWidget>();
 			o.volumeSlider = WorldUi.Child<UISlider>(o.gameObject, "volume");
 			o.soundFXSlider = WorldUi.Child<UISlider>(o.gameObject, "soundFX");
-			o.container = WorldUi.Go("container", o.gameObject);
+			o.container = Go("container", o.gameObject);
 		});
 		UIMenuIngame menu = WorldUi.Build<UIMenuIngame>(null, "UIMenuIngame", m => {
 			GameObject go = m.gameObject;
@@ -424,7 +400,7 @@ public class TownTests : GameTest
 		Assert.False(ui.game.inventoryWindow.gameObject.activeSelf);
 		Assert.True(Host.RunUntil(() => Host.LevelsLoaded.Count > levels, 5f));
 		Assert.Equal("UIMenu", Host.LevelsLoaded[levels]);
-		NoException();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -457,6 +433,6 @@ public class TownTests : GameTest
 		ui.game.saveAndQuit();
 		Assert.False(Singleton<GameSave>.Instance.hasGame());
 		Assert.Empty(Host.LevelsLoaded);
-		NoException();
+		NoExceptions();
 	}
 }

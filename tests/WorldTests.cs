@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameTest;
 
 public class WorldTests : GameTest
 {
@@ -25,7 +26,7 @@ public class WorldTests : GameTest
 		Assert.Equal(start, WorldMap.GetInstance().hero.tileCoord);
 		Assert.True(HeroStore.GetInstance().isVisited(start));
 		Assert.Equal(WorldMapState.State.PlayerFocus, WorldMapState.GetInstance().currentState);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -49,6 +50,8 @@ public class WorldTests : GameTest
 
 	[Fact]
 	public void A_new_world_sets_the_eight_floors_and_the_mercenary_quest_floor() {
+		// As the boot's GameConfig.Awake sets it for the touch build.
+		GameConfig.UNLOCK_MERCENARIES = false;
 		WorldScene.Boot();
 		WorldFloorStore store = WorldFloorStore.GetInstance();
 
@@ -66,7 +69,7 @@ public class WorldTests : GameTest
 
 	[Fact]
 	public void TileStore_path_goes_around_a_blocked_tile_and_is_empty_when_walled_off() {
-		TileStore store = WorldScene.Tagged("TileStore").AddComponent<TileStore>();
+		TileStore store = Tagged("TileStore").AddComponent<TileStore>();
 		store.newMap();
 		for (int x = 0; x < 5; x++)
 			for (int y = 0; y < 3; y++)
@@ -111,7 +114,7 @@ public class WorldTests : GameTest
 		Assert.All(fov.visibles, v => Assert.True(HeroStore.GetInstance().isVisited(v.position)));
 		Assert.All(WorldMapUI.GetInstance().prefabsUIArrowDirection.Where(a => a.gameObject.activeSelf),
 			a => Assert.Equal(HexaTool.getNeighboorPos(a.currentDirection, hero.tileCoord), a.tileCoord));
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -146,7 +149,7 @@ public class WorldTests : GameTest
 		Assert.Equal(WorldTime.DayState.MORNING, time.currentDayState);
 		Assert.Equal(1, time.nbDays);
 		Assert.Equal(0f, WorldCamera.GetInstance().night);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -246,7 +249,7 @@ public class WorldTests : GameTest
 		Assert.Contains(floor2.steps, s => s.hEvents.Any(e => e is EventCastleCampaign));
 		Assert.Contains(floor2.steps, s => s.hEvents.Any(e => e is EventNecropolisVortexStart));
 		Assert.Contains(floor2.getEndPosStep().hEvents, e => e is EventNPCLordWolf);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -285,7 +288,7 @@ public class WorldTests : GameTest
 		HexaTileset here = TilesetStore.GetInstance().getHexaTileset(WorldMap.GetInstance().hero.tileCoord, true);
 		Assert.Equal(map.getPosition(here.coords), map.hero.transform.localPosition);
 		Assert.True(map.tiles.Single(t => t.step.isEndStep).gameObject.activeSelf);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -314,7 +317,7 @@ public class WorldTests : GameTest
 		Assert.Equal("story_ending2", end.dialogNarrator.label.text);
 		Assert.True(Host.RunUntil(() => end.img3.gameObject.activeSelf, 3f));
 		Assert.False(end.img2.gameObject.activeSelf);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 	[Fact]
@@ -332,7 +335,7 @@ public class WorldTests : GameTest
 		Assert.Equal("story_ending1", end.dialogNarrator.label.text);
 		Assert.True(Host.RunUntil(() => end.img2.gameObject.activeSelf, 10f));
 		Assert.False(end.img3.gameObject.activeSelf);
-		WorldScene.NoExceptions();
+		NoExceptions();
 	}
 
 }
@@ -340,17 +343,6 @@ public class WorldTests : GameTest
 /// <summary>The objects the world code looks up by tag or through singletons, as plain GameObjects.</summary>
 static class WorldScene
 {
-	/// <summary>No exception was thrown inside the frames' messages, Invokes and tweens.</summary>
-	public static void NoExceptions() {
-		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
-	}
-
-	public static GameObject Tagged(string tag) {
-		GameObject go = new GameObject(tag);
-		go.tag = tag;
-		return go;
-	}
-
 	/// <summary>Boot objects (Persistant, Player, ItemLibrary, PlatformLibrary with the engine its
 	/// Start picks), UIGame with its bars, an EventStore, a new world and the player's new map.</summary>
 	public static void Boot() {
@@ -731,12 +723,6 @@ static class WorldScene
 	static T Prefab<T>(string name) where T : Component {
 		GameObject go = Host.MakePrefab(new GameObject(name));
 		return go.AddComponent<T>();
-	}
-
-	public static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	/// <summary>Every step linked to start by roads, either way round.</summary>
