@@ -196,6 +196,8 @@ public class GameSave : Singleton<GameSave> {
 		idCurrentFloor = Player.GetInstance().idCurrentFloor;
 
 		callbackLoad = callback;
+		loadMapStep = 0;
+		loadGameStep = 0;
 		bool error = true;
 		foreach (GameObject go in map) {
 			Debug.Log (getPathQuestName(go));
@@ -287,7 +289,7 @@ public class GameSave : Singleton<GameSave> {
 	}
 	
 	/// <summary>
-	/// loadMapStep counts finished map files across calls and is compared against map.Count.
+	/// loadMapStep counts the map files finished in this load and is compared against map.Count.
 	/// </summary>
 	protected void loadMapEnd(LevelLoader levelLoader) {
 		loadMapStep++;

@@ -1,6 +1,7 @@
 // Tests of the main menu jobs (2-9 of JOBS.md): new game, continue, options, hall of fame, achievements,
 // mercenaries, credits and quit, through the menu's buttons as the boot joins them, and the rules they rest on.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Prime31;
@@ -354,36 +355,45 @@ public class MenuTests : MenuTest
 
 	[Fact]
 	public void Job03_Continue_loads_the_saved_game_into_the_world() {
-		// An earlier run saves its game on floor 3, then the program quits.
+		// An earlier run saves its game on floor 3, two objects of the floor, then the program quits.
 		OpenMenu();
 		Player.GetInstance().idCurrentFloor = 3;
 		GameSave.idCurrentFloor = 3;
-		HeroStore saved = Go("HeroStore").AddComponent<HeroStore>();
-		saved.tileCoord = new Vector3(4, 5, 0);
-		Singleton<GameSave>.Instance.game.Add(saved.gameObject);
+		foreach (string name in new[] { "HeroStore", "HeroStore2" }) {
+			HeroStore saved = Go(name).AddComponent<HeroStore>();
+			saved.tileCoord = new Vector3(name.Length, 5, 0);
+			Singleton<GameSave>.Instance.game.Add(saved.gameObject);
+		}
 		Singleton<GameSave>.Instance.saveGame();
 		Host.Reset();
 
 		// The next start loads the player at boot; the world level reads the quest state and loads its objects.
-		HeroStore store = null;
+		List<HeroStore> stores = new List<HeroStore>();
 		GameConfig.QuestState? worldStart = null;
 		OpenMenu();
 		Host.Scenes["World"] = () => {
 			worldStart = Singleton<GameConfig>.Instance.questState;
-			store = Go("HeroStore").AddComponent<HeroStore>();
-			Singleton<GameSave>.Instance.game.Add(store.gameObject);
+			foreach (string name in new[] { "HeroStore", "HeroStore2" }) {
+				stores.Add(Go(name).AddComponent<HeroStore>());
+				Singleton<GameSave>.Instance.game.Add(stores[stores.Count - 1].gameObject);
+			}
 		};
 		Assert.Equal(3, Player.GetInstance().idCurrentFloor);
 		Assert.True(menu.windowMenu.btnLoad.isEnabled);
 		Click(menu.windowMenu.btnLoad);
 		Assert.Equal(GuildState.State.LoadGame, guild.currentState);
-		Assert.True(Host.RunUntil(() => store != null, 2f));
+		Assert.True(Host.RunUntil(() => stores.Count == 2, 2f));
 		Assert.Equal(GameConfig.QuestState.LoadQuest, worldStart);
 
-		bool loaded = false;
-		Assert.True(Singleton<GameSave>.Instance.load(() => loaded = true));
-		Assert.True(loaded);
-		Assert.Equal(new Vector3(4, 5, 0), store.tileCoord);
+		// Continuing twice in one run loads every object of the floor both times.
+		for (int i = 0; i < 2; i++) {
+			stores.ForEach(s => s.tileCoord = Vector3.zero);
+			bool loaded = false;
+			Assert.True(Singleton<GameSave>.Instance.load(() => loaded = true));
+			Assert.True(loaded);
+			Assert.Equal(new Vector3(9, 5, 0), stores[0].tileCoord);
+			Assert.Equal(new Vector3(10, 5, 0), stores[1].tileCoord);
+		}
 		NoExceptions();
 	}
 
