@@ -433,9 +433,9 @@ public class WorldMapState : MonoBehaviour {
 		wait(nbMinutes,time, callback,stepWait);
 	}
 	/// <summary>
-	/// Time advances in whole hours: 150 minutes gives 2 steps of 60, and the leftover 30 are
-	/// dropped. Each step fades for time/(nbMinutes/60), so 0.5 s over 120 minutes gives 0.25 s per
-	/// step.
+	/// Time advances in nbMinutes/60 steps, at least one, that share nbMinutes: 150 minutes gives
+	/// 2 steps of 75, 30 minutes one step of 30. Each step fades for time/(nbMinutes/60), so 0.5 s
+	/// over 120 minutes gives 0.25 s per step.
 	/// </summary>
 	public void wait(int nbMinutes,float time,System.Action callback,System.Action callbackStep) {
 		int divideTime=nbMinutes/60;
@@ -445,7 +445,7 @@ public class WorldMapState : MonoBehaviour {
 		
 		float dtFade=time/(nbMinutes/60f);
 		
-		WorldTime.GetInstance().addMinutes(60, nbMinutes/60, dtFade,callback,callbackStep);
+		WorldTime.GetInstance().addMinutes(nbMinutes/divideTime, divideTime, dtFade,callback,callbackStep);
 	}
 	public void startEvtIntro() {
 		if(ProfileSettings.GetInstance().isFirstTimePlay) {

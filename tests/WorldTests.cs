@@ -149,6 +149,12 @@ public class WorldTests : GameTest
 		Assert.Equal(WorldTime.DayState.MORNING, time.currentDayState);
 		Assert.Equal(1, time.nbDays);
 		Assert.Equal(0f, WorldCamera.GetInstance().night);
+
+		// A wait under an hour, as a 30 minute search takes, turns the clock by its minutes too.
+		woke = false;
+		WorldMapState.GetInstance().wait(30, 0.5f, () => woke = true);
+		Assert.True(Host.RunUntil(() => woke, 3f));
+		Assert.Equal(3 * 60 + 240 + 30, time.currentTime);
 		NoExceptions();
 	}
 
