@@ -4,9 +4,9 @@ using UnityEngine;
 
 public static class FirstScene
 {
-	/// <summary>Creates the profile and player objects (LoadSave) and GameManager, with the camera,
-	/// panel, sprite and label it uses and the settings, platform and achievement managers that live
-	/// across levels beside it.</summary>
+	/// <summary>Creates the profile and player objects (LoadSave) and GameManager, with the UI camera
+	/// (a Camera with its UICamera), panel, sprite and label it uses and the settings, platform and
+	/// achievement managers that live across levels beside it.</summary>
 	public static GameManager Load() {
 		LoadSave();
 
@@ -16,7 +16,9 @@ public static class FirstScene
 		root.AddComponent<GameConfig>();
 		root.AddComponent<PlatformLibrary>();
 		root.AddComponent<AchievementLibrary>();
-		manager.cameraUI = Child(root, "Camera").AddComponent<UICamera>();
+		GameObject camera = Child(root, "Camera");
+		camera.AddComponent<Camera>();
+		manager.cameraUI = camera.AddComponent<UICamera>();
 		manager.panel = Child(manager.cameraUI.gameObject, "Panel").AddComponent<UIPanel>();
 		manager.background = Child(manager.panel.gameObject, "Background").AddComponent<UISprite>();
 		manager.label = Child(manager.panel.gameObject, "Label").AddComponent<UILabel>();

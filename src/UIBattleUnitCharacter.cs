@@ -38,14 +38,15 @@ public class UIBattleUnitCharacter : MonoBehaviour
     }
 
     /// <summary>
-    /// Kills every running tween and pending Invoke so a reused card cannot fire changeXP or
-    /// endParticles for an old unit.
+    /// Kills every running tween, the slide-in of setup too, and pending Invoke so a reused card
+    /// cannot fire changeXP or endParticles for an old unit.
     /// </summary>
     public void resetTween()
     {
         HOTween.Kill(gaugeHP);
         HOTween.Kill(gaugeXP);
         HOTween.Kill(GetComponent<UIWidget>());
+        HOTween.Kill(transform);
         CancelInvoke();
     }
 
