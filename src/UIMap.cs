@@ -232,6 +232,7 @@ public class UIMap : UIWindow
         obj.transform.localPosition = (position + new Vector3(0,14,0));
 
         UIMapTile tile = obj.GetComponent<UIMapTile>();
+        tile.iconQuest.gameObject.SetActive(false);
         this.tiles.Add(tile);
 
         return tile;

@@ -10,11 +10,6 @@ public class UIMapTile : MonoBehaviour
     public QuestPatternStep step;
     public UIMapIcon icon;
 
-	public void Start () 
-	{
-        this.iconQuest.gameObject.SetActive(false);
-	}
-
     /// <summary>
     /// Marks a blocked tile; depth 61 draws it above ordinary tiles at 50 and the road dot at 60.
     /// </summary>

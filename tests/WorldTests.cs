@@ -286,7 +286,10 @@ public class WorldTests : GameTest
 		Assert.Equal("ovale_mini_tile_floor_boss", map.floor8.plot.spriteName);
 		Assert.True(map.floor8.icon.gameObject.activeSelf);
 
+		// A quest accepted on this floor leads to the next one: the first opening marks the exit room only.
+		WorldFloorStore.GetInstance().addQuest(new EventCivilianGenericQuest1());
 		UIGame.Instance.bottomBar.btnMap.OnClicked();
+		Host.Frame();
 
 		Assert.Equal(WorldMapState.State.MapOpen, WorldMapState.GetInstance().currentState);
 		Assert.True(map.gameObject.activeSelf);
@@ -294,6 +297,7 @@ public class WorldTests : GameTest
 		HexaTileset here = TilesetStore.GetInstance().getHexaTileset(WorldMap.GetInstance().hero.tileCoord, true);
 		Assert.Equal(map.getPosition(here.coords), map.hero.transform.localPosition);
 		Assert.True(map.tiles.Single(t => t.step.isEndStep).gameObject.activeSelf);
+		Assert.True(map.tiles.Single(t => t.iconQuest.gameObject.activeSelf).step.isEndStep);
 		NoExceptions();
 	}
 
