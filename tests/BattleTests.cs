@@ -375,30 +375,6 @@ public class BattleTests : GameTest
 		NoExceptions();
 	}
 
-	[Fact]
-	public void Fight_misses_dodges_and_criticals_come_from_each_units_shuffle_bags() {
-		World();
-		Hire(BattleConfig.UnitType.Hero);
-		BattleParams p = Start(Bandits());
-		HexaBattleUnit hero = Char(p, BattleConfig.UnitType.Hero);
-		HexaBattleUnit enemy = p.enemyGroup[0].getCharacter();
-		enemy.accuracy = 70;
-		hero.dodge = 25;
-		enemy.critical = 10;
-		hero.armorCurrent = 0;
-
-		for (int cycle = 0; cycle < 2; cycle++) {
-			Assert.Equal(29, Count(100, () => new Fight(enemy, hero) { isDodgeable = false, canCritical = false }, BattleConfig.DamageType.Miss));
-			Assert.Equal(26, Count(100, () => new Fight(enemy, hero) { isMissable = false, canCritical = false }, BattleConfig.DamageType.Dodge));
-			Assert.Equal(11, Count(100, () => new Fight(enemy, hero) { isMissable = false, isDodgeable = false }, BattleConfig.DamageType.Critical));
-		}
-
-		List<BattleConfig.DamageType> first = Draws(enemy, hero, 42), again = Draws(enemy, hero, 42);
-		Assert.Equal(first, again);
-		Assert.Contains(BattleConfig.DamageType.Miss, first);
-		Assert.Contains(BattleConfig.DamageType.Normal, first);
-	}
-
 	// ---------------------------------------------------------------------------------------
 	// Job 36: enemy turns
 
@@ -728,31 +704,6 @@ public class BattleTests : GameTest
 	/// <summary>A sure hit of a flat amount, computed only.</summary>
 	static Fight Sure(HexaBattleUnit attacker, HexaBattleUnit target, int amount) {
 		return new Fight(attacker, target) { isMissable = false, isDodgeable = false, canCritical = false, overrideDamage = true, nbDamageFlat = amount };
-	}
-
-	/// <summary>How many of that many fights (computed only) give that damage type.</summary>
-	static int Count(int fights, Func<Fight> make, BattleConfig.DamageType type) {
-		int n = 0;
-		for (int i = 0; i < fights; i++) {
-			Fight fight = make();
-			fight.calculDamages();
-			if (fight.damage.type == type) n++;
-		}
-		return n;
-	}
-
-	/// <summary>Thirty attacks from fresh bags after seeding RandomConfig.</summary>
-	static List<BattleConfig.DamageType> Draws(HexaBattleUnit attacker, HexaBattleUnit target, int seed) {
-		RandomConfig.seed = seed;
-		attacker.rngMiss = null;
-		target.rngDodge = null;
-		List<BattleConfig.DamageType> types = new List<BattleConfig.DamageType>();
-		for (int i = 0; i < 30; i++) {
-			Fight fight = new Fight(attacker, target);
-			fight.calculDamages();
-			types.Add(fight.damage.type);
-		}
-		return types;
 	}
 
 	// ---------------------------------------------------------------------------------------

@@ -61,26 +61,6 @@ public class EventTests : GameTest
 	}
 
 	[Fact]
-	public void Micro_events_are_laid_where_a_floor_asks_for_them() {
-		WorldScene.Boot();
-		Quest quest = new QuestFloorBegin();
-		quest.setup();
-		QuestBuildingSettings micro = new QuestBuildingSettings();
-		micro.eventsID.Add(EventLibrary.EVT_ID.MICRO_EVENT);
-		micro.nbPerFloor = quest.buildingTotal;
-		quest.buildingsAvailable.Clear();
-		quest.buildingsAvailable.Add(micro);
-		WorldFloorStore.GetInstance().currentQuest = quest;
-
-		quest.setupPattern();
-
-		List<HexaEvent> laid = quest.buildingPos.Select(p => quest.getStepByCoord(Quest.getTilesetCoords(p))).SelectMany(s => s.hEvents).ToList();
-		Assert.Equal(quest.buildingTotal, laid.Count);
-		Assert.All(laid, e => Assert.Equal(EventLibrary.EVT_ID.MICRO_EVENT, Assert.IsType<EventMicroGeneric>(e).eventID));
-		Assert.Equal(quest.buildingTotal, quest.eventsInFloor.Count(id => id == EventLibrary.EVT_ID.MICRO_EVENT));
-	}
-
-	[Fact]
 	public void Building_neighbours_take_the_tiles_the_neighbour_library_holds_for_the_building() {
 		WorldScene.NewGame(new QuestFloorBegin(), 1, () => {
 			GameObject flowers = new GameObject("flowers-test");

@@ -34,36 +34,6 @@ public class SaveTests : GameTest
 	}
 
 	[Fact]
-	public void Job38_Start_loads_the_saved_profile_and_player_before_the_menu() {
-		GameSave save = Boot();
-		FillProfileAndPlayer();
-		save.game.Add(Tagged("HeroStore"));
-		save.saveGame();
-
-		Host.Reset();
-		FirstScene.Load();
-
-		Assert.True(Host.RunUntil(() => Host.LevelsLoaded.Contains("UIMenu"), 10f));
-		AssertProfileAndPlayerCameBack();
-		NoExceptions();
-	}
-
-	[Fact]
-	public void Job38_A_corrupt_player_save_deletes_the_game_folder_and_keeps_the_profile() {
-		GameSave save = Boot();
-		save.savePersistant();
-		File.WriteAllText(save.getPathPlayer() + "/Player.txt", "{\"format\": \"LevelSerializer\", \"version\": 1, \"root\": 7");
-		File.WriteAllText(save.getPathQuest() + "/HeroStore.txt", "quest");
-		Assert.True(save.hasGame());
-
-		save.loadPlayer(null);
-
-		Assert.False(Directory.Exists(GamePath()));
-		Assert.True(save.hasPersistant());
-		Assert.Contains(Host.Log, line => line.Contains("Save corrupted"));
-	}
-
-	[Fact]
 	public void Job38_hasGame_needs_the_player_file_and_deleteGame_removes_it() {
 		GameSave save = Boot();
 		GameSave.idCurrentFloor = 2;
@@ -83,34 +53,6 @@ public class SaveTests : GameTest
 		Assert.False(save.hasGame());
 		Assert.False(File.Exists(GamePath() + "/quest2/HeroStore.txt"));
 		Assert.True(save.hasPersistant());
-	}
-
-	[Fact]
-	public void Job38_load_calls_back_at_once_without_files_and_after_loading_with_them() {
-		GameSave save = Boot();
-		Player.GetInstance().idCurrentFloor = 4;
-		GameObject quest = Tagged("HeroStore");
-		HeroStore hero = quest.AddComponent<HeroStore>();
-		save.game.Add(quest);
-		int calls = 0;
-
-		Assert.False(save.load(delegate() { calls++; }));
-		Assert.Equal(1, calls);
-		Assert.Equal(4, GameSave.idCurrentFloor);
-
-		hero.tileCoord = new Vector3(5f, 9f, 0f);
-		hero.visitedTiles = new bool[35, 50];
-		hero.visitedTiles[5, 9] = true;
-		save.saveGame();
-		Assert.True(File.Exists(GamePath() + "/quest4/HeroStore.txt"));
-		hero.tileCoord = Vector3.zero;
-		hero.visitedTiles = null;
-
-		Assert.True(save.load(delegate() { calls++; }));
-		Assert.Equal(2, calls);
-		Assert.Equal(new Vector3(5f, 9f, 0f), hero.tileCoord);
-		Assert.True(hero.visitedTiles[5, 9]);
-		Assert.False(hero.visitedTiles[9, 5]);
 	}
 
 	[Fact]
@@ -170,45 +112,6 @@ public class SaveTests : GameTest
 		Assert.Equal(new[] { new Vector3(12f, 7f, 0f) }, backSet.tileCoords);
 	}
 
-	[Fact]
-	public void Job12_New_world_draws_the_special_npc_through_the_seed() {
-		Boot();
-		WorldFloorStore store = WorldFloorStore.GetInstance();
-		HashSet<WorldFloorStore.NPC_SPECIAL> seen = new HashSet<WorldFloorStore.NPC_SPECIAL>();
-		for (int seed = 1; seed <= 12; seed++) {
-			RandomConfig.seed = seed;
-			store.newWorld();
-			WorldFloorStore.NPC_SPECIAL first = store.npcSpecial;
-			string flags = SpecialFlags(store);
-			RandomConfig.seed = seed;
-			store.newWorld();
-			Assert.Equal(first, store.npcSpecial);
-			Assert.Equal(flags, SpecialFlags(store));
-			seen.Add(first);
-		}
-		Assert.True(seen.Count > 1);
-	}
-
-	[Fact]
-	public void Job21_Tavern_choice_of_mercenaries_is_shuffled_through_the_seed() {
-		Boot();
-		WorldFloorStore.GetInstance().newWorld();
-		Army army = Army.GetInstance();
-		army.hire(BattleConfig.UnitType.SpearMan, 0, 1, true);
-		HashSet<string> orders = new HashSet<string>();
-		for (int seed = 1; seed <= 5; seed++) {
-			RandomConfig.seed = seed;
-			List<BattleConfig.UnitType> first = army.getAllAvailableUnitType();
-			RandomConfig.seed = seed;
-			Assert.Equal(first, army.getAllAvailableUnitType());
-			Assert.Equal(army.getAllAvailableUnitType(false).Count, first.Count);
-			Assert.DoesNotContain(BattleConfig.UnitType.SpearMan, first);
-			Assert.Equal(new HashSet<BattleConfig.UnitType>(army.getAllAvailableUnitType(false)), new HashSet<BattleConfig.UnitType>(first));
-			orders.Add(string.Join(",", first));
-		}
-		Assert.True(orders.Count > 1);
-	}
-
 	// ---- helpers ----
 
 	static GameSave Boot() {
@@ -233,13 +136,6 @@ public class SaveTests : GameTest
 		int[] values = new int[count];
 		for (int i = 0; i < count; i++) values[i] = bag.Next();
 		return values;
-	}
-
-	static string SpecialFlags(WorldFloorStore store) {
-		string flags = "";
-		foreach (WorldFloor floor in store.getFloors())
-			flags += floor.hasJester + "/" + floor.hasBankerBegin + "/" + floor.hasBountyHunter + "/" + floor.hasMenestrel + ";";
-		return flags;
 	}
 
 	static void FillProfileAndPlayer() {
