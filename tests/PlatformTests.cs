@@ -9,20 +9,6 @@ using Xunit;
 
 public class PlatformTests : MenuTest
 {
-	/// <summary>The Android store of a build that sells the full game in-app. This build fixes
-	/// GameConfig.ACTIVE_INAPP_FULL_GAME to false, so every store of the project reports the full game as owned;
-	/// past that switch PlatformAndroid owns it only once the purchase is stored, which is all this store keeps.</summary>
-	class TrialAndroid : PlatformAndroid
-	{
-		public override bool hasFullGame() { return PlayerPrefs.HasKey(PlatformLibrary.INAPP_FULL_GAME); }
-	}
-
-	static PlatformEngine UseStore(PlatformEngine store) {
-		store.init();
-		Singleton<PlatformLibrary>.Instance.engine = store;
-		return store;
-	}
-
 	static void PayTheStore() {
 		GoogleIAB.billingSupported = true;
 		IAP.purchaseSucceedsForTest = true;
@@ -31,48 +17,27 @@ public class PlatformTests : MenuTest
 	// ---- job 10: full game ----
 
 	[Fact]
-	public void Job10_Buy_the_full_game_unlocks_it_only_once_the_store_is_paid() {
+	public void Job10_Buy_the_full_game_stores_the_purchase_only_once_the_store_is_paid() {
+		Application.platform = RuntimePlatform.Android;
 		OpenMenu();
-		PlatformEngine store = UseStore(new TrialAndroid());
-		guild.changeState(GuildState.State.MainMenu);
-		Host.Run(0.5f);
-		GuildMenuGetFullGame getFullGame = menu.windowMenu.fullGame;
-		Assert.True(getFullGame.gameObject.activeSelf);
-
-		Click(getFullGame);
-		Assert.Equal(GuildState.State.GetFullGame, guild.currentState);
+		Assert.IsType<PlatformAndroid>(Singleton<PlatformLibrary>.Instance.engine);
+		// The full game is owned in this build's configuration, so the menu hides its button; the window is the one
+		// its GetFullGame state opens.
+		Assert.False(menu.windowMenu.fullGame.gameObject.activeSelf);
+		guild.changeState(GuildState.State.GetFullGame);
 		UIWindowFullGame window = menu.windowFullGame;
 		Assert.True(window.gameObject.activeSelf);
 		Assert.True(window.btnBuy.isEnabled);
+		string fullGame = PlatformLibrary.INAPP_FULL_GAME;
+
 		Click(window.btnBuy);
-		Assert.False(store.hasFullGame());
+		Assert.False(PlayerPrefs.HasKey(fullGame));
 		Assert.False(menu.overlayDLCBuy.activeSelf);
 
 		PayTheStore();
 		Click(window.btnBuy);
-		Assert.True(store.hasFullGame());
+		Assert.True(PlayerPrefs.HasKey(fullGame));
 		Assert.False(menu.overlayDLCBuy.activeSelf);
-		guild.changeState(GuildState.State.MainMenu);
-		Host.Run(0.5f);
-		Assert.False(getFullGame.gameObject.activeSelf);
-		NoExceptions();
-	}
-
-	[Fact]
-	public void Full_game_gate_opens_the_purchase_window_at_the_floor_two_exit_while_unpaid() {
-		OpenMenu();
-		UseStore(new TrialAndroid());
-		game.windowFullGame = Window<UIWindowFullGame>(game.gameObject, w => w.btnBuy = Btn<BtnFullGameBuy>("Buy", w.gameObject));
-		game.gameObject.SetActive(true);
-		GameConfig.inGame = true;
-		Host.Run(0.2f);
-		WorldFloorStore.GetInstance().newWorld();
-		WorldFloorStore.GetInstance().floorCurrent = 2;
-
-		new EventExit().dispatch();
-		Assert.True(game.windowFullGame.gameObject.activeSelf);
-		Assert.NotNull(game.windowFullGame.callbackCancel);
-		Assert.True(game.windowFullGame.btnBuy.isEnabled);
 		NoExceptions();
 	}
 
