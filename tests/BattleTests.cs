@@ -40,6 +40,7 @@ public class BattleTests : GameTest
 			List<Vector3> spawn = new List<Vector3>();
 			foreach (HexaSpawn s in Singleton<BattleData>.Instance.getSpawns(c.team.name, c.group)) spawn.AddRange(s.spawnTiles);
 			Assert.Contains(c.tileCoord, spawn);
+			Assert.NotNull(Singleton<BattleLibrary>.Instance.getHexaSprite(c.tileCoord));
 			Assert.DoesNotContain(c.tileCoord, taken);
 			taken.Add(c.tileCoord);
 			if (!c.team.hasControl) xp += unit.setup.nbXPGive;
@@ -153,6 +154,7 @@ public class BattleTests : GameTest
 		HexaBattleUnit enemy = p.enemyGroup[0].getCharacter();
 		Vector3 near = Beside(enemy.tileCoord);
 		hero.teleport(Beside(near, enemy.tileCoord));
+		Singleton<UnitsManager>.Instance.updateFOV(true); // as a teleport skill does after moving a unit
 		hero.accuracy = 100;
 		enemy.dodge = 0;
 		Assert.True(Host.RunUntil(() => Singleton<BattleState>.Instance.currentState == BattleState.State.UnitFocusMove, 5f));
@@ -431,7 +433,6 @@ public class BattleTests : GameTest
 	[Fact]
 	public void Job37_Victory_the_recap_gives_the_battle_XP_to_the_survivors_and_returns_to_the_world() {
 		World();
-		WorldSide();
 		Hire(BattleConfig.UnitType.Hero, BattleConfig.UnitType.Paladin);
 		EventHouse house = House();
 		BattleParams p = Start(house);
@@ -487,16 +488,15 @@ public class BattleTests : GameTest
 	[Fact]
 	public void Battle_won_runs_the_events_endFightWin_and_its_loot_and_a_lost_one_does_not() {
 		World();
-		WorldSide();
 		Hire(BattleConfig.UnitType.Hero);
 		foreach (Battle.BattleWinState end in new[] { Battle.BattleWinState.Lose, Battle.BattleWinState.Win }) {
 			EventHouse house = House();
-			BattleParams p = Setup(house);
-			p.winState = end;
+			BattleParams p = Start(house);
+			Singleton<Battle>.Instance.winState = end;
 
-			WorldMapState.GetInstance().changeState(WorldMapState.State.BattleEnded);
-
-			Assert.Null(WorldMapState.GetInstance().currentBattle);
+			Singleton<Battle>.Instance.endBattle();
+			Assert.True(Host.RunUntil(() => WorldMapState.GetInstance().currentBattle == null, 2f));
+			Assert.Equal(end, p.winState);
 			Assert.Equal(end == Battle.BattleWinState.Win, house.visited);
 			Assert.Equal(end == Battle.BattleWinState.Win, house.actLoot.loot != null && !house.actLoot.loot.isEmpty());
 		}
@@ -514,7 +514,6 @@ public class BattleTests : GameTest
 	[Fact]
 	public void Job28_Game_over_a_lost_battle_ends_the_run_and_goes_back_to_the_menu() {
 		World();
-		WorldSide();
 		Hire(BattleConfig.UnitType.Hero);
 		System.IO.File.WriteAllText(Singleton<GameSave>.Instance.getPathPlayer() + "/Player.txt", "the run");
 		Assert.True(Singleton<GameSave>.Instance.hasGame());
@@ -547,45 +546,15 @@ public class BattleTests : GameTest
 	// ---------------------------------------------------------------------------------------
 	// The battle as the program runs it, and what the player does in it
 
-	/// <summary>The battle as the program starts it from EventActionFight.execute: initBattle and
-	/// the map (goBattle), the board BattleLibrary.initBattle lays from the tileset prefabs (here
-	/// plain tile sprites), then the Battle state's Battle.init.</summary>
+	/// <summary>The battle as the program starts it from EventActionFight.execute: initBattle, then
+	/// goBattle (the map, BattleStart, the loading screen, the board BattleLibrary.initBattle lays from
+	/// the tileset prefabs), up to the Battle state's Battle.init.</summary>
 	static BattleParams Setup(HexaEvent evt) {
 		BattleParams p = Singleton<BattleConfig>.Instance.initBattle(evt);
 		evt.bParams = p;
-		WorldMapState.GetInstance().currentBattle = p;
-		p.createMap();
-		p.offsetMapPosition = p.map.getOffsetMapPosition();
-		p.offsetMap = p.map.getOffsetMap();
-		Board(p);
-		Singleton<Battle>.Instance.init();
+		WorldMapState.GetInstance().goBattle(p);
+		Assert.True(Host.RunUntil(() => WorldMapState.GetInstance().currentState == WorldMapState.State.Battle, 3f));
 		return p;
-	}
-
-	/// <summary>One tile sprite per cell that is not out of the map or a hole, at its world tile
-	/// (BattleLibrary.initBattle), with the ground/deco/ui/fx/scroll parts a tile prefab has.</summary>
-	static void Board(BattleParams p) {
-		BattleMap.TypeTileMap[,] map = p.map.map;
-		HexaSprite[,] sprites = new HexaSprite[map.GetLength(0), map.GetLength(1)];
-		for (int x = 0; x < map.GetLength(0); x++)
-			for (int y = 0; y < map.GetLength(1); y++) {
-				if (map[x, y] == BattleMap.TypeTileMap.OutOfMap || map[x, y] == BattleMap.TypeTileMap.Hole) continue;
-				Vector3 world = new Vector3(x, y, 0) + p.offsetMap;
-				if (p.offsetMap.y % 2 == 1 && world.y % 2 == 0) world.x += 1;
-				GameObject go = new GameObject("tile");
-				go.SetActive(false);
-				foreach (string part in new[] { "ui", "deco", "ground", "fx" }) Child(go, part);
-				GameObject scroll = Child(go, "scroll");
-				scroll.AddComponent<MeshFilter>();
-				scroll.AddComponent<HexaScroll>();
-				HexaSprite sprite = go.AddComponent<HexaSprite>();
-				go.SetActive(true);
-				sprite.tile = new HexaTile(world);
-				sprite.isInBattle = true;
-				sprite.containerScroll = scroll;
-				sprites[x, y] = sprite;
-			}
-		typeof(BattleLibrary).GetField("sprites", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Singleton<BattleLibrary>.Instance, sprites);
 	}
 
 	/// <summary>Setup, then the frames up to the first player unit's turn.</summary>
@@ -708,13 +677,13 @@ public class BattleTests : GameTest
 
 	// ---------------------------------------------------------------------------------------
 	// The objects the battle code looks up, which its scenes and prefabs hold: the Player and
-	// Persistant objects, the battle UI, the world map it returns to, and the Library prefabs
-	// a unit is built from (the inspector wiring).
+	// Persistant objects, the battle UI, the world map it returns to, the tile prefabs the board
+	// is laid from, and the Library prefabs a unit is built from (the inspector wiring).
 
 	/// <summary>What the battle reads around it: the boot objects (Player, Persistant, GameSave paths,
 	/// items, the floors of a new world, the platform engine), the hit sounds of the sound bank,
 	/// the UIGame bars and game over window, the battle UI with its potion slots, the Library
-	/// prefabs, the world-map state (in battle) and its camera.</summary>
+	/// prefabs, the world-map state and its camera, the world map around it and the board's prefabs.</summary>
 	static void World() {
 		GameObject audio = new GameObject("AudioManager");
 		audio.SetActive(false);
@@ -751,7 +720,7 @@ public class BattleTests : GameTest
 			bag.btnItems.Add(item);
 		}
 
-		Tagged("ManagerWorldMap").AddComponent<WorldMapState>().currentState = WorldMapState.State.Battle;
+		Tagged("ManagerWorldMap").AddComponent<WorldMapState>();
 		GameObject cam = Tagged("HexaCamera");
 		cam.SetActive(false);
 		cam.AddComponent<tk2dCamera>();
@@ -760,6 +729,8 @@ public class BattleTests : GameTest
 		Fill(cam.AddComponent<CameraRenderNightPC>(), 1);
 		Fill(cam.AddComponent<WorldCamera>(), 1);
 		cam.SetActive(true);
+		WorldSide();
+		Board();
 	}
 
 	/// <summary>The world map the battle returns to: the hero (WorldMap, without its Start, which
@@ -798,6 +769,41 @@ public class BattleTests : GameTest
 				asleep.SetActive(false);
 				f.SetValue(game, asleep.AddComponent(f.FieldType));
 			}
+	}
+
+	/// <summary>What BattleLibrary lays the board from, as the World scene holds it: the battle map
+	/// container, TileStore with its collider and socle prefabs, the tileset library whose every
+	/// tileset holds a tile prefab of each battle tile type, and the scroll library's prefab; then the
+	/// collider pool, made as the world's InitGame makes it.</summary>
+	static void Board() {
+		Tagged("WorldBattleMap");
+		TileStore store = Tagged("TileStore").AddComponent<TileStore>();
+		store.hcollider = Host.MakePrefab(new GameObject("collider"));
+		store.hcollider.AddComponent<HexaCollider>();
+		store.hcollider.AddComponent<BoxCollider>();
+		store.hColliderBattle = Host.MakePrefab(new GameObject("battleCollider"));
+		store.socle = Host.MakePrefab(new GameObject("socle"));
+		store.socle.AddComponent<tk2dSprite>();
+		List<GameObject> battleTiles = new List<GameObject>();
+		foreach (TileStore.BattleTileType type in Enum.GetValues(typeof(TileStore.BattleTileType))) {
+			GameObject tile = new GameObject("battle-" + type);
+			foreach (string part in new[] { "ground", "deco", "ui", "fx" }) Child(tile, part);
+			Host.MakePrefab(tile);
+			HexaSprite sprite = tile.AddComponent<HexaSprite>();
+			sprite.battleTileType = type;
+			battleTiles.Add(tile);
+		}
+		GameObject tilesets = Tagged("TilesetLibrary");
+		tilesets.SetActive(false);
+		tilesets.AddComponent<TilesetLibrary>();
+		foreach (Type type in typeof(TilesetConfig).Assembly.GetTypes())
+			if (type.IsSubclassOf(typeof(TilesetConfig))) ((TilesetConfig)tilesets.AddComponent(type)).tilesGeneric.AddRange(battleTiles);
+		tilesets.SetActive(true);
+		GameObject scroll = Host.MakePrefab(new GameObject("scroll"));
+		scroll.AddComponent<MeshFilter>();
+		scroll.AddComponent<HexaScroll>();
+		new GameObject("ScrollLibrary").AddComponent<ScrollLibrary>().groundPrefabs.Add(scroll);
+		Singleton<BattleLibrary>.Instance.init();
 	}
 
 	static readonly Dictionary<string, Type[]> PrefabTypes = new Dictionary<string, Type[]> {
