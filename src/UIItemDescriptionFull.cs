@@ -122,6 +122,20 @@ public class UIItemDescriptionFull : MonoBehaviour
 	}
 
 	//--------------------------------------------------------------------------------------------------------------------
+	public void use(BattleConfig.UnitType unitType)
+	{
+		// A shield of the party picker uses the item on its unit, refreshes as use does for a
+		// directly usable item, and closes the picker.
+		ItemLibrary.use(uiItem.item, unitType);
+		UnitySingletonPersistent<UIGame>.Instance.teamWindow.refresh();
+		uiItem.refresh();
+		UnitySingletonPersistent<UIGame>.Instance.inventoryWindow.description.refresh(uiItem);
+		UnitySingletonPersistent<UIGame>.Instance.inventoryWindow.refresh();
+		close();
+		closeInterface();
+	}
+
+	//--------------------------------------------------------------------------------------------------------------------
 	public void hideUse()
 	{
 		btnUse.gameObject.SetActive(false);

@@ -161,8 +161,19 @@ public class UIUnitShield : Button
 	{
 		base.OnClicked();
 		
-		// Clicks only do something in the guild's Mercenaries state; they then open variant 0 of
-		// this type.
+		// In game, a shield of the team window selects its unit, and one of the item picker uses
+		// the selected item on its unit.
+		if(GameConfig.inGame)
+		{
+			if(UnitySingletonPersistent<UIGame>.Instance.teamWindow.shields.Contains(this))
+				UnitySingletonPersistent<UIGame>.Instance.teamWindow.selectUnit(Army.GetInstance().getUnit(unitType));
+			else if(UnitySingletonPersistent<UIGame>.Instance.inventoryWindow.description.shields.Contains(this))
+				UnitySingletonPersistent<UIGame>.Instance.inventoryWindow.description.use(unitType);
+			return;
+		}
+
+		// In the guild, clicks only do something in the Mercenaries state; they then open variant 0
+		// of this type.
 		if(GuildState.GetInstance().currentState!=GuildState.State.Mercenaries)
 			return;
 

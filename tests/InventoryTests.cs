@@ -60,6 +60,7 @@ internal class WorldUi
 			t.gaugeXP = Child<UISprite>(t.gameObject, "gaugeXP");
 			t.levelPoints = Child<UILabel>(t.gameObject, "levelPoints");
 			for (int i = 0; i < 3; i++) t.uiSkills.Add(Skill(t.gameObject, "skill" + i));
+			for (int i = 0; i < 5; i++) t.shields.Add(Shield(t.gameObject, "shield" + i));
 		});
 		game.inventoryWindow = Window<UIInventory>(root, "inventory", w => {
 			w.prefabItem = SlotPrefab<UIInventoryItem>();
@@ -268,6 +269,14 @@ internal class WorldUi
 		return go;
 	}
 
+	static UIUnitShield Shield(GameObject parent, string name) {
+		return Btn<UIUnitShield>(parent, name, s => {
+			s.portrait = Child<UISprite>(s.gameObject, "portrait");
+			s.nameLbl = Child<UILabel>(s.gameObject, "name");
+			s.gameObject.AddComponent<NGUIKeyNavigation>();
+		});
+	}
+
 	static UITeamSkill Skill(GameObject parent, string name) {
 		return Build<UITeamSkill>(parent, name, s => s.txtName = Child<UILabel>(s.gameObject, "name"));
 	}
@@ -310,6 +319,7 @@ internal class WorldUi
 			d.btnUseController = Child<UISprite>(go, "useController");
 			d.unitsContainer = Go("units", go);
 			d.datas = Child<UIWidget>(go, "datas").gameObject;
+			for (int i = 0; i < 5; i++) d.shields.Add(Shield(d.unitsContainer, "shield" + i));
 		});
 	}
 }
@@ -328,24 +338,37 @@ public class InventoryTests : GameTest
 	// ---- job 17: inventory and item use ----
 
 	[Fact]
-	public void Job17_Inventory_and_item_use_the_cheese_heals_the_team_from_the_inventory_window() {
+	public void Job17_Inventory_and_item_use_the_heal_potion_picked_for_the_archer_heals_him() {
 		WorldUi ui = new WorldUi();
+		GameConfig.inGame = true;
 		Unit hero = ui.Hire(BattleConfig.UnitType.Hero);
-		Unit paladin = ui.Hire(BattleConfig.UnitType.Paladin);
-		hero.lifeCurrent -= 3;
-		paladin.lifeCurrent -= 3;
-		int index = Put(ItemLibrary.ITEM.FOOD_CHEESE_1, 2);
+		Unit archer = ui.Hire(BattleConfig.UnitType.Archer);
+		archer.lifeCurrent = 1;
+		int index = Put(ItemLibrary.ITEM.POTION_HEAL, 2);
+		UITeam team = ui.game.teamWindow;
+		team.open();
+		Host.Run(0.5f);
+		team.shields.Find(s => s.unitType == BattleConfig.UnitType.Archer).OnClick();
+		Assert.Same(archer, team.linkedUnit);
 
-		ui.game.inventoryWindow.open();
 		UIItemDescriptionFull description = ui.game.inventoryWindow.description;
 		Assert.Same(ui.BagSlot(index), description.uiItem);
-		Assert.True(description.btnUse.isEnabled);
 		description.use();
-
-		Assert.Equal(hero.getInGameLifeMax() - 2, hero.lifeCurrent);
-		Assert.Equal(paladin.getInGameLifeMax() - 2, paladin.lifeCurrent);
+		Host.Run(0.5f);
+		Assert.True(description.unitsContainer.activeSelf);
+		description.shields.Find(s => s.unitType == BattleConfig.UnitType.Archer).OnClick();
+		Assert.True(archer.lifeCurrent > 1);
+		Assert.Equal(archer.lifeCurrent + "/" + archer.getInGameLifeMax(), team.life.text);
 		Assert.Equal(1, Bag_.items[index].quantity);
 		Assert.Equal("x1", ui.BagSlot(index).qty.text);
+		Assert.False(description.unitsContainer.activeSelf);
+
+		// The hero is at full life: the potion is refused and stays in the bag.
+		description.use();
+		Host.Run(0.5f);
+		description.shields.Find(s => s.unitType == BattleConfig.UnitType.Hero).OnClick();
+		Assert.Equal(hero.getInGameLifeMax(), hero.lifeCurrent);
+		Assert.Equal(1, Bag_.items[index].quantity);
 		NoExceptions();
 	}
 
