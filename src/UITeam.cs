@@ -42,6 +42,9 @@ public class UITeam : UIWindow
 
 	public UILabel levelPoints;
 
+	// Shown while the selected unit has level points left.
+	public Button btnLevelUp;
+
 	public UITeamSkill passiveSkill;
 
 	public List<UITeamSkill> uiSkills = new List<UITeamSkill>();
@@ -167,6 +170,10 @@ public class UITeam : UIWindow
 			this.setText(this.RANGE, (unit.skillAttack.range + unit.getRangeModifier()).ToString());
 		}
 		this.setText(this.levelPoints, unit.levelPoints.ToString());
+		if (this.btnLevelUp != null)
+		{
+			this.btnLevelUp.gameObject.SetActive(unit.levelPoints > 0);
+		}
 		this.refreshXP();
 
 		if (this.passiveSkill != null)
@@ -318,5 +325,20 @@ public class UITeam : UIWindow
 		{
 			label.text = text;
 		}
+	}
+}
+
+/// <summary>
+/// Level up button of the team window: raises the level up window beside it.
+/// </summary>
+public class UITeamBtnLevelUp : Button
+{
+	public override void OnClicked()
+	{
+		base.OnClicked();
+		if (!isEnabled)
+			return;
+
+		Singleton<UIWindowManager>.Instance.onClickBtn(UIWindowManager.WORLDUI_WINDOWS.LEVEL_UP);
 	}
 }

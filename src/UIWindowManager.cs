@@ -57,8 +57,7 @@ public class UIWindowManager : Singleton<UIWindowManager>
 
 
     /// <summary>
-    /// Returns null for NONE and LEVEL_UP, so callers that go through here with those values get a
-    /// null window.
+    /// Returns null for NONE, so callers that go through here with it get a null window.
     /// </summary>
     public UIWindow getWindow(WORLDUI_WINDOWS window)
     {
@@ -76,6 +75,8 @@ public class UIWindowManager : Singleton<UIWindowManager>
                 return UIGame.Instance.hireWindow;
             case WORLDUI_WINDOWS.MERCENARY:
                 return UIGame.Instance.teamWindow;
+            case WORLDUI_WINDOWS.LEVEL_UP:
+                return UIGame.Instance.levelUpWindow;
             case WORLDUI_WINDOWS.INVENTORY:
                 return UIGame.Instance.inventoryWindow;
             case WORLDUI_WINDOWS.MAP:

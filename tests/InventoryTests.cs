@@ -13,7 +13,8 @@ using static WorldUi;
 /// wired while inactive and then activated, as a scene loads, so the windows' own Awake builds
 /// their slots; one frame then runs every Start, which hides the windows as in the game.
 /// (WorldMapState, which opens windows on a state change, needs the World scene's camera, map and
-/// hero, so the tests open a window where that state change lands: the window's open().)
+/// hero, so the tests open a window where that state change lands: the window's open(); a test
+/// that goes through it builds them with WorldState.)
 /// </summary>
 internal class WorldUi
 {
@@ -45,7 +46,9 @@ internal class WorldUi
 		game = root.AddComponent<UIGame>();
 		game.overlayDLCBuy = Go("overlayDLCBuy", root);
 		game.bottomBar = Build<UIBottomBar>(root, "bottomBar", b => b.gold = Child<UILabel>(b.gameObject, "gold"));
-		game.levelUpWindow = Window<UILevelUp>(root, "levelUp", w => { });
+		game.levelUpWindow = Window<UILevelUp>(root, "levelUp", w => {
+			for (int i = 0; i < 2; i++) w.offers.Add(Btn<UILevelUpBtnStat>(w.gameObject, "offer" + i, b => b.label = Child<UILabel>(b.gameObject, "label")));
+		});
 		GameObject events = Go("event", root);
 		events.SetActive(false);
 		game.eventWindow = events.AddComponent<UIEvent>();
@@ -61,6 +64,7 @@ internal class WorldUi
 			t.levelPoints = Child<UILabel>(t.gameObject, "levelPoints");
 			for (int i = 0; i < 3; i++) t.uiSkills.Add(Skill(t.gameObject, "skill" + i));
 			for (int i = 0; i < 5; i++) t.shields.Add(Shield(t.gameObject, "shield" + i));
+			t.btnLevelUp = Btn<UITeamBtnLevelUp>(t.gameObject, "btnLevelUp");
 		});
 		game.inventoryWindow = Window<UIInventory>(root, "inventory", w => {
 			w.prefabItem = SlotPrefab<UIInventoryItem>();
@@ -111,6 +115,27 @@ internal class WorldUi
 
 		Bag.GetInstance().newMap();
 		Host.Frame();
+	}
+
+	/// <summary>What a window's open and close reach through WorldMapState.changeState: the World
+	/// scene's camera, map manager and quest overlay, the battle UI, the notice panel, and the rest
+	/// of the UIGame scene's bars, event window and click catcher.</summary>
+	public void WorldState() {
+		Build<BattleUI>(null, "BattleUI", b => b.battlePanel = Child<UIWidget>(b.gameObject, "panel"));
+		WorldScene.Camera();
+		WorldMapUI.GetInstance().gameObject.AddComponent<WorldMapQuest>();
+		Build<UINotification>(null, "UINotification", n => {
+			n.background = Child<UISprite>(n.gameObject, "background");
+			n.label = Child<UILabel>(n.gameObject, "label");
+		});
+		game.autoClose = Child<UIAutoClose>(game.gameObject, "autoClose");
+		game.bottomBar.btnMap = Btn<BtnMap>(game.bottomBar.gameObject, "btnMap", b => b.iconQuest = Go("quest", b.gameObject));
+		game.bottomBar.btnTeam = Btn<BtnTeam>(game.bottomBar.gameObject, "btnTeam");
+		game.bottomBar.day = Child<UILabel>(game.bottomBar.gameObject, "day");
+		game.bottomBar.needle = Go("needle", game.bottomBar.gameObject);
+		game.topBar.dialogKing = Child<UIDialogKing>(game.topBar.gameObject, "king");
+		game.topBar.battleTuto = Child<UITutoBattle>(game.topBar.gameObject, "battleTuto");
+		game.eventWindow.evtLoot = Child<UIEventLoot>(game.eventWindow.gameObject, "loot");
 	}
 
 	public Unit Hire(BattleConfig.UnitType type) {
@@ -661,8 +686,9 @@ public class InventoryTests : GameTest
 	// ---- job 25: level up and skills ----
 
 	[Fact]
-	public void Job25_Level_up_and_skills_the_XP_scroll_fills_the_team_gauge_then_raises_the_hero() {
+	public void Job25_Level_up_and_skills_the_XP_scroll_raises_the_hero_two_levels_and_the_level_up_window_spends_both_points() {
 		WorldUi ui = new WorldUi();
+		ui.WorldState();
 		Unit hero = ui.Hire(BattleConfig.UnitType.Hero);
 		int index = Put(ItemLibrary.ITEM.SCROLL_XP, 1);
 		UITeam team = ui.game.teamWindow;
@@ -682,6 +708,29 @@ public class InventoryTests : GameTest
 		Assert.Equal("20 / 330", team.txtXP.text);
 		Assert.True(WorldMapUI.GetInstance().hasLevelUp);
 		Assert.Equal(3, MetaGame.GetInstance().getMercenaryLevel(BattleConfig.UnitType.Hero));
+
+		// The team window's button raises the level up window with the offers of the first unspent
+		// level; each pick raises its stat and spends a point, the last one closes the window.
+		Assert.True(team.btnLevelUp.gameObject.activeSelf);
+		team.btnLevelUp.OnClick();
+		Host.Run(0.3f);
+		UILevelUp levelUp = ui.game.levelUpWindow;
+		Assert.True(levelUp.gameObject.activeSelf);
+		Func<UnitLevelStat.TYPE, float> stat = t => t == UnitLevelStat.TYPE.LIFE ? hero.lifeMax
+			: t == UnitLevelStat.TYPE.STRENGTH ? hero.strength : t == UnitLevelStat.TYPE.DODGE ? hero.dodge : hero.critical;
+		for (int level = 0; level < 2; level++) {
+			UILevelUpBtnStat offer = levelUp.offers[level];
+			Assert.Same(hero.setup.XPs[level].statsChoose[level], offer.stats);
+			UnitLevelStatChoose chosen = offer.stats[0];
+			float before = stat(chosen.stat);
+			offer.OnClick();
+			Assert.Equal(before + chosen.statValue, stat(chosen.stat));
+		}
+		Assert.Equal(0, hero.levelPoints);
+		Assert.Equal("0", team.levelPoints.text);
+		Assert.False(team.btnLevelUp.gameObject.activeSelf);
+		Host.Run(0.3f);
+		Assert.False(levelUp.gameObject.activeSelf);
 
 		hero.learnSkill(SkillLibrary.SKILL.HERO_SPRINT);
 		team.refresh();
