@@ -13,7 +13,8 @@ using static WorldUi;
 /// wired while inactive and then activated, as a scene loads, so the windows' own Awake builds
 /// their slots; one frame then runs every Start, which hides the windows as in the game.
 /// (WorldMapState, which opens windows on a state change, needs the World scene's camera, map and
-/// hero, so the tests open a window where that state change lands: the window's open().)
+/// hero, so the tests open a window where that state change lands: the window's open(); a test
+/// that goes through it builds them with WorldState.)
 /// </summary>
 internal class WorldUi
 {
@@ -45,7 +46,9 @@ internal class WorldUi
 		game = root.AddComponent<UIGame>();
 		game.overlayDLCBuy = Go("overlayDLCBuy", root);
 		game.bottomBar = Build<UIBottomBar>(root, "bottomBar", b => b.gold = Child<UILabel>(b.gameObject, "gold"));
-		game.levelUpWindow = Window<UILevelUp>(root, "levelUp", w => { });
+		game.levelUpWindow = Window<UILevelUp>(root, "levelUp", w => {
+			for (int i = 0; i < 2; i++) w.offers.Add(Btn<UILevelUpBtnStat>(w.gameObject, "offer" + i, b => b.label = Child<UILabel>(b.gameObject, "label")));
+		});
 		GameObject events = Go("event", root);
 		events.SetActive(false);
 		game.eventWindow = events.AddComponent<UIEvent>();
@@ -60,6 +63,8 @@ internal class WorldUi
 			t.gaugeXP = Child<UISprite>(t.gameObject, "gaugeXP");
 			t.levelPoints = Child<UILabel>(t.gameObject, "levelPoints");
 			for (int i = 0; i < 3; i++) t.uiSkills.Add(Skill(t.gameObject, "skill" + i));
+			for (int i = 0; i < 5; i++) t.shields.Add(Shield(t.gameObject, "shield" + i));
+			t.btnLevelUp = Btn<UITeamBtnLevelUp>(t.gameObject, "btnLevelUp");
 		});
 		game.inventoryWindow = Window<UIInventory>(root, "inventory", w => {
 			w.prefabItem = SlotPrefab<UIInventoryItem>();
@@ -110,6 +115,27 @@ internal class WorldUi
 
 		Bag.GetInstance().newMap();
 		Host.Frame();
+	}
+
+	/// <summary>What a window's open and close reach through WorldMapState.changeState: the World
+	/// scene's camera, map manager and quest overlay, the battle UI, the notice panel, and the rest
+	/// of the UIGame scene's bars, event window and click catcher.</summary>
+	public void WorldState() {
+		Build<BattleUI>(null, "BattleUI", b => b.battlePanel = Child<UIWidget>(b.gameObject, "panel"));
+		WorldScene.Camera();
+		WorldMapUI.GetInstance().gameObject.AddComponent<WorldMapQuest>();
+		Build<UINotification>(null, "UINotification", n => {
+			n.background = Child<UISprite>(n.gameObject, "background");
+			n.label = Child<UILabel>(n.gameObject, "label");
+		});
+		game.autoClose = Child<UIAutoClose>(game.gameObject, "autoClose");
+		game.bottomBar.btnMap = Btn<BtnMap>(game.bottomBar.gameObject, "btnMap", b => b.iconQuest = Go("quest", b.gameObject));
+		game.bottomBar.btnTeam = Btn<BtnTeam>(game.bottomBar.gameObject, "btnTeam");
+		game.bottomBar.day = Child<UILabel>(game.bottomBar.gameObject, "day");
+		game.bottomBar.needle = Go("needle", game.bottomBar.gameObject);
+		game.topBar.dialogKing = Child<UIDialogKing>(game.topBar.gameObject, "king");
+		game.topBar.battleTuto = Child<UITutoBattle>(game.topBar.gameObject, "battleTuto");
+		game.eventWindow.evtLoot = Child<UIEventLoot>(game.eventWindow.gameObject, "loot");
 	}
 
 	public Unit Hire(BattleConfig.UnitType type) {
@@ -268,6 +294,14 @@ internal class WorldUi
 		return go;
 	}
 
+	static UIUnitShield Shield(GameObject parent, string name) {
+		return Btn<UIUnitShield>(parent, name, s => {
+			s.portrait = Child<UISprite>(s.gameObject, "portrait");
+			s.nameLbl = Child<UILabel>(s.gameObject, "name");
+			s.gameObject.AddComponent<NGUIKeyNavigation>();
+		});
+	}
+
 	static UITeamSkill Skill(GameObject parent, string name) {
 		return Build<UITeamSkill>(parent, name, s => s.txtName = Child<UILabel>(s.gameObject, "name"));
 	}
@@ -310,6 +344,7 @@ internal class WorldUi
 			d.btnUseController = Child<UISprite>(go, "useController");
 			d.unitsContainer = Go("units", go);
 			d.datas = Child<UIWidget>(go, "datas").gameObject;
+			for (int i = 0; i < 5; i++) d.shields.Add(Shield(d.unitsContainer, "shield" + i));
 		});
 	}
 }
@@ -328,24 +363,37 @@ public class InventoryTests : GameTest
 	// ---- job 17: inventory and item use ----
 
 	[Fact]
-	public void Job17_Inventory_and_item_use_the_cheese_heals_the_team_from_the_inventory_window() {
+	public void Job17_Inventory_and_item_use_the_heal_potion_picked_for_the_archer_heals_him() {
 		WorldUi ui = new WorldUi();
+		GameConfig.inGame = true;
 		Unit hero = ui.Hire(BattleConfig.UnitType.Hero);
-		Unit paladin = ui.Hire(BattleConfig.UnitType.Paladin);
-		hero.lifeCurrent -= 3;
-		paladin.lifeCurrent -= 3;
-		int index = Put(ItemLibrary.ITEM.FOOD_CHEESE_1, 2);
+		Unit archer = ui.Hire(BattleConfig.UnitType.Archer);
+		archer.lifeCurrent = 1;
+		int index = Put(ItemLibrary.ITEM.POTION_HEAL, 2);
+		UITeam team = ui.game.teamWindow;
+		team.open();
+		Host.Run(0.5f);
+		team.shields.Find(s => s.unitType == BattleConfig.UnitType.Archer).OnClick();
+		Assert.Same(archer, team.linkedUnit);
 
-		ui.game.inventoryWindow.open();
 		UIItemDescriptionFull description = ui.game.inventoryWindow.description;
 		Assert.Same(ui.BagSlot(index), description.uiItem);
-		Assert.True(description.btnUse.isEnabled);
 		description.use();
-
-		Assert.Equal(hero.getInGameLifeMax() - 2, hero.lifeCurrent);
-		Assert.Equal(paladin.getInGameLifeMax() - 2, paladin.lifeCurrent);
+		Host.Run(0.5f);
+		Assert.True(description.unitsContainer.activeSelf);
+		description.shields.Find(s => s.unitType == BattleConfig.UnitType.Archer).OnClick();
+		Assert.True(archer.lifeCurrent > 1);
+		Assert.Equal(archer.lifeCurrent + "/" + archer.getInGameLifeMax(), team.life.text);
 		Assert.Equal(1, Bag_.items[index].quantity);
 		Assert.Equal("x1", ui.BagSlot(index).qty.text);
+		Assert.False(description.unitsContainer.activeSelf);
+
+		// The hero is at full life: the potion is refused and stays in the bag.
+		description.use();
+		Host.Run(0.5f);
+		description.shields.Find(s => s.unitType == BattleConfig.UnitType.Hero).OnClick();
+		Assert.Equal(hero.getInGameLifeMax(), hero.lifeCurrent);
+		Assert.Equal(1, Bag_.items[index].quantity);
 		NoExceptions();
 	}
 
@@ -638,8 +686,9 @@ public class InventoryTests : GameTest
 	// ---- job 25: level up and skills ----
 
 	[Fact]
-	public void Job25_Level_up_and_skills_the_XP_scroll_fills_the_team_gauge_then_raises_the_hero() {
+	public void Job25_Level_up_and_skills_the_XP_scroll_raises_the_hero_two_levels_and_the_level_up_window_spends_both_points() {
 		WorldUi ui = new WorldUi();
+		ui.WorldState();
 		Unit hero = ui.Hire(BattleConfig.UnitType.Hero);
 		int index = Put(ItemLibrary.ITEM.SCROLL_XP, 1);
 		UITeam team = ui.game.teamWindow;
@@ -659,6 +708,29 @@ public class InventoryTests : GameTest
 		Assert.Equal("20 / 330", team.txtXP.text);
 		Assert.True(WorldMapUI.GetInstance().hasLevelUp);
 		Assert.Equal(3, MetaGame.GetInstance().getMercenaryLevel(BattleConfig.UnitType.Hero));
+
+		// The team window's button raises the level up window with the offers of the first unspent
+		// level; each pick raises its stat and spends a point, the last one closes the window.
+		Assert.True(team.btnLevelUp.gameObject.activeSelf);
+		team.btnLevelUp.OnClick();
+		Host.Run(0.3f);
+		UILevelUp levelUp = ui.game.levelUpWindow;
+		Assert.True(levelUp.gameObject.activeSelf);
+		Func<UnitLevelStat.TYPE, float> stat = t => t == UnitLevelStat.TYPE.LIFE ? hero.lifeMax
+			: t == UnitLevelStat.TYPE.STRENGTH ? hero.strength : t == UnitLevelStat.TYPE.DODGE ? hero.dodge : hero.critical;
+		for (int level = 0; level < 2; level++) {
+			UILevelUpBtnStat offer = levelUp.offers[level];
+			Assert.Same(hero.setup.XPs[level].statsChoose[level], offer.stats);
+			UnitLevelStatChoose chosen = offer.stats[0];
+			float before = stat(chosen.stat);
+			offer.OnClick();
+			Assert.Equal(before + chosen.statValue, stat(chosen.stat));
+		}
+		Assert.Equal(0, hero.levelPoints);
+		Assert.Equal("0", team.levelPoints.text);
+		Assert.False(team.btnLevelUp.gameObject.activeSelf);
+		Host.Run(0.3f);
+		Assert.False(levelUp.gameObject.activeSelf);
 
 		hero.learnSkill(SkillLibrary.SKILL.HERO_SPRINT);
 		team.refresh();
