@@ -40,9 +40,6 @@ public class UILevelUp : UIWindow {
 
 	public override void refresh(){
 		unit = UnitySingletonPersistent<UIGame>.Instance.teamWindow.linkedUnit;
-		if(unit == null){
-			return;
-		}
 		// Point i takes XPs[i], as autoLevelUp does, so the next unspent level is this one.
 		UnitLevel unitLevel = unit.setup.XPs[(unit.level - 1) - unit.levelPoints];
 		for(int i = 0; i < offers.Count; i++){

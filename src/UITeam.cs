@@ -170,10 +170,7 @@ public class UITeam : UIWindow
 			this.setText(this.RANGE, (unit.skillAttack.range + unit.getRangeModifier()).ToString());
 		}
 		this.setText(this.levelPoints, unit.levelPoints.ToString());
-		if (this.btnLevelUp != null)
-		{
-			this.btnLevelUp.gameObject.SetActive(unit.levelPoints > 0);
-		}
+		this.btnLevelUp.gameObject.SetActive(unit.levelPoints > 0);
 		this.refreshXP();
 
 		if (this.passiveSkill != null)
