@@ -437,6 +437,8 @@ public class BattleTests : GameTest
 		EventHouse house = House();
 		BattleParams p = Start(house);
 		Unit hero = Army.GetInstance().getUnit(BattleConfig.UnitType.Hero), paladin = Army.GetInstance().getUnit(BattleConfig.UnitType.Paladin);
+		// One XP short of level 2: the battle's XP levels the hero up on his recap card.
+		hero.XP = hero.setup.XPs[0].xp - 1;
 		int xp = hero.XP, battleXP = Singleton<UnitsManager>.Instance.XPBattle;
 		Assert.Same(hero.getCharacter(), Singleton<UnitsManager>.Instance.activeUnit);
 		Kill(paladin.getCharacter());
@@ -450,9 +452,11 @@ public class BattleTests : GameTest
 		Assert.Equal(BattleState.State.End, Singleton<BattleState>.Instance.currentState);
 		Assert.Equal(battleXP, hero.getCharacter().XP);
 
+		// Closed at once, before the cards have slid in and filled their gauges.
 		recap.btnOk.OnClicked();
 		Assert.Equal(BattleState.State.EndRecap, Singleton<BattleState>.Instance.currentState);
 		Assert.Equal(xp + battleXP, hero.XP);
+		Assert.Equal(2, hero.level);
 		Assert.Equal(2, hero.lifeCurrent);
 		Assert.Equal(0, paladin.lifeCurrent);
 		Assert.Equal(paladin.getCharacter().lifeMax, paladin.nbDamage);
@@ -461,6 +465,7 @@ public class BattleTests : GameTest
 		Assert.Equal(Battle.BattleWinState.Win, p.winState);
 		Assert.True(house.visited);
 		Assert.Null(Singleton<UnitsManager>.Instance.activeUnit);
+		Host.Run(3f);
 		NoExceptions();
 	}
 

@@ -11,5 +11,7 @@ public class StartTests : GameTest
 		Assert.Equal(new[] { "UIMenu", "UIGame", "UIBattle" }, Host.LevelsLoaded.ToArray());
 		Assert.Equal(dataFolder, GameSave.rootPath);
 		Assert.True(MetaGame.GetInstance().hasSpearmanA);
+		// The UI camera that the inventory drags its icons through is a camera.
+		Assert.NotNull(UICamera.mainCamera);
 	}
 }
