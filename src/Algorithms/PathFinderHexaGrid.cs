@@ -113,21 +113,7 @@ namespace Algorithms{
 		int estimate(int x, int y, int endX, int endY) {
 			int dx = Math.Abs(x - endX);
 			int dy = Math.Abs(y - endY);
-			switch (Formula) {
-				case HeuristicFormula.Manhattan:
-					return HeuristicEstimate * (dx + dy);
-				case HeuristicFormula.MaxDXDY:
-					return HeuristicEstimate * Math.Max(dx, dy);
-				case HeuristicFormula.DiagonalShortCut:
-					int diagonal = Math.Min(dx, dy);
-					return HeuristicEstimate * (2 * diagonal + (dx + dy - 2 * diagonal));
-				case HeuristicFormula.Euclidean:
-					return (int)(HeuristicEstimate * Math.Sqrt(dx * dx + dy * dy));
-				case HeuristicFormula.EuclideanNoSQR:
-					return HeuristicEstimate * (dx * dx + dy * dy);
-				default:
-					return 0;
-			}
+			return (int)(HeuristicEstimate * Math.Sqrt(dx * dx + dy * dy));
 		}
 
 		/// <summary>
