@@ -10,8 +10,6 @@ namespace UnityEngine
 	{
 		/// <summary>The host's folder for persistentDataPath; else env UNITY_PERSISTENT_DATA_PATH; else a temp folder.</summary>
 		public static string persistentDataPathOverride;
-		/// <summary>The host's folder for dataPath; else env UNITY_DATA_PATH; else the program's folder.</summary>
-		public static string dataPathOverride;
 
 		public static string persistentDataPath {
 			get {
@@ -21,9 +19,10 @@ namespace UnityEngine
 				return p;
 			}
 		}
+		/// <summary>Env UNITY_DATA_PATH; else the program's folder.</summary>
 		public static string dataPath {
 			get {
-				string p = dataPathOverride ?? Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
+				string p = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
 				return string.IsNullOrEmpty(p) ? AppContext.BaseDirectory.TrimEnd('/', '\\') : p;
 			}
 		}
@@ -75,7 +74,7 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void Save() {
@@ -91,19 +90,13 @@ namespace UnityEngine
 	}
 
 	/// <summary>Loads from the folder Resources.root (else env UNITY_RESOURCES_PATH): a file "path.ext" becomes a TextAsset.
-	/// Objects the host made in code can be registered under a path with Resources.Add. Null when absent.</summary>
+	/// Null when absent.</summary>
 	public static class Resources
 	{
 		public static string root;
-		static readonly Dictionary<string, Object> added = new Dictionary<string, Object>();
-
-		public static void Add(string path, Object asset) { added[path] = asset; }
-		internal static void Clear() { added.Clear(); }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type systemTypeInstance) {
-			if (added.TryGetValue(path, out Object o) && o && systemTypeInstance.IsInstanceOfType(o)) return o;
 			if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
 			string dir = root ?? Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH");
 			if (string.IsNullOrEmpty(dir) || path == null) return null;
@@ -121,7 +114,6 @@ namespace UnityEngine
 	public sealed class TextAsset : Object
 	{
 		readonly byte[] data;
-		public TextAsset() : this(new byte[0]) { }
 		internal TextAsset(byte[] data) { this.data = data; }
 		public string text {
 			get {
@@ -129,7 +121,6 @@ namespace UnityEngine
 				return bom ? Encoding.UTF8.GetString(data, 3, data.Length - 3) : Encoding.UTF8.GetString(data);
 			}
 		}
-		public override string ToString() { return text; }
 	}
 
 	/// <summary>Every line goes to Host.Log (and to the console when Host.EchoLog is set).</summary>
@@ -142,7 +133,7 @@ namespace UnityEngine
 		public static void Log(object message) { Add(Text(message)); }
 		public static void LogWarning(object message) { Add("Warning: " + Text(message)); }
 		public static void LogError(object message) { Add("Error: " + Text(message)); }
-		public static void LogException(Exception exception) { Add("Exception: " + exception); }
+		internal static void LogException(Exception exception) { Add("Exception: " + exception); }
 
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 	}

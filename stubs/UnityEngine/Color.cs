@@ -12,8 +12,8 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 		public static Color white => new Color(1f, 1f, 1f, 1f);
-		public static Color black => new Color(0f, 0f, 0f, 1f);
-		public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1f);
+		internal static Color black => new Color(0f, 0f, 0f, 1f);
+		internal static Color grey => new Color(0.5f, 0.5f, 0.5f, 1f);
 
 		public static bool operator ==(Color x, Color y) => (Vector4)x == (Vector4)y;
 		public static bool operator !=(Color x, Color y) => !(x == y);
@@ -21,19 +21,16 @@ namespace UnityEngine
 
 		public override bool Equals(object o) => o is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
 		public override int GetHashCode() => ((Vector4)this).GetHashCode();
-		public override string ToString() => "RGBA(" + ValueText.F(r, "F3") + ", " + ValueText.F(g, "F3") + ", " + ValueText.F(b, "F3") + ", " + ValueText.F(a, "F3") + ")";
 	}
 
 	[Serializable]
 	public struct Color32
 	{
-		public byte r, g, b, a;
+		internal byte r, g, b, a;
 
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		internal Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
 		public static implicit operator Color32(Color c) => new Color32(
 			(byte)(Mathf.Clamp01(c.r) * 255f), (byte)(Mathf.Clamp01(c.g) * 255f), (byte)(Mathf.Clamp01(c.b) * 255f), (byte)(Mathf.Clamp01(c.a) * 255f));
-
-		public override string ToString() => "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
 	}
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go?.transform; } }
-		public bool CompareTag(string tag) { return go.tag == tag; }
+		internal bool CompareTag(string tag) { return go.tag == tag; }
 
 		public Collider collider { get { return go.collider; } }
 		public Renderer renderer { get { return go.renderer; } }
@@ -20,7 +20,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+		internal T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
@@ -38,6 +38,6 @@ namespace UnityEngine
 			get { return enabledRaw; }
 			set { if (enabledRaw == value) return; enabledRaw = value; if (this is MonoBehaviour mb) mb.SyncState(); }
 		}
-		public bool isActiveAndEnabled { get { return enabledRaw && go != null && go.activeInHierarchy; } }
+		internal bool isActiveAndEnabled { get { return enabledRaw && go != null && go.activeInHierarchy; } }
 	}
 }

@@ -11,8 +11,8 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0, Tab = 9, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		Alpha1 = 49, Alpha2, Alpha3, Alpha4,
+		A = 97, I = 105, M = 109, Q = 113, W = 119, Z = 122,
 		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
 		RightShift = 303, LeftShift = 304
 	}
@@ -29,10 +29,9 @@ namespace UnityEngine
 
 	public enum SystemLanguage
 	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-		Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-		Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish
+		Chinese = 6, Dutch = 9, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23,
+		Polish = 27, Russian = 30, Spanish = 34
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began = 0, Ended = 3 }
 }

@@ -87,12 +87,12 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { return Collect<T>(false, false, true).ToArray(); }
-		public Component[] GetComponents(Type type) {
+		internal Component[] GetComponents(Type type) {
 			return components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
 		}
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) {
+		internal T GetComponentInChildren<T>(bool includeInactive) {
 			List<T> l = Collect<T>(true, includeInactive, false);
 			return l.Count > 0 ? l[0] : default(T);
 		}
@@ -118,8 +118,8 @@ namespace UnityEngine
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
+		internal Camera camera { get { return GetComponent<Camera>(); } }
+		internal Animation animation { get { return GetComponent<Animation>(); } }
 
 		// ---- messages ----
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }

@@ -80,7 +80,6 @@ namespace UnityEngine
 			behaviours.Clear(); pendingStart.Clear(); invokes.Clear(); coroutines.Clear();
 			pendingDestroys.Clear(); pendingLevels.Clear();
 			LevelsLoaded.Clear(); Log.Clear(); Scenes.Clear();
-			Resources.Clear();
 			Input.mousePosition = Vector3.zero;
 			QuitRequested = false;
 			Time.Reset();
@@ -146,22 +145,18 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeScale { get; set; } = 1f;
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 
 		internal static void Advance(float dt) {
 			frameCount++;
-			deltaTime = dt * timeScale;
+			deltaTime = dt;
 			time += deltaTime;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 		}
 		internal static void Reset() {
-			time = deltaTime = unscaledTime = realtimeSinceStartup = 0f;
+			time = deltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
-			timeScale = 1f;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
+		internal const float Rad2Deg = 180f / PI;
 
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 
 		public static float Abs(float f) => Math.Abs(f);
-		public static float Max(float a, float b) => a > b ? a : b;
+		internal static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Min(params float[] values) {
 			if (values.Length == 0) return 0f;
@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 
-		public static float Clamp(float value, float min, float max) => value < min ? min : (value > max ? max : value);
+		internal static float Clamp(float value, float min, float max) => value < min ? min : (value > max ? max : value);
 		public static float Clamp01(float value) => value < 0f ? 0f : (value > 1f ? 1f : value);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 

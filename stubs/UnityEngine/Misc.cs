@@ -10,11 +10,11 @@ namespace UnityEngine
 		public static float dpi { get; set; } = 96f;
 		public static bool fullScreen { get; set; }
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 		public static Resolution[] resolutions {
 			get {
-				return new[] { new Resolution { width = 1280, height = 720, refreshRate = 60 },
-					new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
+				return new[] { new Resolution { width = 1280, height = 720 },
+					new Resolution { width = 1920, height = 1080 } };
 			}
 		}
 		public static void SetResolution(int width, int height, bool fullscreen) {
@@ -47,7 +47,7 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
+		internal const int SystemSetting = -2;
 	}
 
 	public static class Cursor
@@ -68,13 +68,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>There is no Java here: every call throws, as on a platform without Android (callers catch).</summary>
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		internal AndroidJavaObject() { }
 		internal static Exception NoJava() { return new InvalidOperationException("AndroidJavaObject: Java is not available on this platform"); }
 		public T Call<T>(string methodName, params object[] args) { throw NoJava(); }
 		public T CallStatic<T>(string methodName, params object[] args) { throw NoJava(); }
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
@@ -98,19 +97,18 @@ namespace UnityEngine
 		}
 		public static Camera[] allCameras { get { return Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabled); } }
 
-		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public float fieldOfView { get; set; } = 60f;
+		float fieldOfView { get; } = 60f;
 		public Color backgroundColor { get; set; }
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-		public Rect pixelRect {
+		Rect pixelRect {
 			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
 		}
 		public int pixelWidth { get { return (int)(rect.width * Screen.width); } }
 		public int pixelHeight { get { return (int)(rect.height * Screen.height); } }
-		public float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } }
+		float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } }
 
-		float HalfHeight(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * Math.PI / 360.0); }
+		float HalfHeight(float z) { return z * (float)Math.Tan(fieldOfView * Math.PI / 360.0); }
 
 		public Vector3 ViewportToWorldPoint(Vector3 v) {
 			float hh = HalfHeight(v.z), hw = hh * aspect;
@@ -123,11 +121,11 @@ namespace UnityEngine
 			if (hh == 0f || hw == 0f) return new Vector3(0.5f, 0.5f, local.z);
 			return new Vector3((local.x / hw + 1f) / 2f, (local.y / hh + 1f) / 2f, local.z);
 		}
-		public Vector3 ScreenToViewportPoint(Vector3 s) {
+		Vector3 ScreenToViewportPoint(Vector3 s) {
 			Rect p = pixelRect;
 			return new Vector3(p.width == 0f ? 0f : (s.x - p.x) / p.width, p.height == 0f ? 0f : (s.y - p.y) / p.height, s.z);
 		}
-		public Vector3 ViewportToScreenPoint(Vector3 v) {
+		Vector3 ViewportToScreenPoint(Vector3 v) {
 			Rect p = pixelRect;
 			return new Vector3(p.x + v.x * p.width, p.y + v.y * p.height, v.z);
 		}
@@ -152,7 +150,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class MeshRenderer : Renderer { }
+	internal class MeshRenderer : Renderer { }
 
 	public sealed class SpriteRenderer : Renderer { }
 
@@ -162,10 +160,10 @@ namespace UnityEngine
 		int queue = -1;
 
 		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
-		public Material(Material source) {
+		internal Material(Material source) {
 			shader = source.shader; queue = source.queue; name = source.name;
 		}
-		public Shader shader { get; set; }
+		Shader shader { get; set; }
 		public int renderQueue { get { return queue >= 0 ? queue : 2000; } set { queue = value; } }
 
 		public void SetFloat(string propertyName, float value) { }
@@ -176,10 +174,7 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 
-	public sealed class Texture2D : Texture
-	{
-		public void Apply() { }
-	}
+	public sealed class Texture2D : Texture { }
 
 	public sealed class RenderTexture : Texture { }
 
@@ -190,7 +185,7 @@ namespace UnityEngine
 		public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = value ?? new Vector3[0]; RecalculateBounds(); } }
 		public Color32[] colors32 { get; set; } = new Color32[0];
 		public Bounds bounds { get { return box; } set { box = value; } }
-		public void RecalculateBounds() {
+		void RecalculateBounds() {
 			if (verts.Length == 0) { box = new Bounds(Vector3.zero, Vector3.zero); return; }
 			Bounds b = new Bounds(verts[0], Vector3.zero);
 			foreach (Vector3 v in verts) b.Encapsulate(v);
@@ -247,7 +242,7 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
+		static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 	}
 
@@ -261,7 +256,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0;
+		internal Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
 	}
 
@@ -269,7 +264,7 @@ namespace UnityEngine
 	public sealed class ExecuteInEditMode : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
+	internal sealed class SerializeField : Attribute { }
 }
 
 namespace UnityEngine.UI

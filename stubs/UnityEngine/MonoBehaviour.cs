@@ -39,7 +39,7 @@ namespace UnityEngine
 
 		// ---- Invoke ----
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) {
+		void InvokeRepeating(string methodName, float time, float repeatRate) {
 			Host.invokes.Add(new Host.Invocation { owner = this, name = methodName, due = Time.time + time, rate = repeatRate });
 		}
 		public void CancelInvoke() { Host.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
@@ -58,7 +58,7 @@ namespace UnityEngine
 			c.Step();
 			return c;
 		}
-		public void StopAllCoroutines() { Stop(c => true); }
+		void StopAllCoroutines() { Stop(c => true); }
 		void Stop(Predicate<Coroutine> which) {
 			foreach (Coroutine c in Host.coroutines.FindAll(c => ReferenceEquals(c.owner, this) && which(c))) c.done = true;
 			Host.coroutines.RemoveAll(c => c.done);

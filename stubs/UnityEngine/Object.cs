@@ -41,13 +41,13 @@ namespace UnityEngine
 
 		// ---- destruction ----
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) {
+		static void Destroy(Object obj, float t) {
 			if (IsNull(obj)) return;
 			if (obj is Transform) { Debug.LogError("Can't destroy Transform component of '" + obj.name + "'. Destroy the GameObject instead."); return; }
 			Host.pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) {
+		static void DestroyImmediate(Object obj, bool allowDestroyingAssets) {
 			if (IsNull(obj)) return;
 			if (obj is Transform) { Debug.LogError("Can't destroy Transform component of '" + obj.name + "'. Destroy the GameObject instead."); return; }
 			obj.DestroyNow();
@@ -66,7 +66,7 @@ namespace UnityEngine
 			foreach (Object o in Find(type)) return o;
 			return null;
 		}
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Find(type)).ToArray(); }
+		internal static Object[] FindObjectsOfType(Type type) { return new List<Object>(Find(type)).ToArray(); }
 		public static T[] FindObjectsOfType<T>() where T : Object {
 			List<T> list = new List<T>();
 			foreach (Object o in Find(typeof(T))) list.Add((T)o);

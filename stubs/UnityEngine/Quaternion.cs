@@ -6,13 +6,13 @@ namespace UnityEngine
 	[Serializable]
 	public struct Quaternion
 	{
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-		public Vector3 eulerAngles {
+		internal Vector3 eulerAngles {
 			get {
 				// Rotation matrix terms needed for R = Ry * Rx * Rz.
 				float r12 = 2f * (y * z - w * x);
@@ -37,11 +37,11 @@ namespace UnityEngine
 			return a >= 360f ? 0f : a + 0f; // + 0f turns -0 into 0
 		}
 
-		public static Quaternion Euler(float x, float y, float z) =>
+		static Quaternion Euler(float x, float y, float z) =>
 			AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
-		public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
+		internal static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis) {
+		static Quaternion AngleAxis(float angle, Vector3 axis) {
 			axis = axis.normalized;
 			if (axis == Vector3.zero) return identity;
 			double h = angle * Mathf.Deg2Rad * 0.5;
@@ -49,13 +49,13 @@ namespace UnityEngine
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
 		}
 
-		public static Quaternion Inverse(Quaternion q) {
+		internal static Quaternion Inverse(Quaternion q) {
 			float n = Dot(q, q);
 			if (n <= 0f) return q;
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 
-		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -68,9 +68,5 @@ namespace UnityEngine
 			Vector3 t = 2f * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-
-		public override bool Equals(object o) => o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
-		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-		public override string ToString() => "(" + ValueText.F(x) + ", " + ValueText.F(y) + ", " + ValueText.F(z) + ", " + ValueText.F(w) + ")";
 	}
 }

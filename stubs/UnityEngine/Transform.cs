@@ -16,7 +16,7 @@ namespace UnityEngine
 
 		// ---- hierarchy ----
 		public Transform parent { get { return parentRaw; } set { SetParent(value, true); } }
-		public void SetParent(Transform parent, bool worldPositionStays) {
+		void SetParent(Transform parent, bool worldPositionStays) {
 			if (ReferenceEquals(parent, parentRaw)) return;
 			for (Transform p = parent; p != null; p = p.parentRaw)
 				if (ReferenceEquals(p, this)) { Debug.LogError("Cannot make a transform a child of itself."); return; }
@@ -52,7 +52,7 @@ namespace UnityEngine
 
 		// ---- local ----
 		public Vector3 localPosition { get { return localPositionRaw; } set { localPositionRaw = value; } }
-		public Quaternion localRotation { get { return localRotationRaw; } set { localRotationRaw = value; } }
+		internal Quaternion localRotation { get { return localRotationRaw; } set { localRotationRaw = value; } }
 		public Vector3 localScale { get { return localScaleRaw; } set { localScaleRaw = value; } }
 
 		// ---- world ----
@@ -65,18 +65,18 @@ namespace UnityEngine
 			set { localRotationRaw = parentRaw == null ? value : Quaternion.Inverse(parentRaw.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale {
+		Vector3 lossyScale {
 			get { return parentRaw == null ? localScaleRaw : Vector3.Scale(parentRaw.lossyScale, localScaleRaw); }
 		}
 
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		internal Vector3 up { get { return rotation * Vector3.up; } }
+		internal Vector3 forward { get { return rotation * Vector3.forward; } }
 
-		public Vector3 TransformPoint(Vector3 p) {
+		Vector3 TransformPoint(Vector3 p) {
 			Vector3 r = localPositionRaw + localRotationRaw * Vector3.Scale(localScaleRaw, p);
 			return parentRaw == null ? r : parentRaw.TransformPoint(r);
 		}
-		public Vector3 InverseTransformPoint(Vector3 p) {
+		Vector3 InverseTransformPoint(Vector3 p) {
 			if (parentRaw != null) p = parentRaw.InverseTransformPoint(p);
 			Vector3 q = Quaternion.Inverse(localRotationRaw) * (p - localPositionRaw);
 			return new Vector3(Div(q.x, localScaleRaw.x), Div(q.y, localScaleRaw.y), Div(q.z, localScaleRaw.z));

@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		public static Vector2 zero => new Vector2(0f, 0f);
 
-		public float sqrMagnitude => x * x + y * y;
+		internal float sqrMagnitude => x * x + y * y;
 
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
@@ -22,14 +22,12 @@ namespace UnityEngine
 
 		public override bool Equals(object o) => o is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
-		public override string ToString() => ToString("F1");
-		public string ToString(string format) => "(" + ValueText.F(x, format) + ", " + ValueText.F(y, format) + ")";
 	}
 
 	[Serializable]
 	public struct Vector3
 	{
-		public const float kEpsilon = 1e-5f;
+		internal const float kEpsilon = 1e-5f;
 		public float x, y, z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -45,11 +43,11 @@ namespace UnityEngine
 
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-		public Vector3 normalized => Normalize(this);
+		internal Vector3 normalized => Normalize(this);
 
-		public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > kEpsilon ? v / m : zero; }
+		internal static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > kEpsilon ? v / m : zero; }
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-		public static Vector3 Cross(Vector3 a, Vector3 b) =>
+		internal static Vector3 Cross(Vector3 a, Vector3 b) =>
 			new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static float Angle(Vector3 from, Vector3 to) =>
@@ -58,9 +56,9 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
-		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
-		public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
+		internal static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+		internal static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
+		internal static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -73,17 +71,17 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
 		public override string ToString() => ToString("F1");
-		public string ToString(string format) => "(" + ValueText.F(x, format) + ", " + ValueText.F(y, format) + ", " + ValueText.F(z, format) + ")";
+		string ToString(string format) => "(" + ValueText.F(x, format) + ", " + ValueText.F(y, format) + ", " + ValueText.F(z, format) + ")";
 	}
 
 	[Serializable]
 	public struct Vector4
 	{
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		public float sqrMagnitude => x * x + y * y + z * z + w * w;
+		internal float sqrMagnitude => x * x + y * y + z * z + w * w;
 
 		public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
 		public static bool operator ==(Vector4 a, Vector4 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
@@ -91,7 +89,6 @@ namespace UnityEngine
 
 		public override bool Equals(object o) => o is Vector4 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z) && w.Equals(v.w);
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-		public override string ToString() => "(" + ValueText.F(x) + ", " + ValueText.F(y) + ", " + ValueText.F(z) + ", " + ValueText.F(w) + ")";
 	}
 
 	/// <summary>Number text as Unity's runtime wrote it: invariant culture, and no sign on a value that shows as zero.</summary>
