@@ -17,7 +17,7 @@ public class EventDelegate
 	/// <summary>Calls target's parameterless method of that name, private ones too.</summary>
 	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
-	public void Execute()
+	void Execute()
 	{
 		if (mCallback != null) { mCallback(); return; }
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return;
@@ -34,7 +34,7 @@ public class EventDelegate
 	}
 
 	/// <summary>Runs every delegate of the list; the list may be changed by the delegates themselves.</summary>
-	public static void Execute(List<EventDelegate> list)
+	internal static void Execute(List<EventDelegate> list)
 	{
 		if (list == null) return;
 		foreach (EventDelegate d in list.ToArray()) if (d != null) d.Execute();
@@ -44,13 +44,13 @@ public class EventDelegate
 public abstract class UITweener : MonoBehaviour
 {
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	public float duration = 1f;
+	internal float duration = 1f;
 	float mFactor;
 
 	/// <summary>Puts the value at this point between start (0) and end (1).</summary>
-	protected abstract void OnUpdate(float factor);
+	internal abstract void OnUpdate(float factor);
 
-	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
+	internal static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T tw = go.GetComponent<T>();
 		if (tw == null) tw = go.AddComponent<T>();
@@ -61,14 +61,14 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	/// <summary>A zero duration puts the end value at once and stops without calling onFinished.</summary>
-	protected void StartTween()
+	internal void StartTween()
 	{
 		if (duration > 0f) return;
 		OnUpdate(1f);
 		enabled = false;
 	}
 
-	protected void Update()
+	void Update()
 	{
 		mFactor = duration > 0f ? Mathf.Clamp01(mFactor + Time.deltaTime / duration) : 1f;
 		OnUpdate(mFactor);
@@ -80,18 +80,18 @@ public abstract class UITweener : MonoBehaviour
 
 public class TweenAlpha : UITweener
 {
-	public float from = 1f;
-	public float to = 1f;
+	float from = 1f;
+	float to = 1f;
 	float mOwnAlpha = 1f;
 
 	/// <summary>The alpha of the UIRect (widget or panel) on this object.</summary>
-	public float value
+	float value
 	{
 		get { UIRect r = GetComponent<UIRect>(); return r != null ? r.alpha : mOwnAlpha; }
 		set { UIRect r = GetComponent<UIRect>(); if (r != null) r.alpha = value; else mOwnAlpha = value; }
 	}
 
-	protected override void OnUpdate(float factor) { value = Mathf.Lerp(from, to, factor); }
+	internal override void OnUpdate(float factor) { value = Mathf.Lerp(from, to, factor); }
 
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
 	{
@@ -105,12 +105,12 @@ public class TweenAlpha : UITweener
 
 public class TweenScale : UITweener
 {
-	public Vector3 from = Vector3.one;
-	public Vector3 to = Vector3.one;
+	Vector3 from = Vector3.one;
+	Vector3 to = Vector3.one;
 
-	public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
+	Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
-	protected override void OnUpdate(float factor) { value = Vector3.Lerp(from, to, factor); }
+	internal override void OnUpdate(float factor) { value = Vector3.Lerp(from, to, factor); }
 
 	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
 	{

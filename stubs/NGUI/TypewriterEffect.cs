@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class TypewriterEffect : MonoBehaviour
 {
-	public int charsPerSecond = 20;
+	int charsPerSecond = 20;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mTyped;
@@ -22,7 +22,7 @@ public class TypewriterEffect : MonoBehaviour
 		get { UILabel label = GetComponent<UILabel>(); return label != null ? label.text : ""; }
 	}
 
-	protected void Update()
+	void Update()
 	{
 		if (!mActive) return;
 		mTyped += Mathf.Max(1, charsPerSecond) * Time.deltaTime;

@@ -10,16 +10,16 @@ public class UIButtonColor : UIWidgetContainer
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabledColor = Color.grey;
 
-	protected State mState = State.Normal;
+	internal State mState = State.Normal;
 	bool mHasDefault;
 	Color mDefaultColor = Color.white;
 
-	protected virtual void Awake()
+	void Awake()
 	{
 		if (tweenTarget == null) tweenTarget = gameObject;
 	}
 
-	protected UIWidget targetWidget
+	UIWidget targetWidget
 	{
 		get { GameObject go = tweenTarget != null ? tweenTarget : gameObject; return go.GetComponent<UIWidget>(); }
 	}

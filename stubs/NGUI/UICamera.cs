@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	public enum ControlScheme { Mouse, Touch, Controller }
+	public enum ControlScheme { Controller = 2 }
 	public delegate void OnCustomInput();
 
 	public static UICamera current;

@@ -8,7 +8,6 @@ public abstract class UIRect : MonoBehaviour
 	public class AnchorPoint
 	{
 		public int absolute;
-		public AnchorPoint() { }
 	}
 
 	public AnchorPoint topAnchor = new AnchorPoint();
@@ -24,7 +23,7 @@ public abstract class UIRect : MonoBehaviour
 	/// <summary>Anchors are laid out by NGUI's renderer; nothing to place here.</summary>
 	public void UpdateAnchors() { }
 
-	protected static Vector3[] Corners(float x0, float y0, float x1, float y1)
+	internal static Vector3[] Corners(float x0, float y0, float x1, float y1)
 	{
 		return new Vector3[] { new Vector3(x0, y0, 0f), new Vector3(x0, y1, 0f), new Vector3(x1, y1, 0f), new Vector3(x1, y0, 0f) };
 	}
@@ -32,7 +31,7 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { TopLeft, Top, TopRight, Center = 4, BottomLeft = 6, Bottom, BottomRight }
 
 	Color mColor = Color.white;
 	public Color color { get { return mColor; } set { mColor = value; } }

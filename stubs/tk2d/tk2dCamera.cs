@@ -10,7 +10,7 @@ public class tk2dCameraSettings
 [System.Serializable]
 public class tk2dCameraResolutionOverride
 {
-	public enum AutoScaleMode { None, FitWidth, FitHeight }
+	public enum AutoScaleMode { None, FitHeight }
 
 	public AutoScaleMode autoScaleMode = AutoScaleMode.None;
 }

@@ -10,9 +10,9 @@ public class tk2dSpriteAnimationFrame
 [System.Serializable]
 public class tk2dSpriteAnimationClip
 {
-	public string name;
-	public float fps = 30f;
-	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
+	internal string name;
+	internal float fps = 30f;
+	internal tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
 
 	public tk2dSpriteAnimationFrame GetFrame(int frame) { return frames[frame]; }
 }
@@ -20,9 +20,9 @@ public class tk2dSpriteAnimationClip
 /// <summary>A library of clips; without art it holds none.</summary>
 public class tk2dSpriteAnimation : MonoBehaviour
 {
-	public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
+	internal tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
 
-	public tk2dSpriteAnimationClip GetClipByName(string name)
+	internal tk2dSpriteAnimationClip GetClipByName(string name)
 	{
 		foreach (tk2dSpriteAnimationClip c in clips) if (c != null && c.name == name) return c;
 		return null;
@@ -55,7 +55,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	}
 
 	/// <summary>Enters each frame in turn, raising AnimationEventTriggered for frames with eventInfo, then AnimationCompleted.</summary>
-	protected void Update()
+	void Update()
 	{
 		if (mClip == null) return;
 		tk2dSpriteAnimationClip clip = mClip;

@@ -12,7 +12,7 @@ public class tk2dSpriteDefinition
 /// <summary>A sprite collection. Without art it is blank and learns sprite names as sprites ask for them.</summary>
 public class tk2dSpriteCollectionData : MonoBehaviour
 {
-	public List<tk2dSpriteDefinition> spriteDefinitions = new List<tk2dSpriteDefinition>();
+	internal List<tk2dSpriteDefinition> spriteDefinitions = new List<tk2dSpriteDefinition>();
 
 	public int GetSpriteIdByName(string name)
 	{
