@@ -12,8 +12,8 @@ namespace FMOD
 
 	public struct VECTOR
 	{
-		public float x;
-		public float y;
+		internal float x;
+		internal float y;
 		public float z;
 	}
 }
@@ -28,14 +28,14 @@ namespace FMOD.Studio
 	public struct ATTRIBUTES_3D
 	{
 		public FMOD.VECTOR position;
-		public FMOD.VECTOR forward;
-		public FMOD.VECTOR up;
+		internal FMOD.VECTOR forward;
+		internal FMOD.VECTOR up;
 	}
 
 	/// <summary>A handle on an FMOD object; released handles answer ERR_INVALID_HANDLE.</summary>
 	public class HandleBase
 	{
-		public bool released;
+		internal bool released;
 
 		public RESULT release()
 		{
@@ -48,7 +48,7 @@ namespace FMOD.Studio
 	{
 		public float value;
 
-		public ParameterInstance(string name) { }
+		internal ParameterInstance(string name) { }
 
 		public RESULT setValue(float value)
 		{
@@ -60,15 +60,11 @@ namespace FMOD.Studio
 
 	public class CueInstance : HandleBase
 	{
-		/// <summary>How many times the cue was triggered.</summary>
-		public int triggerCount;
-
-		public CueInstance(string name) { }
+		internal CueInstance(string name) { }
 
 		public RESULT trigger()
 		{
 			if (released) return RESULT.ERR_INVALID_HANDLE;
-			triggerCount++;
 			return RESULT.OK;
 		}
 	}
@@ -81,19 +77,16 @@ namespace FMOD.Studio
 	{
 		public string path;
 		public bool isPlaying;
-		public int startCount;
-		public int stopCount;
 		public STOP_MODE lastStopMode;
 		public readonly Dictionary<string, ParameterInstance> parameters = new Dictionary<string, ParameterInstance>();
-		public readonly Dictionary<string, CueInstance> cues = new Dictionary<string, CueInstance>();
+		readonly Dictionary<string, CueInstance> cues = new Dictionary<string, CueInstance>();
 
-		public EventInstance(string path) { this.path = path; }
+		internal EventInstance(string path) { this.path = path; }
 
 		public RESULT start()
 		{
 			if (released) return RESULT.ERR_INVALID_HANDLE;
 			isPlaying = true;
-			startCount++;
 			return RESULT.OK;
 		}
 
@@ -101,7 +94,6 @@ namespace FMOD.Studio
 		{
 			if (released) return RESULT.ERR_INVALID_HANDLE;
 			isPlaying = false;
-			stopCount++;
 			lastStopMode = mode;
 			return RESULT.OK;
 		}
@@ -147,7 +139,7 @@ namespace FMOD.Studio
 	{
 		public float faderLevel = 1f;
 
-		public Bus(string path) { }
+		internal Bus(string path) { }
 
 		public RESULT setFaderLevel(float volume)
 		{

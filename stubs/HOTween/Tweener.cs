@@ -46,7 +46,7 @@ namespace Holoville.HOTween
 		/// <summary>True when a target is a Unity object that has been destroyed.</summary>
 		internal abstract bool TargetDestroyed();
 
-		protected void FireComplete()
+		internal void FireComplete()
 		{
 			if (onComplete != null)
 				onComplete.Fire();

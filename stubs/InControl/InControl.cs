@@ -37,7 +37,7 @@ namespace InControl
 	public class InputDevice
 	{
 		/// <summary>The device InputManager answers with: every control present and at rest.</summary>
-		public static readonly InputDevice Null = new InputDevice();
+		internal static readonly InputDevice Null = new InputDevice();
 
 		private readonly InputControl action1 = new InputControl(), action2 = new InputControl(),
 			action3 = new InputControl(), action4 = new InputControl(), anyButton = new InputControl(),

@@ -9,7 +9,6 @@ namespace Prime31
 		public enum GooglePurchaseState
 		{
 			Purchased,
-			Canceled,
 			Refunded,
 		}
 

@@ -5,11 +5,9 @@ namespace Steamworks
 {
 	public struct AppId_t
 	{
-		public uint m_AppId;
+		internal uint m_AppId;
 
 		public AppId_t(uint value) { m_AppId = value; }
-
-		public override string ToString() { return m_AppId.ToString(); }
 	}
 
 	/// <summary>Sent by Steam when a DLC finishes installing; never sent here.</summary>
