@@ -28,8 +28,6 @@ namespace FMOD.Studio
 	public struct ATTRIBUTES_3D
 	{
 		public FMOD.VECTOR position;
-		internal FMOD.VECTOR forward;
-		internal FMOD.VECTOR up;
 	}
 
 	/// <summary>A handle on an FMOD object; released handles answer ERR_INVALID_HANDLE.</summary>
@@ -178,10 +176,7 @@ namespace FMOD.Studio
 		public static ATTRIBUTES_3D to3DAttributes(GameObject go, Rigidbody rigidbody = null)
 		{
 			ATTRIBUTES_3D attributes = new ATTRIBUTES_3D();
-			Transform t = go.transform;
-			attributes.position = toFMODVector(t.position);
-			attributes.forward = toFMODVector(t.forward);
-			attributes.up = toFMODVector(t.up);
+			attributes.position = toFMODVector(go.transform.position);
 			return attributes;
 		}
 

@@ -69,8 +69,6 @@ namespace UnityEngine
 			get { return parentRaw == null ? localScaleRaw : Vector3.Scale(parentRaw.lossyScale, localScaleRaw); }
 		}
 
-		internal Vector3 up { get { return rotation * Vector3.up; } }
-		internal Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		Vector3 TransformPoint(Vector3 p) {
 			Vector3 r = localPositionRaw + localRotationRaw * Vector3.Scale(localScaleRaw, p);
