@@ -127,12 +127,20 @@ public class UIItemDescriptionFull : MonoBehaviour
 		// A shield of the party picker uses the item on its unit, refreshes as use does for a
 		// directly usable item, and closes the picker.
 		ItemLibrary.use(uiItem.item, unitType);
+		refreshUsed();
+		close();
+		closeInterface();
+	}
+
+	//--------------------------------------------------------------------------------------------------------------------
+	void refreshUsed()
+	{
+		// Team, slot, panel and inventory are refreshed since using the item may change
+		// stats and quantity.
 		UnitySingletonPersistent<UIGame>.Instance.teamWindow.refresh();
 		uiItem.refresh();
 		UnitySingletonPersistent<UIGame>.Instance.inventoryWindow.description.refresh(uiItem);
 		UnitySingletonPersistent<UIGame>.Instance.inventoryWindow.refresh();
-		close();
-		closeInterface();
 	}
 
 	//--------------------------------------------------------------------------------------------------------------------
@@ -151,12 +159,7 @@ public class UIItemDescriptionFull : MonoBehaviour
 			if(ItemLibrary.canUse(uiItem.item))
 			{
 				ItemLibrary.use(uiItem.item);
-				// Team, slot, panel and inventory are refreshed since using the item may change
-				// stats and quantity.
-				UnitySingletonPersistent<UIGame>.Instance.teamWindow.refresh();
-				uiItem.refresh();
-				UnitySingletonPersistent<UIGame>.Instance.inventoryWindow.description.refresh(uiItem);
-				UnitySingletonPersistent<UIGame>.Instance.inventoryWindow.refresh();
+				refreshUsed();
 			}
 		}
 		else
