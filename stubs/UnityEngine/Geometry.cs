@@ -14,13 +14,11 @@ namespace UnityEngine
 		public float y { get => m_YMin; set => m_YMin = value; }
 		public float width { get => m_Width; set => m_Width = value; }
 		public float height { get => m_Height; set => m_Height = value; }
-		float xMin => m_XMin;
-		float yMin => m_YMin;
 		// Setting one edge keeps the opposite edge where it was, as Unity does.
 		public float xMax { get => m_XMin + m_Width; set => m_Width = value - m_XMin; }
 		public float yMax { get => m_YMin + m_Height; set => m_Height = value - m_YMin; }
 
-		public bool Contains(Vector3 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
+		public bool Contains(Vector3 p) => p.x >= x && p.x < xMax && p.y >= y && p.y < yMax;
 
 		public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);

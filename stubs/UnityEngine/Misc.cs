@@ -159,11 +159,10 @@ namespace UnityEngine
 		internal bool instanced;
 		int queue = -1;
 
-		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+		public Material(Shader shader) { name = shader != null ? shader.name : ""; }
 		internal Material(Material source) {
-			shader = source.shader; queue = source.queue; name = source.name;
+			queue = source.queue; name = source.name;
 		}
-		Shader shader { get; set; }
 		public int renderQueue { get { return queue >= 0 ? queue : 2000; } set { queue = value; } }
 
 		public void SetFloat(string propertyName, float value) { }
@@ -262,9 +261,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	internal sealed class SerializeField : Attribute { }
 }
 
 namespace UnityEngine.UI

@@ -148,7 +148,7 @@ namespace UnityEngine
 					bool all = allFields || type.Assembly == typeof(Object).Assembly;
 					foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						if (f.IsInitOnly || f.IsNotSerialized) continue;
-						if (!all && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+						if (!all && !f.IsPublic) continue;
 						if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 						object v = f.GetValue(src);
 						bool ok;

@@ -29,7 +29,7 @@ namespace Serialization
 	}
 
 	/// <summary>
-	/// The rules of what is state. Components: public and [SerializeField] fields, plus simple public
+	/// The rules of what is state. Components: public fields, plus simple public
 	/// read/write properties of the scripts' own types. The scripts' own classes and structs inside
 	/// them: every instance field, private ones too. Never: statics, [NonSerialized],
 	/// [DoNotSerialize], delegates, and references to UnityEngine.Object (scene wiring, not state).
@@ -126,13 +126,6 @@ namespace Serialization
 			return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || IsUnityValue(t);
 		}
 
-		static bool HasSerializeField(FieldInfo field)
-		{
-			foreach (object attribute in field.GetCustomAttributes(true))
-				if (attribute.GetType().Name == "SerializeField") return true;
-			return false;
-		}
-
 		static void Add(List<SavedMember> list, HashSet<string> keys, MemberInfo member, Type declaring)
 		{
 			string key = member.Name;
@@ -157,7 +150,7 @@ namespace Serialization
 			{
 				foreach (FieldInfo field in t.GetFields(Declared))
 				{
-					if (!field.IsPublic && !HasSerializeField(field)) continue;
+					if (!field.IsPublic) continue;
 					if (field.IsInitOnly || IsSkipped(field) || !IsStorable(field.FieldType)) continue;
 					Add(list, keys, field, t);
 				}
