@@ -236,7 +236,6 @@ public class WorldTests : GameTest
 		Quest floor1 = WorldScene.NewGame(new QuestFloorBegin());
 		EventExit exit = floor1.exit;
 		Assert.Contains(exit, EventStore.GetInstance().events);
-		Host.Scenes.Remove("World");
 
 		WorldMapUI.GetInstance().clickOnEvent(WorldMapUI.GetInstance().getInformationByEvent(exit));
 		Assert.Equal(new[] { "story_choice_leave", "story_choice_notready" }, WorldScene.Choices().Select(b => b.label.text));
@@ -255,6 +254,15 @@ public class WorldTests : GameTest
 		Assert.Contains(floor2.steps, s => s.hEvents.Any(e => e is EventCastleCampaign));
 		Assert.Contains(floor2.steps, s => s.hEvents.Any(e => e is EventNecropolisVortexStart));
 		Assert.Contains(floor2.getEndPosStep().hEvents, e => e is EventNPCLordWolf);
+
+		// The first step on the new floor ends as on the first one.
+		WorldScene.Generate();
+		Assert.True(Host.RunUntil(() => WorldMapState.GetInstance().currentState == WorldMapState.State.PlayerFocus, 5f));
+		Hero hero = WorldMap.GetInstance().hero;
+		Vector3 start = hero.tileCoord;
+		WorldMapUI.GetInstance().prefabsUIArrowDirection.First(a => a.gameObject.activeSelf).onColliderClick();
+		Assert.True(Host.RunUntil(() => WorldMapState.GetInstance().currentState == WorldMapState.State.PlayerFocus, 20f));
+		Assert.NotEqual(start, hero.tileCoord);
 		NoExceptions();
 	}
 
@@ -385,11 +393,16 @@ static class WorldScene
 		WorldFloorStore.GetInstance().floorCurrent = floor;
 		guild.launchQuest(quest, true, floor);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "World", 3f));
+		Generate();
+		return WorldFloorStore.GetInstance().currentQuest;
+	}
+
+	/// <summary>The generation steps of the loaded World level, up to InitGame and the player's first focus.</summary>
+	public static void Generate() {
 		WorldMapState.GetInstance().newQuestStep1();
 		Host.Frame();
 		Host.Frame();
 		Host.Frame();
-		return WorldFloorStore.GetInstance().currentQuest;
 	}
 
 	/// <summary>The objects of the "World" level the generation and the event window use.</summary>

@@ -136,9 +136,9 @@ namespace UnityEngine
 			return got;
 		}
 
-		// ---- finding ----
+		// ---- finding (the newest active object first, so a level loaded again finds its own) ----
 		public static GameObject FindGameObjectWithTag(string tag) {
-			foreach (GameObject go in All()) if (go.activeInHierarchy && go.tag == tag) return go;
+			for (int i = registry.Count - 1; i >= 0; i--) if (registry[i].activeInHierarchy && registry[i].tag == tag) return registry[i];
 			return null;
 		}
 
