@@ -375,6 +375,10 @@ public class Army : MonoBehaviour
     public Unit getRandomMercenary()
     {
         List<Unit> u = getUnitsAvailableWithoutHero();
+        if (u.Count == 0)
+        {
+            return null;
+        }
         u.Shuffle();
         return u[0];
     }
