@@ -25,6 +25,7 @@ public class BattleData : Singleton<BattleData> {
     public void reset() {
         this.dynamicSprites = new List<HexaBattleSprite>();
         this.spawns = new List<HexaSpawn>();
+        this.buildings = new List<HexaBuilding>();
     }
 
     //Start
