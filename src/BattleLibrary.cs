@@ -230,7 +230,7 @@ public class BattleLibrary : Singleton<BattleLibrary>
    
     public void endBattleCallback()
     {
-		// Hides sprites rather than destroying them, and parks colliders at the origin, so the
+		// Hides and destroys sprites, and parks colliders at the origin, so the collider
 		// pool can be reused by resetting the counter.
 		for (int i = 0; i < sprites.GetLength(0); i++)
 		{
