@@ -191,13 +191,12 @@ public class BattleParams
     }
 
 	/// <summary>
-	/// Collects each distinct unit type across listUnits, and that list holds player units as well
-	/// as enemies.
+	/// Collects each distinct unit type across enemyGroup, so only enemy units are counted.
 	/// </summary>
 	public List<BattleConfig.UnitType> enemyTypes()
 	{
 		List<BattleConfig.UnitType> types = new List<BattleConfig.UnitType>();
-		foreach (Unit unit in listUnits) 
+		foreach (Unit unit in enemyGroup) 
         {
             if (!types.Contains(unit.type)) types.Add(unit.type);
         }
