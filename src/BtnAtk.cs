@@ -128,7 +128,7 @@ public class BtnAtk : ButtonBump {
 			containerFight.gameObject.SetActive(true);
 			
 			iconFight.spriteName = "armorBreak";
-			textDamage.text = dmg.life.ToString();
+			textDamage.text = dmg.armor.ToString();
 		}else{
 			containerFight.gameObject.SetActive(false);
 		}
