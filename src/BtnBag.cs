@@ -101,7 +101,9 @@ public class BtnBag : ButtonBump {
 			
 		// updateCount runs last, so an empty bag turns the button off whatever the focus checks
 		// set.
+		bool enabledByState = isEnabled;
 		updateCount();
+		isEnabled = isEnabled && enabledByState;
 	}
 	
 	protected override void OnPress(bool isDown) {
