@@ -92,12 +92,14 @@ public class EventActionSearch : EventAction
 				// loot on this house.
 				eventActionLoot.setLoot (lootOverride);
 			}
-			eventActionLoot.loot.dropBooster = dropBooster;
-			// Custom loot keeps its fixed item list; any other loot is cleared and regenerated.
-			if (!(eventActionLoot.loot is EventLootCustom)) {
-				eventActionLoot.loot.itemIDs.Clear ();
+			if (eventActionLoot.loot != null) {
+				eventActionLoot.loot.dropBooster = dropBooster;
+				// Custom loot keeps its fixed item list; any other loot is cleared and regenerated.
+				if (!(eventActionLoot.loot is EventLootCustom)) {
+					eventActionLoot.loot.itemIDs.Clear ();
+				}
+				eventActionLoot.loot.generate ();
 			}
-			eventActionLoot.loot.generate ();
 			eventActionLoot.execute ();
 		}
 	}

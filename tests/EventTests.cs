@@ -27,6 +27,21 @@ public class EventTests : GameTest
 	}
 
 	[Fact]
+	public void A_house_without_loot_is_searched_and_nothing_is_found() {
+		WorldScene.NewGame(new QuestFloorBegin());
+		EventSH home = (EventSH)EventStore.GetInstance().events.Single(e => e.GetType() == typeof(EventSH));
+		home.lootDefault = null;
+		foreach (EventAction option in home.options) if (option is EventActionSearch search) search.lootOverride = null;
+
+		WorldMapUI.GetInstance().clickOnEvent(WorldMapUI.GetInstance().getInformationByEvent(home));
+		WorldScene.Click("event_choice_search");
+		Assert.True(Host.RunUntil(() => home.visited, 2f));
+		Host.Frame();
+		Assert.Equal("event_all_noloots", UIGame.Instance.eventWindow.labelDescription.text);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void Military_and_civilian_search_events_come_out_as_one_of_their_variants_with_options() {
 		WorldScene.Boot();
 
