@@ -167,8 +167,8 @@ public class EventNPC : HexaEvent {
 	public override void setActive( bool act ) {
 		if( act ) {
 			HexaSprite hs = this.getSpriteReadOnly();
-			// setActive(true) needs a sprite; unlike load it does not check for null.
-			if( hs.isOutOfView == false ) {
+			// Like load, setActive(true) only shows the NPC when a sprite exists.
+			if( hs != null && hs.isOutOfView == false ) {
 				this.show();
 			}
 		}
