@@ -51,7 +51,8 @@ public class EventNPCBankerEnd : EventNPCInteractive
 		UIEventConfig config = new UIEventConfig(this);
 		
 		options.Clear();
-		// setCheckItem(false) keeps the option selectable without checking the bag.
+		// setCheckItem(false) keeps the refund option listed; it is greyed out while the bag holds less
+		// than the required gold.
 		// EventActionRefund.execute then consumes the stored required quantity.
 		this.addOption(new EventActionRefund().setItemRequired(ItemLibrary.get(ItemLibrary.ITEM.GOLD, WorldConfig.npcBankerBorrowEnd)).setCheckItem(false));
 		this.addOption(new EventActionBookCorrupt().setItemRequired(ItemLibrary.get(ItemLibrary.ITEM.UNIQUE_BOOKOFCORRUPT, 1)).setCheckItem(false));
