@@ -16,12 +16,12 @@ public class EventNPCVampire : EventNPCInteractive
 	
 	public override string txtIntro()
 	{
-		return TextManager.GetText("event_kingskeleton_intro");
+		return TextManager.GetText("event_vampire_intro");
 	}
 	
 	public override string txtOpt1()
 	{
-		return TextManager.GetText("event_kingskeleton_opt1");
+		return TextManager.GetText("event_vampire_opt1");
 	}
 	
 	public override void dispatchOpt1()
