@@ -252,8 +252,8 @@ public class EventStore : MonoBehaviour
 
 			evt.chooseDirection (evt.position);
 			evt.changeDirection (evt.direction);
-			while (evt.getSprite ().containerDeco.transform.childCount != 0) {
-				UnityEngine.Object.Destroy (evt.getSprite ().containerDeco.GetComponentInChildren<Transform> ().gameObject);
+			for (int i = evt.getSprite ().containerDeco.transform.childCount - 1; i >= 0; i--) {
+				UnityEngine.Object.Destroy (evt.getSprite ().containerDeco.transform.GetChild (i).gameObject);
 			}
 			evt.getSprite ().containerDeco.renderer.enabled = false;
 		} else {
@@ -477,7 +477,7 @@ public class EventStore : MonoBehaviour
 					}
 				}
 				
-				if (avail2.Count > 0)
+				if (avail1.Count > 0)
 					avail2.Add (avail1);
 				avail1 = new List<HexaTileAreaNode> ();
 			}
