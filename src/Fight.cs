@@ -180,8 +180,8 @@ public class Fight{
 		if (target != null && damage.target == BattleConfig.DamageTarget.Life&&canCritical) {
 			float rng = character.rngCritical.Next();
 			if (backStab) {
-				// A backstab adds 20 to the critical roll.
-				rng = rng + 20;
+				// A backstab lowers the critical roll by 20.
+				rng = rng - 20;
 			}
 			float critical = character.getCritical()+BuffManager.Instance.getBuffGiveCritical(target);
 			if (critical > 100) {
