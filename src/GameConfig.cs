@@ -163,10 +163,9 @@ public class GameConfig : Singleton<GameConfig> {
 	/// is created and an existing profile is never overwritten.
 	/// </summary>
 	public void createProfile() {
-		string profilePath = getProfilePath();
-		// getProfilePath creates the folder it returns, so this check is false when called after
-		// it; as written, the branch is entered only if the folder is missing between the two
-		// calls.
+		string profilePath = GameSave.getSaveGame() + "/profile" + idProfile.ToString();
+		// The path is built here rather than through getProfilePath, which would create the
+		// folder before this check.
 		if (!Directory.Exists(profilePath)) {
 			Directory.CreateDirectory(profilePath);
 			string persistantPath = getPersistantPath();

@@ -11,6 +11,8 @@ public class StartTests : GameTest
 		Assert.Equal(new[] { "UIMenu", "UIGame", "UIBattle" }, Host.LevelsLoaded.ToArray());
 		Assert.Equal(dataFolder, GameSave.rootPath);
 		Assert.True(MetaGame.GetInstance().hasSpearmanA);
+		// The new profile got its first persistent save.
+		Assert.True(Singleton<GameSave>.Instance.hasPersistant());
 		// The UI camera that the inventory drags its icons through is a camera.
 		Assert.NotNull(UICamera.mainCamera);
 	}
