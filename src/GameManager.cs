@@ -141,7 +141,7 @@ public class GameManager : UnitySingletonPersistent<GameManager> {
 		}
 		catch (System.Exception ex){
 			Debug.Log("Get chinese error: " + ex.Message);
-			return null;
+			return "zh_CHS";
 		}
 	}
 

@@ -167,7 +167,7 @@ public class PlatformTests : MenuTest
 	public void Language_follows_the_system_language_and_falls_back_to_english() {
 		SystemLanguage[] languages = { SystemLanguage.German, SystemLanguage.Russian, SystemLanguage.Japanese,
 			SystemLanguage.Polish, SystemLanguage.Chinese, SystemLanguage.Dutch };
-		string[] expected = { "de_DE", "ru_RU", "ja_JP", "pl_PL", "en_EN", "en_EN" };
+		string[] expected = { "de_DE", "ru_RU", "ja_JP", "pl_PL", "zh_CHS", "en_EN" };
 		for (int i = 0; i < languages.Length; i++) {
 			Application.systemLanguage = languages[i];
 			Assert.Equal(expected[i], GameManager.getLanguage());
