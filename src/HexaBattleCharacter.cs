@@ -93,11 +93,10 @@ public class HexaBattleCharacter : HexaBattleSprite
         // The last path entry is dropped before walking; moveStep then reads its next target from
         // the end of the list.
         moveQueue = skillMove.area.getPath(dest);
-        moveQueue.RemoveAt(moveQueue.Count - 1);
-        // RemoveAt runs before this null check, so a null path fails on RemoveAt and never reaches
-        // it.
-        if (moveQueue != null)
+        // A missing or empty path means the destination cannot be reached.
+        if (moveQueue != null && moveQueue.Count > 0)
         {
+            moveQueue.RemoveAt(moveQueue.Count - 1);
             startMove();
             return true;
         } else
@@ -117,9 +116,9 @@ public class HexaBattleCharacter : HexaBattleSprite
             return false;
         }
         moveQueue = path;
-        moveQueue.RemoveAt(moveQueue.Count - 1);
-        if (moveQueue != null)
+        if (moveQueue != null && moveQueue.Count > 0)
         {
+            moveQueue.RemoveAt(moveQueue.Count - 1);
             isForcedMove = true;
             forcedMoveCallback = callback;
             Invoke("moveStep", delay);
@@ -437,18 +436,19 @@ public class HexaBattleCharacter : HexaBattleSprite
     /// </summary>
     private void onAnimationEnd(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
     {
+        Dictionary<string, System.Action> pendingTriggers = triggers;
+        triggers = null;
         if (targetEndAnimationCallback != null)
         {
             targetEndAnimationCallback();
         }
-        if (triggers != null)
+        if (pendingTriggers != null)
         {
-            foreach (KeyValuePair<string, System.Action> entry in triggers)
+            foreach (KeyValuePair<string, System.Action> entry in pendingTriggers)
             {
                 entry.Value();
             }
         }
-        triggers = null;
     }
     #endregion
 

@@ -232,7 +232,8 @@ public class SkillPaladinTaunt : Skill
         }
 
         // The 0.1f is passed to moveForced together with the callback that pulls the next unit.
-        hero.moveForced(moveArea.getPath(finalTile), moveUnit, 0.1f);
+        if (!hero.moveForced(moveArea.getPath(finalTile), moveUnit, 0.1f))
+            moveUnit();
     }
 
     public void endTaunt()

@@ -168,7 +168,7 @@ public class SkillScoutTauntTrap : Skill {
 		tmpArea.algo = TileArea.Algo.NoDiagonals;
 		tmpArea.walkable = TileArea.Walkable.BothOnlyCharacter;
 		// A target is only pulled to a taunt tile it can reach within 3 steps; if none is
-		// reachable it stays on its tile with an empty path.
+		// reachable it stays on its tile, with no path, and the next target is pulled.
 		tmpArea.areaRange = 3;
 		tmpArea.startTile = target.tileCoord;
 
@@ -203,7 +203,8 @@ public class SkillScoutTauntTrap : Skill {
 			}
 		}
 
-		target.moveForced(tmpArea.getPath(bestTile), moveUnit, 0.1f);
+		if (!target.moveForced(tmpArea.getPath(bestTile), moveUnit, 0.1f))
+			moveUnit();
 	}
 
 	public void endTaunt(){
