@@ -134,7 +134,10 @@ public class HexaBattleSprite : HexaBattleNode
     {
         callbackMoveTo = callback;
 
+        Vector3 oldCoord = tileCoord;
         tileCoord = dest;
+        if (!walkable && oldCoord != dest)
+            BattleData.Instance.moveElement(oldCoord, dest);
         Vector3 v = HexaTransform.tileToViewPort(tileCoord) + BattleData.Instance.offsetMapPosition;
         // Keeps the current depth; only x and y are tweened.
         v.z = transform.position.z;
