@@ -82,7 +82,7 @@ public class HexaCharacter : HexaNode {
 	}
 
 	/// <summary>
-	/// A call is refused while a single-tile walk is running, so two walks never share the tween.
+	/// A call is refused while a walk is running, so two walks never share the tween.
 	/// </summary>
 	public virtual bool movePath (List<HexaTileRoadAreaNode> path){
 		if (isMoving) {
@@ -91,6 +91,7 @@ public class HexaCharacter : HexaNode {
 		moveQueue=path;
 		if (moveQueue != null && moveQueue.Count > 0) {
 			UnitySingletonPersistent<AudioManager>.Instance.playStandalone (WorldConfig.getFootstep(), WorldCamera.GetInstance().gameObject);
+			isMoving=true;
 			moveStepPath();
 			return true;
 		}
@@ -198,6 +199,7 @@ public class HexaCharacter : HexaNode {
 		moveQueue.RemoveAt(moveQueue.Count-1);
 
 		if (moveQueue.Count == 0) {
+			isMoving=false;
 			UnitySingletonPersistent<AudioManager>.Instance.stopStandAlone (WorldConfig.getFootstep(),
 			                                                                WorldCamera.GetInstance().gameObject);
 			playAnimation(HexaConfig.animationStand,direction);
@@ -287,14 +289,18 @@ public class HexaCharacter : HexaNode {
 		parms.Ease(EaseType.Linear);
 		HOTween.To(sprite, 0.3f, parms);
 		
-		shadow.show();
+		if (shadow != null) {
+			shadow.show();
+		}
 	}
 	
 	public void hide() {
 		tk2dSprite sprite = GetComponent<tk2dSprite>();
 		sprite.color	= new Color(1f,1f,1f,0f);	
 
-		shadow.hide();
+		if (shadow != null) {
+			shadow.hide();
+		}
 	}
 
 		public override void updateZSorting () {
