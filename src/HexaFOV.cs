@@ -305,6 +305,11 @@ public class HexaFOV
 		}else{
 			
 			
+			if(obstacle==OBSTACLE.None)
+			{
+				return false;
+			}
+			
 			if(obstacle==OBSTACLE.NotWalkable)
 			{
 				HexaSprite hSprite = TileStore.GetInstance().getHexaSpriteByCoordsReadOnly(position_);
