@@ -50,6 +50,7 @@ public class HexaQuestIndicator : MonoBehaviour {
 		if(destinationPos == Vector3.one){
 			return;
 		}
+		destination = HexaTransform.tileToViewPort(destinationPos);
 		
 		
 		HexaSprite tileThis = TileStore.GetInstance().getHexaSpriteByCoords(getDestinationTile());
