@@ -102,7 +102,11 @@ public class HexaSpawn
     public int getNbAvailablePlace(List<Unit> units)
     {
         int nb = 0; 
-        nb += spawnTiles.Count;
+        foreach (Vector3 tile in spawnTiles)
+        {
+            if (TileUtils.isWalkable(tile))
+                nb++;
+        }
         
         return nb;
     }
