@@ -22,6 +22,8 @@ public class HexaSprite : MonoBehaviour {
 	[System.NonSerialized]
 	public GameObject socle;					// Sprite of hexa if the players are running above the texture
 	[System.NonSerialized]
+	private GameObject scrollSocle;				// Socle under the scroll in battle
+	[System.NonSerialized]
 	public GameObject bag;
 	public HexaTile tile;						// Logical infos of the sprite
 	public bool walkable;						// Is walkable ?
@@ -146,13 +148,13 @@ public class HexaSprite : MonoBehaviour {
 
 		/* Scroll */
 		if (isInBattle) {
-			// In battle a second socle is made under the scroll; the field then holds only this
-			// one, so removeSocle destroys the scroll socle and the ground one stays.
+			// In battle a second socle is made under the scroll; it is kept apart so removeSocle
+			// destroys both.
 			prefab = TileStore.GetInstance().socle;
-			socle = Instantiate(prefab) as GameObject;
-			socle.transform.parent = containerScroll.transform;
-			socle.transform.localPosition = new Vector3(0, 0, prefab.transform.localPosition.z+1.01f);
-			socle.name = prefab.name;
+			scrollSocle = Instantiate(prefab) as GameObject;
+			scrollSocle.transform.parent = containerScroll.transform;
+			scrollSocle.transform.localPosition = new Vector3(0, 0, prefab.transform.localPosition.z+1.01f);
+			scrollSocle.name = prefab.name;
 		}
 
 		hasSocle = true;
@@ -163,6 +165,10 @@ public class HexaSprite : MonoBehaviour {
 	 */
 	public void removeSocle() {
 		Destroy(socle);
+		if (scrollSocle != null) {
+			Destroy(scrollSocle);
+			scrollSocle = null;
+		}
 		hasSocle = false;
 	}
 
