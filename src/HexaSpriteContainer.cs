@@ -68,13 +68,13 @@ public class HexaSpriteContainer : MonoBehaviour {
 
 		/* If not batched we need children renderers */
 		foreach (Transform x in transform) {
-			// Every child needs a renderer or this throws; when none is visible the method still
-			// returns true.
+			// Every child needs a renderer or this throws; when none is visible the method
+			// returns false.
 			if (x.renderer.isVisible) {
 				return true;
 			}
 		}
 
-		return true;
+		return false;
 	}
 }
