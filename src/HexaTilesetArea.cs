@@ -135,7 +135,7 @@ public class HexaTilesetArea {
 				}
 				
 				// 2. Is in allowed area ?
-				if (containsTileAreaNode (allowedTiles, tile)) {
+				if (tile.position == startPos || containsTileAreaNode (allowedTiles, tile)) {
 					continue;
 				}
 				
