@@ -89,6 +89,7 @@ public class HexaTrap : HexaBattleSprite
 					
 				}
 			}
+			launchCallback = targetsDamage.Count == 0;
 			int i = 0;
 			foreach(HexaBattleUnit t in targetsDamage)
 			{
@@ -101,7 +102,7 @@ public class HexaTrap : HexaBattleSprite
 				f.isMissable = false;
 				f.calculDamages();
 				// Only the last fight carries the end callback. If the area finds no targets, no
-				// fight runs and the callback never fires.
+				// fight runs and the callback fires as if there were no damage.
 				if(i == targetsDamage.Count - 1)
 				{
 					FightManager.Instance.fight(f, () => 
