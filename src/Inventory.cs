@@ -91,7 +91,7 @@ public class Inventory : ItemManager {
 
 	public int loseGold ( int nb ) {
 		int goldBefore = gold.quantity;
-		spend(nb);
+		spend(Mathf.Min(nb, gold.quantity));
 		int goldRemoved = goldBefore - gold.quantity;
 		if(goldRemoved > 0){
 			UnitySingletonPersistent<UIGame>.Instance.eventWindow.evtEffect.addEffect(new UIEventEffectLoseGold(goldRemoved));

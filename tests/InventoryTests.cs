@@ -494,6 +494,11 @@ public class InventoryTests : GameTest
 		Assert.True(Bag_.spend(5));
 		Assert.Equal(0, Bag_.gold.quantity);
 		Assert.Equal("0", UIGame.Instance.bottomBar.gold.text);
+
+		// An event taking more gold than the bag holds takes what there is.
+		Bag_.gainGold(3);
+		Assert.Equal(3, Bag_.loseGold(8));
+		Assert.Equal(0, Bag_.gold.quantity);
 	}
 
 	[Fact]

@@ -17,6 +17,7 @@ namespace UnityEngine
 		public static float Abs(float f) => Math.Abs(f);
 		internal static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
+		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Min(params float[] values) {
 			if (values.Length == 0) return 0f;
 			float m = values[0];
