@@ -501,7 +501,7 @@ public class Quest
 			if(path.Count == 0)
 			{
 				pathOk = false;
-				break;
+				continue;
 			}
 			
 			if(getFloor().nbCastle != 0)
@@ -512,7 +512,7 @@ public class Quest
 				if(pathC.Count == 0)
 				{
 					pathOk = false;
-					break;
+					continue;
 				}
 			}
 			
@@ -524,7 +524,7 @@ public class Quest
 				if(pathC.Count == 0)
 				{
 					pathOk = false;
-					break;
+					continue;
 				}
 			}
 			if(!pathOk)continue;
@@ -1124,6 +1124,8 @@ public class Quest
 		int nbLoop = 0;
 		while(ok == true)
 		{
+			if(nbLoop >= 15) return null;
+			nbLoop ++;
 			ok = false;
 			stepCurrent = steps[RandomConfig.Range(0, steps.Count)];
 			
@@ -1165,6 +1167,8 @@ public class Quest
 		int nbLoop = 0;
 		while(ok == true)
 		{
+			if(nbLoop >= 15) return null;
+			nbLoop ++;
 			ok = false;
 			stepCurrent = steps[RandomConfig.Range(0, steps.Count)];
 			

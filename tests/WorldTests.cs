@@ -27,6 +27,11 @@ public class WorldTests : GameTest
 		Assert.True(HeroStore.GetInstance().isVisited(start));
 		Assert.Equal(WorldMapState.State.PlayerFocus, WorldMapState.GetInstance().currentState);
 		NoExceptions();
+
+		// With an enemy in every room, no room is left for the day's new enemy.
+		EventNPC enemy = quest.steps.SelectMany(s => s.hEventEnemy).First();
+		foreach (QuestPatternStep s in quest.steps) if (s.hEventEnemy.Count == 0) s.hEventEnemy.Add(enemy);
+		Assert.True(System.Threading.Tasks.Task.Run(() => Assert.Null(quest.getAvailableStep())).Wait(5000));
 	}
 
 	[Fact]
