@@ -247,6 +247,9 @@ public class RoadManager : MonoBehaviour
 				if (tileNextPos == null) {
 					continue;
 				}
+				if (pathRoads.ContainsKey (tileNextPos.position)) {
+					continue;
+				}
 				pathRoads.Add (tileNextPos.position, HexaTool.getInvertDirection (hp));
 				nextPaths.Add (tileNextPos.position, HexaTool.getInvertDirection (hp));
 			}
