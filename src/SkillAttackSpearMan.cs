@@ -58,7 +58,8 @@ public class SkillAttackSpearMan  : SkillAttack {
 
     /// <summary>
     /// Returns an empty list for no target, a non-hostile target without friendlyFire, or an
-    /// untargetable target; otherwise the target, then the back unit if targetable.
+    /// untargetable target; otherwise the target, then the back unit if targetable and hostile
+    /// (or friendlyFire).
     /// </summary>
     public List<HexaBattleUnit> getTargetsUnitAttackable(Vector3 startPos, Vector3 pos)
 	{
@@ -79,7 +80,7 @@ public class SkillAttackSpearMan  : SkillAttack {
 				HexaBattleUnit backTarget = UnitsManager.getCharacterAtTileNotDead(backTile);
 				
 				targets.Add(target);	
-				if (backTarget != null && backTarget.isTargetable())
+				if (backTarget != null && backTarget.isTargetable() && (!character.team.isAlly(backTarget.team) || friendlyFire))
 				{				
 					targets.Add(backTarget);
 				}
