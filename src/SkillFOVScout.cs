@@ -13,7 +13,7 @@ public class SkillFOVScout  : SkillFOV {
     /// </summary>
     public override List<HexaFOVNode> getFOV()
     {
-        List<HexaFOVNode> allowedTiles = base.getFOV();
+        List<HexaFOVNode> allowedTiles = new List<HexaFOVNode>(base.getFOV());
         foreach (Skill skill in this.character.skills)
         {
             if ((skill is SkillScoutEagle) && (skill as SkillScoutEagle).skillLevel > 0)
