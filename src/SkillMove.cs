@@ -36,7 +36,7 @@ public class SkillMove : Skill
 		area.walkable = TileArea.Walkable.True;
 
 		GameObject go;
-		// Up to ten path markers; a path longer than ten visible tiles would index past the array.
+		// Up to ten path markers; visible tiles past the tenth are not marked.
 		int max = 10;
 		rollOver = new HexaBG[max];
 		for(int i = 0; i < max; i++){
@@ -211,6 +211,10 @@ public class SkillMove : Skill
 				continue;
 			}
 			
+			if (i >= rollOver.Length) {
+				break;
+			}
+			
 			if (node.position == tile) {
 				// A unit that has used exactly one action point is drawn with sprint markers
 				// instead of move markers.
@@ -271,7 +275,8 @@ public class SkillMove : Skill
 	
 	public virtual bool use(Vector3 dest){
 		bool move = canMove (dest);
-		use (move);
+		if (!use (move))
+			return false;
 		executeMove (dest);
 		return true;
 	}

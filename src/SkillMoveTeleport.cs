@@ -47,7 +47,8 @@ public class SkillMoveTeleport : SkillMove {
 		return false;
 	}
 	public override bool use (Vector3 dest) {
-		this.use(true);
+		if (!this.use(true))
+			return false;
 		// The smoke and hide happen only if the player can see the start tile. The arrival tile is
 		// checked again after the teleport, because it can have a different visibility.
 		if (Singleton<UnitsManager>.Instance.isInFOVPlayer(this.character.tileCoord)) {
