@@ -90,7 +90,11 @@ public class TextManager : MonoBehaviour
             string[] keyValue = _lines[i].Split(_separatorss, StringSplitOptions.None);
             for (int j = 0; j < keyValue.Length; j++)
             {
-                // An entry with fewer than three tab fields throws IndexOutOfRangeException here.
+                // An entry with fewer than three tab fields is skipped.
+                if (keyValue.Length < 3)
+                {
+                    break;
+                }
                 string _key = keyValue[1];
                 string _value = keyValue[2];
                 if ((_key == string.Empty))
@@ -249,6 +253,10 @@ public class TextManager : MonoBehaviour
             string[] keyValue = _lines[i].Split(_separatorss, StringSplitOptions.None);
             for (int j = 0; j < keyValue.Length; j++)
             {
+                if (keyValue.Length < 3)
+                {
+                    break;
+                }
                 string _key = keyValue[1];
                 string _value = keyValue[2];
                 if ((_key == string.Empty))

@@ -183,6 +183,10 @@ public class PlatformTests : MenuTest
 		Assert.True(TextManager.LoadLanguage("en_EN"));
 		Assert.Equal("Hi", TextManager.GetText("greet"));
 		Assert.Equal("Bye\nnow", TextManager.GetText("bye"));
+		// A line break after the last entry is no entry.
+		Resources.root = Languages("en_EN", "0\tgreet\tHey|\n");
+		Assert.True(TextManager.LoadLanguage("en_EN"));
+		Assert.Equal("Hey", TextManager.GetText("greet"));
 
 		Resources.root = Languages("de_DE", "0\tgreet\tHallo\\n Welt|");
 		Assert.True(TextManager.LoadLanguage("de_DE"));
