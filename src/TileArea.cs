@@ -189,6 +189,11 @@ public class TileArea
 		}
 
 
+		if(returnStart)
+		{
+			allowedTiles.Add(new TileAreaNode(startTile));
+		}
+
 		foreach(TileAreaNode walk in cache_result)
 		{
 			// The cache holds tiles for the largest range cached, so farther tiles are filtered
