@@ -191,13 +191,15 @@ public class TileStore : MonoBehaviour {
 		tile.tileset = tileset;
 		tile.tilestate = tilestate;
 
+		TilesetConfig conf = TilesetLibrary.GetInstance().getTileset(tileset);
 		GameObject prefab ;
 		HexaSprite sprite ;
 		do {
 			tile.tileID = getTileID(tileset, tilestate);
 			prefab = tile.GetPrefab();
 			sprite = prefab.GetComponent<HexaSprite>();
-		} while(tile.distFromStartPos == 0 && (sprite.size.x > 1 && sprite.size.y > 1));
+		} while(tile.distFromStartPos == 0 && (sprite.size.x > 1 && sprite.size.y > 1)
+			&& conf.percentFirstTile < 100 && conf.getTiles(tilestate).Count > 1);
 
 		return tile;
 	}
