@@ -207,7 +207,7 @@ public class EventStore : MonoBehaviour
 					HexaTile hexaTile = HexaTool.getNeighboorHexaTile (HexaTool.neighboorPos.BottomLeft, tileStart);
 					foreach (HexaTool.neighboorPos neighboorPos in values) {
 						hexaTile = HexaTool.getNeighboorHexaTile (neighboorPos, tileStart);
-						if (hexaTile.isRoad () == false && GetInstance ().getEvent (hexaTile.position) == null)
+						if (hexaTile != null && hexaTile.isRoad () == false && GetInstance ().getEvent (hexaTile.position) == null)
 							tiles.Add (hexaTile);
 					}
 					if (tiles.Count > 0) {
@@ -239,7 +239,7 @@ public class EventStore : MonoBehaviour
 		HexaTile hexaTile = HexaTool.getNeighboorHexaTile (HexaTool.neighboorPos.BottomLeft, tileMain);
 		foreach (HexaTool.neighboorPos neighboorPos in values) {
 			hexaTile = HexaTool.getNeighboorHexaTile (neighboorPos, tileMain);
-			if (hexaTile.isRoad () == false && GetInstance ().getEvent (hexaTile.position) == null)
+			if (hexaTile != null && hexaTile.isRoad () == false && GetInstance ().getEvent (hexaTile.position) == null)
 				tiles.Add (hexaTile);
 		}
 		if (tiles.Count > 0) {

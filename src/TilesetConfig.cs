@@ -203,6 +203,8 @@ public class TilesetConfig : MonoBehaviour {
         // only that tile is kept and the search stops.
         foreach (HexaTool.neighboorPos pos in neighboors) {
             ht = HexaTool.getNeighboorHexaTile(pos, hTile);
+            if (ht == null)
+                continue;
             HexaEvent event_ = EventStore.GetInstance().getEvent(ht.position);
             
             if (event_ == null && pos == HexaTool.neighboorPos.TopRight) {
@@ -222,6 +224,8 @@ public class TilesetConfig : MonoBehaviour {
         } else {
             // Fallback on the left
             ht = HexaTool.getNeighboorHexaTile(HexaTool.neighboorPos.Left, hTile);
+            if (ht == null)
+                return;
             this.paintBuilding(tileset, ht.position, hEvent);
         }
     }
