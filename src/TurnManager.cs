@@ -404,8 +404,10 @@ public class TurnManager : Singleton<TurnManager>
     public bool isEndTurn()
     {
         List<HexaBattleUnit> characters = UnitsManager.getCharactersNotDead(currentTurn);
-        // getCharactersNotDead returns null when the team has no living units, so this loop
-        // requires at least one.
+        // getCharactersNotDead returns null when the team has no living units, so the turn has
+        // ended.
+        if(characters == null)
+            return true;
         foreach (HexaBattleUnit unit in characters)            
         {
             if (canSelectUnit (unit))
