@@ -196,6 +196,10 @@ public class UIAction : MonoBehaviour
             btnSkillPassive.show();
             btnSkillPassive.changeSkill(activeUnit.skillPassive);
         }
+        else
+        {
+            btnSkillPassive.hide();
+        }
         if (activeUnit.units.setup.guardMod && activeUnit.skillGuard != null)
         {
             btnSkillDefensive.show();
