@@ -211,7 +211,10 @@ public class UIEvent : UIWindow
         }
 	    
 		// to display click spotlight. 
-		btnChoiceMarker.transform.position = lastChoice.transform.position;
+		if (lastChoice != null)
+		{
+			btnChoiceMarker.transform.position = lastChoice.transform.position;
+		}
 
 		evtEffect.refresh();
 		evtLoot.refresh();
