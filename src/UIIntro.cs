@@ -180,8 +180,6 @@ public class UIIntro : UIWindow
 
         intro.Add(step1);
         intro.Add(step3a);
-        intro.Add(step2b);
-        intro.Add(step3a);
         intro.Add(step4a);
         intro.Add(step5a);
         intro.Add(step5b);
