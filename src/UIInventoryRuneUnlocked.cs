@@ -65,7 +65,7 @@ public class UIInventoryRuneUnlocked : UIItem
 
 	public override void refresh(Item item_)
 	{
-		if (this.durability != null)
+		if (this.durabilityBG != null)
 		{
 			this.durabilityBG.gameObject.SetActive(false);
 		}
@@ -84,12 +84,14 @@ public class UIInventoryRuneUnlocked : UIItem
 		this.icon.MakePixelPerfect();
 		if (this.durability != null)
 		{
-			this.durabilityBG.gameObject.SetActive(false);
+			if (this.durabilityBG != null)
+			{
+				this.durabilityBG.gameObject.SetActive(false);
+			}
 			int num = (int)this.item.getEffect(ItemLibrary.ITEM_EFFECT.ADD_ARMOR);
 			// -1 means the rune has no armour effect, so no durability number is shown.
 			if (num != -1)
 			{
-				this.durabilityBG.gameObject.SetActive(true);
 				if (this.durabilityBG != null)
 				{
 					this.durabilityBG.gameObject.SetActive(true);
