@@ -126,7 +126,7 @@ public class UIMap : UIWindow
         this.hero.changeType(UIMapIcon.TYPE.HERO);
 
         // Blocked positions get a tile with no tileset; such tiles keep a null step, which open
-        // dereferences for hEvents.
+        // skips for hEvents.
         if (WorldConfig.revealMinimapBlocked == true)
         {
             Quest quest = WorldFloorStore.GetInstance().currentQuest;
@@ -181,12 +181,13 @@ public class UIMap : UIWindow
             foreach (HexaTilesetAreaNode allowTile in area.allowedTiles)
             {
                 HexaTileset tilesetTo = TilesetStore.GetInstance().getHexaTilesetByCoords(allowTile.coords);
-                // getStepByCoord runs before the null check on tilesetTo, so a missing neighbour
-                // tileset throws here before the check is reached.
-                QuestPatternStep stepTo = WorldFloorStore.GetInstance().currentQuest.getStepByCoord(tilesetTo.coords);
 
                 if (tilesetTo == null)
                     continue;
+
+                // getStepByCoord runs after the null check on tilesetTo, so a missing neighbour
+                // tileset is skipped before it is reached.
+                QuestPatternStep stepTo = WorldFloorStore.GetInstance().currentQuest.getStepByCoord(tilesetTo.coords);
 
                 if (tilesetTo.questPatternIndex == -1)
                     continue;
@@ -271,6 +272,7 @@ public class UIMap : UIWindow
         foreach (UIMapTile cTile in this.tiles)
         {
             bool isNecro = false;
+            if (cTile.step != null)
             foreach (HexaEvent anEvent in cTile.step.hEvents)
             {
                 if (anEvent is EventNecropolisVortexStart)
@@ -284,7 +286,7 @@ public class UIMap : UIWindow
 
             // A tile shows if it is a necropolis start, visible, the minimap is revealed, it is
             // the end step, or the player owns the unique map item.
-            if (isNecro == true || (cTile.tileset != null && cTile.tileset.isVisible()) || WorldConfig.revealMinimap == true || cTile.step.isEndStep == true || (compassmap != null && compassmap.id != ItemLibrary.ITEM.EMPTY))
+            if (isNecro == true || (cTile.tileset != null && cTile.tileset.isVisible()) || WorldConfig.revealMinimap == true || (cTile.step != null && cTile.step.isEndStep == true) || (compassmap != null && compassmap.id != ItemLibrary.ITEM.EMPTY))
             {
                 cTile.gameObject.SetActive(true);
 
@@ -301,6 +303,7 @@ public class UIMap : UIWindow
                         road.gameObject.SetActive(true);
                 }
 
+                if (cTile.step != null)
                 foreach (HexaEvent hEvent in cTile.step.hEvents)
                 {
                     if ((hEvent is EventBuilding) == false)
