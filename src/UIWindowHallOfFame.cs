@@ -6,7 +6,7 @@ using Holoville.HOTween;
 /// <summary>
 /// Shows past games three per page, newest first; pages start at 1.
 /// </summary>
-public class UIWindowHallOfFame : Singleton<UIWindowMercenaries>
+public class UIWindowHallOfFame : Singleton<UIWindowHallOfFame>
 {
 	public UISprite overlay;
 	public UIHallOfFameGame game1;
