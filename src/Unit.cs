@@ -626,10 +626,9 @@ public class Unit {
                 accuracy += nb;
                 break;
             case UnitLevelStat.TYPE.ARMOR:
-                // The value written is the total armor from all three items plus nb. Example:
-                // armor 2 and weapon 1 with nb 1 writes 4 onto the armor item.
-                int armor = armorMax + nb;
-                itemArmor.addEffect(ItemLibrary.ITEM_EFFECT.ADD_ARMOR, armor);
+                // addEffect sums into the armor item's own armor, so only nb is added. Example:
+                // armor 2 and weapon 1 with nb 1 leaves 3 on the armor item, 4 in total.
+                itemArmor.addEffect(ItemLibrary.ITEM_EFFECT.ADD_ARMOR, nb);
                 break;
         }
     }

@@ -800,5 +800,10 @@ public class InventoryTests : GameTest
 		Assert.Equal(100f, hero.dodge);
 		hero.upStat(UnitLevelStat.TYPE.STRENGTH, -100);
 		Assert.Equal(0, hero.strength);
+
+		hero.itemArmor.addEffect(ItemLibrary.ITEM_EFFECT.ADD_ARMOR, 2);
+		int armor = hero.armorMax;
+		hero.upStat(UnitLevelStat.TYPE.ARMOR, 1);
+		Assert.Equal(armor + 1, hero.armorMax);
 	}
 }
