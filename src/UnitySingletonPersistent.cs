@@ -39,7 +39,7 @@ public class UnitySingletonPersistent<T> : MonoBehaviour where T : Component
         {
             UnitySingletonPersistent<T>._instance = (this as T);
         }
-        else
+        else if (UnitySingletonPersistent<T>._instance != this)
         {
             UnityEngine.Object.Destroy(base.gameObject);
         }
