@@ -69,10 +69,10 @@ public class WorldBackground : MonoBehaviour {
 				tk2dBatchedSprite tbs = new tk2dBatchedSprite();
 				tbs.spriteCollection = tmp.Collection;
 				tbs.spriteId = tmp.spriteId;
-									// The world position is used as the matrix relative to the
-									// chunk. This lines up only because the tile is parented to
-									// this object, not to the chunk.
-									tbs.relativeMatrix.SetTRS (tmp.transform.position, Quaternion.identity, Vector3.one);
+									// The local position is used as the matrix relative to the
+									// chunk. This lines up because the tile's offset under this
+									// object equals its offset within the chunk.
+									tbs.relativeMatrix.SetTRS (tmp.transform.localPosition, Quaternion.identity, Vector3.one);
 
 				chunkBatcher.batchedSprites[count] = tbs;
 				count++;
