@@ -107,6 +107,7 @@ public class WorldTime : MonoBehaviour {
 		if( this.nbCurrentStep >= nbStep ) {
 			this.nbCurrentStep = 0;
 			this.breakAddMinutes = false;
+			this.callbackStepSave = null;
 			
 			if( this.callbackEndSave != null ) {
 				this.callbackEndSave();
@@ -119,7 +120,9 @@ public class WorldTime : MonoBehaviour {
 		// set breakAddMinutes to stop the run early; a run started with a null callbackStep and
 		// more than one step has none to call here.
 		if( this.nbCurrentStep != 0 ) {
-			this.callbackStepSave();
+			if( this.callbackStepSave != null ) {
+				this.callbackStepSave();
+			}
 			// An early stop leaves nbCurrentStep above zero, so the next call to this overload
 			// resumes the saved run instead of starting a new one.
 			if( this.breakAddMinutes ) {
