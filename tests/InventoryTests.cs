@@ -350,8 +350,7 @@ internal class WorldUi
 }
 
 /// <summary>Jobs 17 (inventory and item use), 18 (equipment and runes) and 25 (level up and
-/// skills), the inventory, team and key navigation classes of issue 10, and the rules these rest
-/// on.</summary>
+/// skills), the inventory, team and key navigation classes, and the rules these rest on.</summary>
 public class InventoryTests : GameTest
 {
 	public InventoryTests() {
@@ -421,7 +420,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void Issue10_Item_moved_between_bag_slots_shows_in_the_right_slots_after_refresh() {
+	public void Item_moved_between_bag_slots_shows_in_the_right_slots_after_refresh() {
 		WorldUi ui = new WorldUi();
 		int bread = Put(ItemLibrary.ITEM.FOOD_BREAD, 2);
 		int apple = Put(ItemLibrary.ITEM.FOOD_APPLE, 1);
