@@ -1,61 +1,41 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's starting house. Its search is trap-free and gives the start-position loot.
+/// Civilian house: arrow or rat trap with equal weight, and civilian loot.
 /// </summary>
 [System.Serializable]
-public class EventSH: EventCivilian
+public class EventCivilian: EventHouse
 {
-	public EventSH(): base()
+	public EventCivilian(): base()
 	{
-		title = TextManager.GetText("event_title_heros_house");
-		building = EventLibrary.BUILDING.HEROHOUSE;
-		battleTileset = TilesetLibrary.TILESET.INTERIOR;
 
-		autoDispatch = false;
 	}
 
 	/// <summary>
-	/// The search option is added before base.create so that it is part of the created option list.
+	/// Traps and loot must be set before base.init.
 	/// </summary>
-	public override void create()
+	public override EventHouse init()
 	{
-		// basic actions
-		addOption(new EventActionSearchHome().setLoot(new EventLootStartPos()).setAllowTrap(false));
+		traps.addStep(new EventTrapArrow(), 1);
+		traps.addStep(new EventTrapRat(), 1);
 
-		base.create();
-		
-		// These are set after base.create so the player starts already inside, with no intro or
-		// outside step.
-		actEnter.skip = true;
-		actEnter.hasEntered = true;
+		lootDefault = new EventLootCivilian();
+
+		return base.init();
 	}
 
-	public override void dispatch()
+	public override string txtOpened()
 	{
-		base.dispatch();
+		return TextManager.GetText ("event_civil_opendoor");
 	}
-	
-	public override string txtEnter()
-	{
-		return TextManager.GetText("event_playershome_intro");
-	}
-}
 
-/// <summary>
-/// Home search takes the standard search time.
-/// </summary>
-[System.Serializable]
-public class EventActionSearchHome : EventActionSearch
-{
-	public EventActionSearchHome(): base()
+	public override string txtLoot()
 	{
-		
+		return TextManager.GetText ("event_civil_floorloots");
 	}
-	
-	public override void init()
+
+	public override string txtLootChest()
 	{
-		name = TextManager.GetText("event_choice_search");
-		elapseMinutes = WorldConfig.timeSearch;
+		return TextManager.GetText ("event_civil_d_chestloots");
 	}
 }
