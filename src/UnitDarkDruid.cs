@@ -1,105 +1,94 @@
-using UnityEngine;
 using System;
+using UnityEngine;
 
-/// <summary>
-/// Enemy copy of the dark druid, using the shared UnitBadMercenaryStat values after the base setup.
-/// </summary>
 [System.Serializable]
-public class UnitBadDarkDruid : UnitDarkDruid
+public class UnitDarkDruid : UnitSetup
 {
-	public UnitBadDarkDruid () : base ()
-	{
-		mercenary = false;
+	public UnitDarkDruid () : base() {
+		mercenary = true;
 	}
-	
-	override public Unit setup(Unit unit, int level, int idType){
-		// Set before base.setup so the base call sees it. Everything assigned after the call
-		// replaces what base.setup set.
-		nbXPGive = UnitBadMercenaryStat.nbXPGive;
 
-		base.setup(unit, level, idType);				
+	public override Unit setup(Unit unit, int level, int idType)
+	{
+		battlePAMax = 2;
+		moveRange = 3;
+
+		attackMinRange = 0;
+		attackMaxRange = 1;
+
+		fovRangeNight = 3;
+		fovRangeDay = 3;
 		
-		moveRange = UnitBadMercenaryStat.moveRange;
-		battlePAMax = UnitBadMercenaryStat.battlePAMax;
-		moveMaxUsePerTurn = UnitBadMercenaryStat.moveMaxUsePerTurn;
-		attackMaxUsePerTurn = UnitBadMercenaryStat.attackMaxUsePerTurn;
+		guardMod = true;
+		vigilanceMod = false;
+		opportunityMod = true;
+
+		// All three skills are listed as available; only addSkills grants them together.
+		unit.skillsAvailable.Add(SkillLibrary.SKILL.DARKDRUID_PACT);
+		unit.skillsAvailable.Add(SkillLibrary.SKILL.DARKDRUID_DRAIN);
+		unit.skillsAvailable.Add(SkillLibrary.SKILL.DARKDRUID_NOVA);
+		unit.skillPassive = SkillLibrary.get(SkillLibrary.SKILL.PASSIVE_DARKDRUID);
+
+		// An idType other than 0, 1 or 2 matches no case, so life, strength, critical and dodge
+		// keep their previous values.
+		switch(idType){
+		case 0:
+			life = 12;
+			strength = 6;
+
+			critical = 20;
+			dodge = 0;
+			break;
+
+		case 1:
+			life = 8;
+			strength = 6;
+
+			critical = 0;
+			dodge = 20;
+			break;
+
+		case 2:
+			life = 12;
+			strength = 4;
+
+			critical = 20;
+			dodge = 0;
+			break;
+		}
+
+		accuracy = 95;
 		
-		unit.skillMove.range = moveRange;
-		unit.battlePAMax = battlePAMax;
-		unit.skillMove.nbMaxUseTurn = moveMaxUsePerTurn;
-		unit.skillAttack.nbMaxUseTurn = attackMaxUsePerTurn;
+		unit = base.setup(unit, level, idType);
 		
-		strength = unit.strength = UnitBadMercenaryStat.strength;
-		
-		life = unit.lifeMax = unit.lifeCurrent = UnitBadMercenaryStat.lifeMercenary;
-		critical = UnitBadMercenaryStat.critical;
-		dodge = UnitBadMercenaryStat.dodge;
-		
-		Item itemNew = null;		
-		itemNew = ItemLibrary.get(ItemLibrary.ITEM.RUNE_ARMOR_LVL1, 1);
-		itemNew.clearEffects();
-		itemNew.addEffect(ItemLibrary.ITEM_EFFECT.ADD_ARMOR, (float)UnitBadMercenaryStat.armorMercenary);
-		unit.itemArmor.equip(unit, itemNew, 1);
-		unit.itemArmor.level = 1;
-		
-		// Leaves the enemy with no skills.
-		unit.skills.Clear();
-		
+		// This runs on the unit returned by base.setup and switches on type, not idType. Each
+		// variant starts with exactly one skill.
+		addSkillForType(unit);
 		return unit;
 	}
 	
-	override public void addSkillForType(Unit unit){
-		//Skill none
-	}
-	
-	override public void addSkills(Unit unit){
-		//no skill for the moment
-	}
-}
-
-/// <summary>
-/// Variant with its own fixed numbers (40 XP, life 10, strength 1, dodge 5, no critical) instead of
-/// the shared stats.
-/// </summary>
-[System.Serializable]
-public class UnitBadDarkDruidUnlock : UnitDarkDruid
-{
-	public UnitBadDarkDruidUnlock () : base ()
+	public override void addSkillForType(Unit unit)
 	{
-		mercenary = false;
+		switch(type){
+		case 0:
+			unit.skills.Add(SkillLibrary.get(SkillLibrary.SKILL.DARKDRUID_PACT));
+			break;
+		
+		case 1:
+			unit.skills.Add(SkillLibrary.get(SkillLibrary.SKILL.DARKDRUID_DRAIN));
+			break;
+		
+		case 2:
+			unit.skills.Add(SkillLibrary.get(SkillLibrary.SKILL.DARKDRUID_NOVA));
+			break;
+		}
+
 	}
 	
-	override public Unit setup(Unit unit, int level, int idType){
-		nbXPGive = 40;
-		base.setup(unit, level, idType);				
-		
-		moveRange = UnitBadMercenaryStat.moveRange;
-		battlePAMax = UnitBadMercenaryStat.battlePAMax;
-		moveMaxUsePerTurn = UnitBadMercenaryStat.moveMaxUsePerTurn;
-		attackMaxUsePerTurn = UnitBadMercenaryStat.attackMaxUsePerTurn;
-		
-		unit.skillMove.range = moveRange;
-		unit.battlePAMax = battlePAMax;
-		unit.skillMove.nbMaxUseTurn = moveMaxUsePerTurn;
-		unit.skillAttack.nbMaxUseTurn = attackMaxUsePerTurn;
-
-		strength = unit.strength = 1;
-
-		life = unit.lifeMax = unit.lifeCurrent = 10;
-		critical = 0;
-		dodge = 5;
-		
-		// No armour item is equipped in this variant, unlike the other Bad classes.
-		unit.skills.Clear();
-
-		return unit;
-	}
-	
-	override public void addSkillForType(Unit unit){
-		//Skill none
-	}
-	
-	override public void addSkills(Unit unit){
-		//no skill for the moment
+	public override void addSkills(Unit unit)
+	{
+		unit.skills.Add(SkillLibrary.get(SkillLibrary.SKILL.DARKDRUID_PACT));
+		unit.skills.Add(SkillLibrary.get(SkillLibrary.SKILL.DARKDRUID_DRAIN));
+		unit.skills.Add(SkillLibrary.get(SkillLibrary.SKILL.DARKDRUID_NOVA));
 	}
 }
