@@ -1,590 +1,225 @@
 using System;
 
-using static BattleConfig;
-
 /// <summary>
-/// Each mercenary quest only supplies its text keys, its unit type and the band to fight. The
-/// shared flow lives in EventQuestMercenary.
+/// Mercenary quest: first visit offers a fight against the hero's group, a later visit offers
+/// hiring it.
 /// </summary>
-[Serializable]
-public class EventQuestAlchemist : EventQuestMercenary
-{	
-	public EventQuestAlchemist() : base()
-	{
-	
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_alchemist_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_alchemist_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_alchemist_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_alchemist_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_alchemist_res2");
-	}
-	
-	/// <summary>
-	/// unitType has to be set before getNpc and base.create, since both depend on it. The title is
-	/// set after base.create so that it overrides any title the base assigns.
-	/// </summary>
-	public override void create()
-	{
-		this.unitType = UnitType.Alchimiste;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
+[System.Serializable]
+public class EventQuestMercenary : EventQuest
+{
+    public BattleConfig.UnitType unitType;
+    public bool alreadyBeat = false;
+    public EventQuestMercenary()
+    {
+    }
 
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
+    public override void create()
+    {
+        base.create();
+        UnityEngine.Debug.LogWarning("CREATE " + unitType);
+        portrait = UnitUtils.getSpriteQuestName(unitType);
+        iconIndicator = UnitUtils.getSpritePortraitName(unitType,"indicateur_", string.Empty);
 
-	/// <summary>
-	/// The alchemist quest fights wolves instead of the guard band used by most quests.
-	/// </summary>
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupWolves();
-	}
-}
+        radius = 0;
 
-[Serializable]
-public class EventQuestAssassin : EventQuestMercenary
-{	
-	public EventQuestAssassin() : base()
-	{
-		
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_assassin_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_assassin_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_assassin_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_assassin_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_assassin_res2");
-	}
-	
-	public override void create()
-	{
-		this.unitType = UnitType.Assassin;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
 
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
+    }
 
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupGuard();
-	}
-}
 
-[Serializable]
-public class EventQuestBowman : EventQuestMercenary
-{	
-	public EventQuestBowman() : base()
-	{
-		
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_bowman_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_bowman_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_bowman_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_bowman_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_bowman_res2");
-	}
-	
-	public override void create()
-	{
-		this.unitType = UnitType.Archer;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
+    public override void load()
+    {
+        base.load();
 
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
+        // An inactive quest neither adds its unit to the floor nor spawns pedestals.
+        if (!active) return;
 
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupGuard();
-	}
-}
+        if (isInBuilding)
+        {
+            if (isResult)
+            {
+                WorldFloorStore.GetInstance().getFloorCurrent().unitAvailables.Add(unitType);
+            }
 
-[Serializable]
-public class EventQuestCrossbowman : EventQuestMercenary
-{	
-	public EventQuestCrossbowman() : base()
-	{
-		
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_crossbowman_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_crossbowman_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_crossbowman_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_crossbowman_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_crossbowman_res2");
-	}
-	
-	public override void create()
-	{
-		this.unitType = UnitType.CrossBowMan;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
+        }
 
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
 
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupGuard();
-	}
-}
+       
 
-[Serializable]
-public class EventQuestMage : EventQuestMercenary
-{	
-	public EventQuestMage() : base()
-	{
-		
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_wizard_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_wizard_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_wizard_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_wizard_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_wizard_res2");
-	}
-	
-	public override void create()
-	{
-		this.unitType = UnitType.Mage;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
+        foreach (UnityEngine.Vector3 dispatchTile in dispatchTiles)
+        {
+            UnityEngine.GameObject goPrefabSocleSelect = EventLibrary.GetInstance().prefabSocleBatiment;
 
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
+            goSocle = UnityEngine.Object.Instantiate(goPrefabSocleSelect) as UnityEngine.GameObject;
+            goSocle.transform.parent = TileStore.GetInstance().getHexaSpriteByCoords(dispatchTile).containerUI.transform;
+            // Centred on the tile container but keeping the prefab's own z depth.
+            goSocle.transform.localPosition = new UnityEngine.Vector3(0f, 0f, goPrefabSocleSelect.transform.localPosition.z);
 
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupQuestWizard();
-	}
-}
 
-/// <summary>
-/// Fight action for a mercenary quest. Before the battle starts it tells the event which band to
-/// fight and which action to report back to.
-/// </summary>
-[Serializable]
-public class EventActionFightMercenary : EventActionFight
-{	
-	public EventActionFightMercenary() : base()
-	{
-		
-	}
-	
-	public override void init()
-	{
-		// base.init is not called here; only the name and the battle flag are set.
-		this.name = TextManager.GetText("event_choice_fight");
+        }
 
-		this.isBattle = true;
-	}
-	
-	public override void execute()
-	{
-		// battleUnitGroup and actFight must be set before base.execute, which starts the battle
-		// using them.
-		getEvent().battleUnitGroup = getEvent().getGroupBattle();
-		getEvent().actFight = this;
-		
-		base.execute();
+    }
 
-		// A unit of the quest's type is added to the player's side after base.execute, so bParams
-		// must already exist by then. The remaining arguments to create are passed as 1 and 0.
-		Unit mercenary = CreateUnit.create(null, getEvent().unitType, 1, 0);
-		getEvent().bParams.addPlayerUnit (mercenary);
 
-	}
-	
-	/// <summary>
-	/// On a win the event is marked as beaten, and the unit type is unlocked in the meta game
-	/// regardless of whether it is hired.
-	/// </summary>
-	public override void endFightWin()
-	{
-		getEvent().options.Clear();
+    public override UnityEngine.GameObject getSocle()
+    {
+        return EventLibrary.GetInstance().prefabSocleSelectedNpc;
+    }
 
-		getEvent().alreadyBeat = true;
+    public override void acceptQuest()
+    {
+        base.acceptQuest();
+        // Killed before the pedestal is destroyed; goSocle holds only the pedestal created last in
+        // load.
+        this.kill();
 
-		UIEventConfig uiEventConfig = new UIEventConfig(this.getEvent());
 
-		// Hiring is offered only on Easy difficulty and only while the army has fewer than 5
-		// units. For example, 4 units on Easy shows the hire choice, while 5 units or any other
-		// difficulty finishes the quest immediately.
-		if (Army.GetInstance().units.Count < 5 && Player.GetInstance().currentDifficulty == GameConfig.Difficulty.Normal)
-		{
-			getEvent().addOption(new EventActionHireMercenary());
-		}
-		else
-		{
-			getEvent().questFinish();
-		}
+        UnityEngine.Object.Destroy(goSocle);
 
-		// With the hire branch, the hire option is the only choice shown. With the finish branch,
-		// the options have just been cleared, so no choices are listed.
-		uiEventConfig.addChoices();
-		
-		uiEventConfig.txtDescription = getEvent().txtRes2();
-		
-		UnitySingletonPersistent<UIGame>.Instance.display(uiEventConfig);
+    }
 
-		MetaGame.GetInstance().unlockUnit(getEvent().unitType, 0);
-	}
+    public override void dispatchResult()
+    {
+        base.dispatchResult();
 
-	public EventQuestMercenary getEvent()
-	{
-		return (EventQuestMercenary)this.evtLinked;
-	}
-}
+        UIEventConfig panel = new UIEventConfig(this);
 
-[Serializable]
-public class EventActionHireMercenary : EventAction
-{	
-	public EventActionHireMercenary() : base()
-	{
-		
-	}
+        // Cleared so repeated dispatches do not stack choices from earlier visits.
+        options.Clear();
 
-	public override void init()
-	{
-		this.name = TextManager.GetText("event_choice_hire");
-	}
-	
-	/// <summary>
-	/// The unit is hired before the quest is finished and the event cancelled. base.execute runs
-	/// last.
-	/// </summary>
-	public override void execute()
-	{
-		Army.GetInstance().hireMetaGame(getEvent().unitType, 0);
-		
-		this.getEvent().questFinish();
+        if (alreadyBeat)
+        {
+            // Hiring is offered only while the army has fewer than 5 units; at 5 or more the quest
+            // finishes and the panel still shows txtRes2.
+            if (Army.GetInstance().units.Count < 5)
+            {
+                addOption(new EventActionHireMercenary());
 
-		this.getEvent().cancel();
+            }
+            else
+            {
+                questFinish();
+            }
+            panel.addChoices();
 
-		base.execute();
-	}
+            panel.txtDescription = txtRes2();
 
-	public EventQuestMercenary getEvent()
-	{
-		return (EventQuestMercenary)this.evtLinked;
-	}
-}
+            UIGame.Instance.display(panel);
+        }
+        else
+        {
+            addOption(new EventActionFightMercenary());
+            panel.addChoices();
+            panel.txtDescription = txtRes1();
+            UIGame.Instance.display(panel);
 
-[Serializable]
-public class EventActionCancel : EventAction
-{	
-	public EventActionCancel() : base()
-	{
-		
-	}
-	
-	public override void init()
-	{
-		this.name = TextManager.GetText("event_choice_cancel");
-	}
-	
-	public override void execute()
-	{		
-		this.getEvent().cancel();
-		
-		base.execute();
-	}
+        }
 
-	public EventQuestMercenary getEvent()
-	{
-		return (EventQuestMercenary)this.evtLinked;
-	}
-}
+  
 
-[Serializable]
-public class EventQuestPaladin : EventQuestMercenary
-{	
-	public EventQuestPaladin() : base()
-	{
-		
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_paladin_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_paladin_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_paladin_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_paladin_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_paladin_res2");
-	}
-	
-	public override void create()
-	{
-		this.unitType = UnitType.Paladin;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
 
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupGuard();
-	}
-}
+    }
 
-[Serializable]
-public class EventQuestScout : EventQuestMercenary
-{	
-	public EventQuestScout() : base()
-	{
-		
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_scout_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_scout_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_scout_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_scout_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_scout_res2");
-	}
-	
-	public override void create()
-	{
-		this.unitType = UnitType.Scout;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
 
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
 
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupBandits();
-	}
-}
+    /// <summary>
+    /// Archer maps to EventQuestBowman and DarkDruid to EventNPCDarkDruid; any other type returns
+    /// null, so callers must check.
+    /// </summary>
+    public static EventQuestMercenary getRandomQuestMercenary(BattleConfig.UnitType type)
+    {
+        switch (type)
+        {
+            case BattleConfig.UnitType.SpearMan:
+                return new EventQuestSpearman();
 
-[Serializable]
-public class EventQuestSpearman : EventQuestMercenary
-{	
-	public EventQuestSpearman() : base()
-	{
-		
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_spearman_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_spearman_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_spearman_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_spearman_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_spearman_res2");
-	}
-	
-	public override void create()
-	{
-		this.unitType = UnitType.SpearMan;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
-	
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupGuard();
-	}
-}
+            case BattleConfig.UnitType.Paladin:
+                return new EventQuestPaladin();
 
-[Serializable]
-public class EventQuestStandardBearer : EventQuestMercenary
-{	
-	public EventQuestStandardBearer() : base()
-	{
-		
-	}
-	
-	public override string txtIntro()
-	{
-		return TextManager.GetText("event_quest_standardbearer_intro");
-	}
-	
-	public override string txtAccept()
-	{
-		return TextManager.GetText("event_quest_standardbearer_accept");
-	}
-	
-	public override string txtDecline()
-	{
-		return TextManager.GetText("event_quest_standardbearer_decline");
-	}
-	
-	public override string txtRes1()
-	{
-		return TextManager.GetText("event_quest_standardbearer_res1");
-	}
-	
-	public override string txtRes2()
-	{
-		return TextManager.GetText("event_quest_standardbearer_res2");
-	}
-	
-	public override void create()
-	{
-		this.unitType = UnitType.StandardBearer;
-		this.npc = EventLibrary.GetInstance().getNpc(this.unitType);
-		
-		base.create();
+            case BattleConfig.UnitType.Assassin:
+                return new EventQuestAssassin();
 
-		this.title = UnitUtils.getUnitName(this.unitType);
-	}
+            case BattleConfig.UnitType.Archer:
+                return new EventQuestBowman();
 
-	public override UnitGroup getGroupBattle()
-	{
-		return new UnitGroupBandits();
-	}
+            case BattleConfig.UnitType.CrossBowMan:
+              return new EventQuestCrossbowman();
+
+            case BattleConfig.UnitType.Alchimiste:
+                return new EventQuestAlchemist();
+
+            case BattleConfig.UnitType.StandardBearer:
+                return new EventQuestStandardBearer();
+
+            case BattleConfig.UnitType.Scout:
+                return new EventQuestScout();
+
+            case BattleConfig.UnitType.Mage:
+                return new EventQuestMage();
+
+            case BattleConfig.UnitType.DarkDruid:
+                return new EventNPCDarkDruid();
+
+
+  
+
+        }
+
+        return null;
+    }
+
+    
+    /// <summary>
+    /// Fixed floor 2 or 3 for most types; Archer, SpearMan and all unlisted types get
+    /// RandomConfig.Range(2, 6).
+    /// </summary>
+    public static int getFloorByType(BattleConfig.UnitType unitType)
+    {
+
+        switch (unitType)
+        {
+            case BattleConfig.UnitType.DarkDruid:
+                return 2;
+
+            case BattleConfig.UnitType.Paladin:
+                return 2;
+
+            case BattleConfig.UnitType.CrossBowMan:
+                return 2;
+
+            case BattleConfig.UnitType.StandardBearer:
+                return 2;
+
+            case BattleConfig.UnitType.Scout:
+                return 3;
+
+            case BattleConfig.UnitType.Assassin:
+                return 3;
+
+            case BattleConfig.UnitType.Alchimiste:
+                return 3;
+
+            case BattleConfig.UnitType.Mage:
+                return 3;
+
+            case BattleConfig.UnitType.Archer:
+            case BattleConfig.UnitType.SpearMan:
+                return RandomConfig.Range(2, 6);
+
+
+            default:
+                return RandomConfig.Range(2, 6);
+        }
+    }
+
+
+   
+    /// <summary>
+    /// Default opposing group; subclasses override it per hero.
+    /// </summary>
+    public virtual UnitGroup getGroupBattle()
+    {
+        return new UnitGroupGuard();
+    }
+
+
 }
