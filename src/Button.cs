@@ -116,10 +116,10 @@ public class Button : MonoBehaviour
 	//--------------------------------------------------------------------------------------------------------------------
 	public virtual bool popupHide()
 	{
-		if(!windowOpen) return false;
 		// Cancels a popupShow still pending from OnHover, so a quick hover out does not open it
 		// late.
 		CancelInvoke();
+		if(!windowOpen) return false;
 		windowOpen = false;
 		return true;
 	}

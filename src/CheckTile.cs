@@ -17,11 +17,11 @@ public class CheckTile
         tile = _tile;
     }
     /// <summary>
-    /// This constructor runs check() at once, so character must already be assigned elsewhere
-    /// before it is called.
+    /// This constructor runs check() at once, so it takes the character that enters the tile.
     /// </summary>
-    public CheckTile(Vector3 _tile, System.Action _callback) {
+    public CheckTile(Vector3 _tile, HexaBattleUnit _character, System.Action _callback) {
         tile= _tile;
+        character = _character;
         callback = _callback;
         check();
     }

@@ -79,8 +79,8 @@ public class EventEnemy : EventNPC
 	}
 
 	/// <summary>
-	/// If no loot was set, battle loot at the event's difficulty is created; enemies are copied
-	/// only when the loot is battle loot.
+	/// If no loot was set, battle loot at the event's difficulty is created; enemies and difficulty
+	/// are copied only when the loot is battle loot.
 	/// </summary>
 	public virtual void disBattleEnd() {
 		if (actReward.loot == null) {
@@ -89,8 +89,8 @@ public class EventEnemy : EventNPC
 		}
 		if (actReward.loot is EventLootBattle) {
 			((EventLootBattle)actReward.loot).enemies = bParams.enemyGroup;
+			((EventLootBattle)actReward.loot).difficulty = difficulty;
 		}
-		((EventLootBattle)actReward.loot).difficulty = difficulty;
 		// Loot must be initialised with enemies and difficulty set before the reward runs and the
 		// loot window shows it.
 		actReward.loot.init();

@@ -23,8 +23,6 @@ public class EventNatureGeneric1 : EventNatureGeneric {
         // The lantern variant sits beside the random relight option and always grants experience
         // and unlocks further options.
         addOption(new EventActionRestoreFire3().setItemRequired(ItemLibrary.get(ItemLibrary.ITEM.UNIQUE_LANTERN, 1)));
-        addOption(new EventActionSearch1());
-        addOption(new EventActionSearch().setLoot(new EventLootBuildingItem()).setItemRequired(ItemLibrary.get(ItemLibrary.ITEM.UNIQUE_SHOVEL,1)));
         
         // The base class runs after the specific options, so anything it adds comes after them in
         // the list.
@@ -47,8 +45,6 @@ public class EventNatureGeneric1 : EventNatureGeneric {
 	        // The unlock effect is queued before the window is redisplayed, so it shows with the
 	        // new choices.
 	        UnitySingletonPersistent<UIGame>.Instance.eventWindow.evtEffect.addEffect(new UIEventEffectSearchUnlocked());
-	        // create() already adds these two options, so after a relight they can appear twice in
-	        // the list.
 	        getHouse().addOption(new EventActionSearch1());
         
         	getHouse().addOption(

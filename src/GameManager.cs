@@ -242,10 +242,11 @@ public class GameManager : UnitySingletonPersistent<GameManager> {
 	}
 	
 	/// <summary>
-	/// hideBattle does not set callbackHide, so hideCallback runs whatever callback the last
-	/// hide(callback) stored.
+	/// hideBattle clears callbackHide, so a callback stored by an earlier hide(callback) does not
+	/// run again.
 	/// </summary>
 	public void hideBattle() {
+		callbackHide = null;
 		Invoke("hideBeginBattle", 0.25f);
 	}
 	

@@ -35,8 +35,8 @@ public class Item
 	}
 
 	/// <summary>
-	/// The copy shares the effects list with the source, so adding effects through either one
-	/// changes both.
+	/// The copy gets its own copies of the source's effects, with the units they already healed, so
+	/// changing either item leaves the other as it is.
 	/// </summary>
 	public Item (Item item)
 	{
@@ -45,7 +45,12 @@ public class Item
 		quantity = item.quantity;
 		durability = item.durability;
 		groundPosition = item.groundPosition;
-		effects = item.effects;
+		foreach (ItemEffectValue effect in item.effects)
+		{
+			ItemEffectValue copy = effect.clone();
+			copy.alreadyHeals.AddRange(effect.alreadyHeals);
+			effects.Add(copy);
+		}
 	}
 
 	/// <summary>

@@ -183,6 +183,15 @@ public class BattleTests : GameTest
 
 		BtnSkill button = UnitySingletonPersistent<BattleUI>.Instance.uiAction.btnSkills[0];
 		Assert.Same(hero.skills[0], button.skill);
+		// With a mouse, a pointer that passes over the button and leaves at once opens no description.
+		GameConfig.simulateControl = GameConfig.Simulate.MouseKeyBoard;
+		button.gameObject.AddComponent<UISprite>();
+		button.windowDescription.transform.localScale = Vector3.zero;
+		button.SendMessage("OnHover", true);
+		button.SendMessage("OnHover", false);
+		Host.Run(0.5f);
+		Assert.Equal(Vector3.zero, button.windowDescription.transform.localScale);
+		GameConfig.simulateControl = GameConfig.Simulate.Touch;
 		button.OnClicked();
 		Assert.Equal(BattleState.State.UnitSkillSelected, Singleton<BattleState>.Instance.currentState);
 		Tap(paladinTile);

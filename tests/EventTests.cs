@@ -126,6 +126,20 @@ public class EventTests : GameTest
 	}
 
 	[Fact]
+	public void Campfire_offers_its_searches_once_and_only_after_the_fire_is_relit() {
+		WorldScene.NewGame(new QuestFloorBegin());
+		EventNatureGeneric1 camp = new EventNatureGeneric1();
+		camp.create();
+		Assert.DoesNotContain(camp.options, o => o.name == "event_choice_search" || o.name == "event_choice_dig");
+
+		WorldMapState.GetInstance().currentBuilding = camp;
+		camp.options.OfType<EventNatureGeneric1.EventActionRestoreFire3>().Single().execute();
+		Assert.Single(camp.options, o => o.name == "event_choice_search");
+		Assert.Single(camp.options, o => o.name == "event_choice_dig");
+		NoExceptions();
+	}
+
+	[Fact]
 	public void Job16_Loot_found_in_the_home_is_shown_and_taken_into_the_bag() {
 		WorldScene.NewGame(new QuestFloorBegin());
 		EventSH home = (EventSH)EventStore.GetInstance().events.Single(e => e.GetType() == typeof(EventSH));

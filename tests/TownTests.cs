@@ -51,6 +51,9 @@ public class TownTests : GameTest
 		Assert.Equal(1, merchant.getQuantityInStock(ItemLibrary.ITEM.FOOD_BREAD));
 		Assert.Equal(10003, merchant.gold.quantity);
 		Assert.Equal("2", ui.game.bottomBar.gold.text);
+		// The bread bought has effects of its own: changing them leaves the merchant's stock as it is.
+		Bag_.get(ItemLibrary.ITEM.FOOD_BREAD).addEffect(ItemLibrary.ITEM_EFFECT.ADD_ARMOR, 1);
+		Assert.False(counter.buy.shop.item.hasEffect(ItemLibrary.ITEM_EFFECT.ADD_ARMOR));
 
 		// Two gold do not pay for the second bread: the button is off and a click buys nothing.
 		Assert.False(counter.buy.btnShop.isEnabled);
