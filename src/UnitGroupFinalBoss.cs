@@ -7,8 +7,8 @@ public class UnitGroupFinalBoss : UnitGroupHuman
 	{
 		UnitGroupArchetype newArchetype;
 
-		// Difficulty is read once, when the group is built. EASY gets two shield soldiers, and the
-		// other difficulties get three.
+		// Difficulty is read once, when the group is built. Normal gets two shield soldiers, and
+		// Hard gets three.
 		if(Player.GetInstance().currentDifficulty==GameConfig.Difficulty.Normal)
 		{
 			newArchetype=new UnitGroupArchetype();
@@ -23,7 +23,7 @@ public class UnitGroupFinalBoss : UnitGroupHuman
 
 		else
 		{
-			// This branch differs from the EASY one only in the ShieldSoldier count, 3 instead of
+			// This branch differs from the Normal one only in the ShieldSoldier count, 3 instead of
 			// 2.
 			newArchetype=new UnitGroupArchetype();
 			newArchetype.nbDayMin=1;
